@@ -1,0 +1,14 @@
+namespace ESRI.ArcGIS.Geometry { class _P{} }
+namespace ESRI.ArcGIS.Carto { class _P{} }
+namespace ESRI.ArcGIS.Geodatabase { class _P{} }
+namespace ESRI.ArcGIS.Display { class _P{} }
+namespace ESRI.ArcGIS.esriSystem { class _P{} }
+namespace ESRI.ArcGIS.DataSourcesGDB { class _P{} }
+namespace ESRI.ArcGIS.Output { class _P{} }
+namespace ESRI.ArcGIS.SystemUI { class _P{} }
+namespace ESRI.ArcGIS.Analyst3D { class _P{} }
+namespace ESRI.ArcGIS.PageLayoutControl { class _P{} }
+namespace ESRI.ArcGIS.MapControl { class _P{} }
+namespace stdole { class _P{} }
+namespace XtremePropertyGrid { class _P{} }
+namespace AxXtremePropertyGrid { class _P{} }
