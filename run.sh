@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 root=$PWD
 export MONO_IOMAP=all
 export MSRP_CONFIG="$root/src/Database/MSRPConfig.xml"
-port() { sed -n 's:.*<Port>\([0-9]*\)</Port>.*:\1:p' "$MSRP_CONFIG" 2>/dev/null | head -1; }
+port() { sed -n 's/.*Port="\([0-9]*\)".*/\1/p' "$MSRP_CONFIG" 2>/dev/null | head -1; }
 
 build() { dotnet build MapLayerManager.sln -nologo -v q -clp:NoSummary; }
 

@@ -14,5 +14,6 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         ScaleDependentRenderer = 6,
         SimpleRenderer = 7,
         UniqueValueRenderer = 8,
+        AOSelfRenderer = 9,
     }
 }

@@ -397,7 +397,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // 
             // tsbLoadXML
             // 
-            this.tsbLoadXML.Image = global::MapLayerManager.MapLayerManagerRes.ImportXML;
+            this.tsbLoadXML.Image = global::IXVOTEC.MSRP.MapLayerManagerLib.MapLayerManagerRes.ImportXML;
             this.tsbLoadXML.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbLoadXML.Name = "tsbLoadXML";
             this.tsbLoadXML.Size = new System.Drawing.Size(49, 22);
@@ -408,7 +408,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // tsbSaveToDB
             // 
             this.tsbSaveToDB.Enabled = false;
-            this.tsbSaveToDB.Image = global::MapLayerManager.MapLayerManagerRes.saveHS;
+            this.tsbSaveToDB.Image = global::IXVOTEC.MSRP.MapLayerManagerLib.MapLayerManagerRes.saveHS;
             this.tsbSaveToDB.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSaveToDB.Name = "tsbSaveToDB";
             this.tsbSaveToDB.Size = new System.Drawing.Size(49, 22);
@@ -418,7 +418,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // 
             // tsbCancel
             // 
-            this.tsbCancel.Image = global::MapLayerManager.MapLayerManagerRes.Cancel;
+            this.tsbCancel.Image = global::IXVOTEC.MSRP.MapLayerManagerLib.MapLayerManagerRes.Cancel;
             this.tsbCancel.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbCancel.Name = "tsbCancel";
             this.tsbCancel.Size = new System.Drawing.Size(49, 22);
@@ -436,7 +436,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             this.tsbLargeIcon.Checked = true;
             this.tsbLargeIcon.CheckOnClick = true;
             this.tsbLargeIcon.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.tsbLargeIcon.Image = global::MapLayerManager.MapLayerManagerRes.大图标显示;
+            this.tsbLargeIcon.Image = global::IXVOTEC.MSRP.MapLayerManagerLib.MapLayerManagerRes.大图标显示;
             this.tsbLargeIcon.ImageTransparentColor = System.Drawing.Color.White;
             this.tsbLargeIcon.Name = "tsbLargeIcon";
             this.tsbLargeIcon.Size = new System.Drawing.Size(61, 22);
@@ -446,7 +446,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // tsbSmallIcon
             // 
             this.tsbSmallIcon.CheckOnClick = true;
-            this.tsbSmallIcon.Image = global::MapLayerManager.MapLayerManagerRes.小图标;
+            this.tsbSmallIcon.Image = global::IXVOTEC.MSRP.MapLayerManagerLib.MapLayerManagerRes.小图标;
             this.tsbSmallIcon.ImageTransparentColor = System.Drawing.Color.White;
             this.tsbSmallIcon.Name = "tsbSmallIcon";
             this.tsbSmallIcon.Size = new System.Drawing.Size(61, 22);
@@ -456,7 +456,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // tsbDetails
             // 
             this.tsbDetails.CheckOnClick = true;
-            this.tsbDetails.Image = global::MapLayerManager.MapLayerManagerRes.详细信息;
+            this.tsbDetails.Image = global::IXVOTEC.MSRP.MapLayerManagerLib.MapLayerManagerRes.详细信息;
             this.tsbDetails.ImageTransparentColor = System.Drawing.Color.Silver;
             this.tsbDetails.Name = "tsbDetails";
             this.tsbDetails.Size = new System.Drawing.Size(49, 22);

@@ -1,0 +1,3 @@
+namespace IXVOTEC.MSRP.Config
+{
+}
