@@ -190,14 +190,13 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             IFeatureClassContainer pPFClassContainer;
 
             // The shared-layers entry is always added last, so the last index means the shared
-            // dataset and any other index means a seam. The seam index is used against
-            // m_CoalSeamInfo, which only lines up when the selected seam is its first entry,
-            // because only the seam matching m_CoalSeamCode is added to the combo.
+            // dataset and any other index means the seam of m_CoalSeamCode, the only seam added
+            // to the combo.
             if (CmbCoalseamsName.SelectedIndex != CmbCoalseamsName.Items.Count - 1)
             {
                 //打开煤层要素数据集
                 pPFClassContainer = MapLayerAOUtil.FindeDataSetByNameFromSDE
-                    (ZipClassName.GetFullFeatDatasetName(m_CoalSeamInfo[index].CoalSeamCode))
+                    (ZipClassName.GetFullFeatDatasetName(m_CoalSeamCode))
                                                 as IFeatureClassContainer;
             }
             else
@@ -557,13 +556,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     }
                     break;
                 case "IS":
+                    // The chosen field stays; its value list is replaced by NULL and NOT NULL.
                     this.CmbValue.Items.Clear();
                     this.CmbValue.Items.Add("NULL");
                     this.CmbValue.Items.Add("NOT NULL");
-                    // Selecting index 0 when it is already 0 raises no event, so NULL and NOT NULL
-                    // stay. Otherwise the field handler clears them and loads values instead.
-                    if (this.CmbFieldsName.Items.Count > 0)
-                        this.CmbFieldsName.SelectedIndex =0;
                     break;
                 default:
                     break;

@@ -31,6 +31,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         /// Static cache keyed by layer name, so two layers with the same Name share one field list.
         /// </summary>
         protected static SortedList<string, Dictionary<int, LayerFieldInfo>> m_AllLayerFieldInfoList = new SortedList<string, Dictionary<int, LayerFieldInfo>>();
+        /// <summary>
+        /// The combined-code expressions cached with the field list, keyed by layer name, so a manager
+        /// that takes a cached field list gets the layer's expressions too.
+        /// </summary>
+        protected static SortedList<string, SortedList<int, string>> m_AllCombinExpList = new SortedList<string, SortedList<int, string>>();
         public LayerFieldManagerBase()
         {
             if (m_AllSelectItemTable == null)
@@ -61,6 +66,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             else
                 m_CureLayerFieldList = m_AllLayerFieldInfoList[pCurFeatLayer.Name];
+            ShareCombinExpList(pCurFeatLayer.Name);
             return true;
         }
         /// <summary>
@@ -77,7 +83,16 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             else
                 m_CureLayerFieldList = m_AllLayerFieldInfoList[pCurFeatLayer.Name];
+            ShareCombinExpList(pCurFeatLayer.Name);
             return true;
+        }
+        //组合码表达式随字段信息缓存:首次加载时存入,以后取出
+        protected void ShareCombinExpList(string LayerName)
+        {
+            if (!m_AllCombinExpList.ContainsKey(LayerName))
+                m_AllCombinExpList.Add(LayerName, m_LayerHasClassCode ? new SortedList<int, string>(m_CombinExpList) : new SortedList<int, string>());
+            m_CombinExpList = new SortedList<int, string>(m_AllCombinExpList[LayerName]);
+            m_LayerHasClassCode = m_CombinExpList.Count > 0;
         }
         /// <summary>
         /// 计算合成分类字段编码值，并保存到图层中
@@ -107,7 +122,6 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     string WhereExpress = m_CombinExpList.Values[i];
                     if (!string.IsNullOrEmpty(WhereExpress))
                     {
-                        iCombinClassCode = m_CombinExpList.Keys[i];
                         IQueryFilter CurQueryFilter = new QueryFilterClass();
                         // The stored expression is wrapped in parentheses so an OR inside it
                         // cannot bypass the OBJECTID test; with code 3 and expression "A=1" on
@@ -117,6 +131,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         IFeature RemoveFeature = CurFeatureCursor.NextFeature();
                         if (RemoveFeature != null)
                         {
+                            iCombinClassCode = m_CombinExpList.Keys[i];
                             RemoveFeature.set_Value(iCombinClassCodeFieldIndex, iCombinClassCode);
                             RemoveFeature.Store();
                             break;
@@ -124,8 +139,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     }
                 }
                 pCurWorkspaceEdit.StopEditOperation();
-                // When no expression matches, this still returns the key of the last non-empty
-                // expression tried, even though nothing was stored.
+                // When no expression matches, nothing was stored and 0 is returned.
                 return iCombinClassCode;
             }
             catch (Exception)
@@ -266,8 +280,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                                 }
                             }
                             // The expression list is rebuilt only when the layer has a ClassCode
-                            // field with codes; because the layer's list is cached, it is built
-                            // only on the first load of that layer.
+                            // field with codes, on the first load of that layer; it is cached with
+                            // the field list (ShareCombinExpList).
                             if (pCurField.Name.ToUpper() == CCombinCodeFieldName.ToUpper() && ValueDomaineCol.Count > 0)
                             {
                                 m_LayerHasClassCode = true;

@@ -47,6 +47,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             else
                 m_CureLayerFieldList = m_AllLayerFieldInfoList[pCurFeatLayer.Name];
+            ShareCombinExpList(pCurFeatLayer.Name);
             return true;
         }
 

@@ -216,7 +216,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     //查询图层信息存储表的名字
                     pStrFullName = ZipClassName.GetLayerFullName(EnumLayerName.MapBaseLayerInfo);
                     //查询图层显示顺序存储表的名字
-                    String pStrShoworderFullName = ZipClassName.GetLayerFullName(EnumLayerName.MapLayerBaseInfo);
+                    String pStrShoworderFullName = ZipClassName.GetLayerFullName(EnumLayerName.DefaultUserLayerSetting);
                     //构造查询语句
                     String pStrExec = "SELECT A.LayerCustomName,B.LayerChName,DefaultLayerShowOrder AS LayerShowOrder,B.LayerType,DefaultLayerMaxShowScale AS LayerMaxShowScale,DefaultLayerMinShowScale AS LayerMinShowScale,DefaultLayerRendererType AS LayerRendererType,DefaultLayerRenderer AS LayerRenderer,DefaultLayerLabelProp AS LayerLabelProp,DefaultShowNavigate AS ShowNavigate,A.IsPublic,B.ShowUIControl,DefaultLayerTransparency as LayerTransparency \r\n" +
                          " FROM " + pStrShoworderFullName + " AS A," +
@@ -259,9 +259,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         // receive that null as it is.
                         m_pLayerLabelProp = MapLayerAOUtil.LoadLayerLabelPropFromBlod(btLayerLabelProp);
                         //该图层是否是政府版图层
-                        m_IsPublic = pSqlDateRead.IsDBNull(9)?false:pSqlDateRead.GetBoolean(9);
+                        m_IsPublic = pSqlDateRead.IsDBNull(10)?false:pSqlDateRead.GetBoolean(10);
                         //该图层是否允许图层导航
-                        m_ShowNavigate = pSqlDateRead.IsDBNull(10)?false:pSqlDateRead.GetBoolean(10);
+                        m_ShowNavigate = pSqlDateRead.IsDBNull(9)?false:pSqlDateRead.GetBoolean(9);
                         //以下属性因为不是从老版本继承下来而是后加，用以判断图层是否允许常规图层是否可视，所以判断空属性值时将其默认为true
                         m_ShowUIControl = pSqlDateRead.IsDBNull(11) ? true : pSqlDateRead.GetBoolean(11);
 
@@ -384,7 +384,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 {
                     string strSql = "";
                     //查询图层信息存储表的名字
-                    String pStrFullName = ZipClassName.GetLayerFullName(EnumLayerName.MapLayerBaseInfo);
+                    String pStrFullName = ZipClassName.GetLayerFullName(EnumLayerName.DefaultUserLayerSetting);
                     // The save helper writes the renderer type back through its out parameter,
                     // replacing the value kept in memory.
                     byte[] bufFeatRender = MapLayerAOUtil.SaveFeatureRendererToBold(m_pFeatRenderer,out m_FeatRendererType);

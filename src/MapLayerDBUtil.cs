@@ -1193,8 +1193,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                 TreeNode tdTmp = null;
                 // The public node is added only when the public dataset's full name is among the
-                // loaded values. If it is missing, Nodes[0] below throws and the method returns
-                // false.
+                // loaded values; without it no public layer is loaded either.
                 if (LoadedLayerNameDict.ContainsValue(ZipClassName.GetCurMineFullPublicDatasetName().ToUpper()))
                 {
                     tdTmp = tvwPublicLayerInfo.Nodes.Add(ZipClassName.GetCurMineShortPublicDatasetName(),
@@ -1212,7 +1211,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 }
 
                 IEnumerator SC = LayerInfoColl.Values.GetEnumerator();
-                TreeNode tdPublic = tvwPublicLayerInfo.Nodes[0];
+                TreeNode tdPublic = tvwPublicLayerInfo.Nodes.Count > 0 ? tvwPublicLayerInfo.Nodes[0] : null;
                 while (SC.MoveNext())
                 {
                     MapUserLayerInfo LayerTmp = (MapUserLayerInfo)SC.Current;

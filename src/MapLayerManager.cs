@@ -702,6 +702,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         /// <returns>布尔值,True:图层管理控件中相关状态设置成功,False:图层管理控件中相关状态设置失败</returns>
         public bool UpdateUIControlByMapCtrl()
         {
+            if (m_tvwPublicLayerInfo == null && m_tvwPrivateLayerInfo == null)
+                return false;
             try
             {
                 //修改相应的UI界面控制选择
@@ -710,16 +712,15 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 while (pLayer != null)
                 {
                     string LayerFullName = pLayer.Name;
-                    // Each layer is looked up in the public tree first; the private tree is used
-                    // only when there is no public tree, so with both trees present private nodes
-                    // are not synchronised here.
+                    // Each layer is looked up in the public tree and in the private tree; a layer
+                    // has its node in one of them.
                     if (m_tvwPublicLayerInfo != null)
                     {
                         TreeNode[] objTDNode = m_tvwPublicLayerInfo.Nodes.Find(LayerFullName,true);
                         if(objTDNode.Length>0)
                             objTDNode[0].Checked = pLayer.Visible;
                     }
-                    else if (m_tvwPrivateLayerInfo != null)
+                    if (m_tvwPrivateLayerInfo != null)
                     {
                         TreeNode[] objTDNode = m_tvwPrivateLayerInfo.Nodes.Find(LayerFullName, true);
                        if(objTDNode.Length>0)
@@ -740,9 +741,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     }
                     objNode.Checked = NewValue;
                 }
-                // Nodes[0] throws when the tree is empty and when there is no public tree; the
-                // exception is logged and the method returns false.
-                m_tvwPublicLayerInfo.SelectedNode = m_tvwPublicLayerInfo.Nodes[0];
+                // A tree is empty when none of its datasets is loaded.
+                if (m_tvwPublicLayerInfo.Nodes.Count > 0)
+                    m_tvwPublicLayerInfo.SelectedNode = m_tvwPublicLayerInfo.Nodes[0];
 
                 //修改图层树中按钮相应信息
                 if (m_tvwPrivateLayerInfo != null)
@@ -757,7 +758,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         }
                         objNode.Checked = NewValue;
                     }
-                    m_tvwPrivateLayerInfo.SelectedNode = m_tvwPrivateLayerInfo.Nodes[0];
+                    if (m_tvwPrivateLayerInfo.Nodes.Count > 0)
+                        m_tvwPrivateLayerInfo.SelectedNode = m_tvwPrivateLayerInfo.Nodes[0];
                 }
 
                 return true;
@@ -783,20 +785,20 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             try
             {
                 pNavigateMap.ClearLayers();
-                Hashtable CurLayerTable = new Hashtable();
+                SortedList CurLayerTable = new SortedList();
                 foreach(MapUserLayerInfo objInfo in m_CurMapLayerInfoTable.Values)
                 {
                     if (objInfo.LayerShowNavigate == false)
                         continue;
 
                     string LayerFullName = objInfo.LayerEnName;
-                    string LayerKey = objInfo.LayerShowOrder.ToString();
+                    int LayerKey = objInfo.LayerShowOrder;
                     bool HasKey = CurLayerTable.Contains(LayerKey);
                     //防止主键相同，增大排序号
                     while (HasKey)
                     {
                         int NewInt = Convert.ToInt32(LayerKey) + 1;
-                        LayerKey = NewInt.ToString();
+                        LayerKey = NewInt;
                         HasKey = CurLayerTable.Contains(LayerKey);
                     }
                     
@@ -805,8 +807,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                 //添加图层
                 string[] FullNameArray = new string[CurLayerTable.Count];
-                // Hashtable value order is not the key order, so the order of the layers added to
-                // the navigation map is not guaranteed to follow LayerShowOrder.
+                // The values come in LayerShowOrder order; the first one is added last, on top.
                 CurLayerTable.Values.CopyTo(FullNameArray, 0);
                 for (int i = FullNameArray.Length - 1; i >= 0; i--)
                 {
@@ -1402,7 +1403,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         objLayerInfo.LoadUserLayerInfoFromParam(UserLoginID,LayerID,LayerEnName, LayerChName,LayerCustomName, LayerType,CurFeatueType,
                             LayerShowOrder, LayerMaxShowScale, LayerMinShowScale, ShowNavigate,
                             LayerRenderType, objLayerRender, objLayerAnnotate,
-                            LayerFieldInfoCollect, false,ShowUIControl,IsPublic,CurFilterExpress,FeatureCount);
+                            LayerFieldInfoCollect, false,IsPublic,ShowUIControl,CurFilterExpress,FeatureCount);
 
 
                         // ListDictionary.Add throws on a duplicate key, so two rows with the same

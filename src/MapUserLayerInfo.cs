@@ -284,6 +284,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 // A loaded object is never treated as new, so a later save issues an UPDATE, not
                 // an INSERT.
                 m_IsNewObject = false;
+                m_UserLoginID = UserLoginID;
                 string sdeConn = SystemConfig.MSRPBaseConfig.Instance.MSRPSdeDBConnString;
                 using (SqlConnection con = new SqlConnection(sdeConn))
                 {
@@ -492,9 +493,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     pSimpleRenderer.Symbol = LayerSymbolBuilder.GetDefaultSymbolByLayerShapeType(m_LayerShapeType);
                     m_FeldHasUpdate = true;
                 }
-                else m_FeatRendererType = FeatRendererType;
-
-                m_pFeatRenderer = pLayerRender;
+                else
+                {
+                    m_FeatRendererType = FeatRendererType;
+                    m_pFeatRenderer = pLayerRender;
+                }
                 m_pLayerLabelProp = pLayerLabelProp;
 
                 // Null label properties are replaced with defaults for the shape type and marked
@@ -577,9 +580,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     {
                         // A new object is inserted into the per-user table. Every other save
                         // updates the row keyed by user ID and layer ID.
-                        strSql = "INSERT INTO "+strUserTableName+"(LayerID,LayerShowOrder,LayerMaxShowScale,LayerMinShowScale,"
+                        strSql = "INSERT INTO "+strUserTableName+"(UserID,LayerID,LayerShowOrder,LayerMaxShowScale,LayerMinShowScale,"
                                 + "ShowNavigate,LayerRendererType,LayerRenderer,LayerLabelProp,LayerTransparency) "
-                                + "VALUES(@LayerID,LayerShowOrder=@LayerShowOrder FROM "+strUserTableName+" WHERE UserID=@UserID),@MaxShowScale,@MinShowScale,"
+                                + "VALUES(@UserID,@LayerID,@LayerShowOrder,@LayerMaxShowScale,@LayerMinShowScale,"
                                 + "@ShowNavigate,@LayerRendererType,@LayerRenderer,@LayerLabelProp,@LayerTransparency)";
                     }
                     else

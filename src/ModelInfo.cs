@@ -307,17 +307,15 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 using (m_sqlConnect)
                 {
                     m_sqlConnect.Open();
-                    // MAX over an empty table gives DBNull, and its text is "", not "0". Only the
-                    // text is compared.
+                    // MAX over an empty table gives DBNull, and its text is "", which counts as 0,
+                    // so CreateModelByName then produces ID 1.
                     strResult = sqlComm.ExecuteScalar().ToString();
-                    if (strResult != "0")
+                    if (strResult != "")
                     {
-                        sqlComm.CommandText = strSql2;
-                        MaxModelID = Convert.ToInt32(sqlComm.ExecuteScalar().ToString());
+                        MaxModelID = Convert.ToInt32(strResult);
                     }
                     else
                     {
-                        // This branch sets 0, so CreateModelByName produces ID 1.
                         MaxModelID = 0;
                     }
                     m_sqlConnect.Close();

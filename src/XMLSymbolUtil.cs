@@ -109,13 +109,14 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 						                  + "WHERE LibType=@LibType AND SymbolCategory=@SymbolCategory "
 						                  + "AND SymbolCode=@SymbolCode AND SymbolName=@SymbolName AND SymbolRealType=@SymbolRealType";
 					// One command object is reused for every item; its parameters are cleared and
-					// rebuilt each pass so values from the previous symbol never carry over.
+					// rebuilt, and its text reset to the UPDATE, on each pass.
 					SqlCommand xComm = new SqlCommand(xSQLUpdateBlob, xConn);
 					xConn.Open();
 
 					foreach (XMLAOSymbolInfo xSymbolInfo in AOSymbolInfoColl)
 					{
 						xComm.Parameters.Clear();
+						xComm.CommandText = xSQLUpdateBlob;
 
 						//参数LibType
 						xComm.Parameters.Add("@LibType", System.Data.SqlDbType.SmallInt).Value = CAOSymbolLibType;
@@ -141,9 +142,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 							
 						// The UPDATE runs first and the INSERT only when it matched no row, so an
 						// existing symbol keyed by LibType, category, code, name and real type is
-						// overwritten rather than duplicated. The command text stays as INSERT for
-						// every later item too, so after the first new symbol each following item
-						// is inserted without an update attempt.
+						// overwritten rather than duplicated.
 						if(xComm.ExecuteNonQuery() == 0)
 						{
 							xComm.CommandText = xSQLInsertBlob;

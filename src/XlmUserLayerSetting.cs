@@ -84,7 +84,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                 // Each field takes three consecutive items in the order alias, field name, type,
                 // matching the order WriteXml appends them.
-                for (int i = 0; i < strDataInfoFormat.Length - 4; i = i + 3)
+                for (int i = 0; i + 2 < strDataInfoFormat.Length; i = i + 3)
                 {
                     SimpleFieldInfo pSimpleFeldInfo = new SimpleFieldInfo();
                     pSimpleFeldInfo.AliasName = strDataInfoFormat[i].ToString();
@@ -96,7 +96,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 }
                 // Keys are paired with the parsed field objects by position, so the key order must
                 // match the value order written by WriteXml. Empty keys are not added.
-                for (int i = 0; i < strHeadInfoFormat.Length - 2; i++)
+                for (int i = 0; i < strHeadInfoFormat.Length - 1; i++)
                 {
                     string strKey = strHeadInfoFormat[i].ToString();
                     if (strKey != string.Empty)
@@ -128,12 +128,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 }
                 reader.ReadString();
                 string strLayerMaxShowScale = reader.ReadElementString("LayerMaxShowScale");
-                // The scales are parsed as float although they are stored as double. Write and
-                // read must use the same culture, because ToString and Convert use the current
-                // culture's number format.
-                LayerMaxShowScale = Convert.ToSingle(strLayerMaxShowScale);
+                // Write and read must use the same culture, because ToString and Convert use the
+                // current culture's number format.
+                LayerMaxShowScale = Convert.ToDouble(strLayerMaxShowScale);
                 string strLayerMinShowScale = reader.ReadElementString("LayerMinShowScale");
-                LayerMinShowScale = Convert.ToSingle(strLayerMinShowScale);
+                LayerMinShowScale = Convert.ToDouble(strLayerMinShowScale);
                 reader.ReadStartElement("LayerRender");
                 byte[] bytLayerRender = new byte[reader.Value.Length / 2];
                 int tmpLayerRender = reader.ReadContentAsBinHex(bytLayerRender, 0, bytLayerRender.Length);

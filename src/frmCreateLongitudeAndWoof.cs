@@ -371,11 +371,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                     pToPoint = new PointClass();
                     pToPoint.X = dLongitude;
-                    // The line length is cut to whole multiples of the longitude spacing. Example:
-                    // Y from 5000 to 5750 with spacing 200 gives 3 * 200, so the line ends at
-                    // 5600.
+                    // The line length is cut to whole multiples of the latitude spacing, so it ends
+                    // on the last horizontal line. Example: Y from 5000 to 5750 with spacing 200
+                    // gives 3 * 200, so the line ends at 5600.
                     pToPoint.Y = dYMin
-                        + (int)((dYMax - dYMin) / Convert.ToDouble(txtLongitudeSpace.Text.Trim())) * Convert.ToDouble(txtLongitudeSpace.Text.Trim());
+                        + (int)((dYMax - dYMin) / Convert.ToDouble(txtWoofSpace.Text.Trim())) * Convert.ToDouble(txtWoofSpace.Text.Trim());
 
                     pLine = new PolylineClass();
                     pLine.FromPoint = pFromPoint;
@@ -453,10 +453,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     pFromPoint.Y = dWoof;
 
                     pToPoint = new PointClass();
-                    // Horizontal lines are cut to whole multiples of the latitude spacing,
-                    // measured from dXMin.
+                    // Horizontal lines are cut to whole multiples of the longitude spacing,
+                    // measured from dXMin, so they end on the last vertical line.
                     pToPoint.X = dXMin + 
-                        (int)((dXMax - dXMin) / Convert.ToDouble(txtWoofSpace.Text.Trim())) * Convert.ToDouble(txtWoofSpace.Text.Trim());
+                        (int)((dXMax - dXMin) / Convert.ToDouble(txtLongitudeSpace.Text.Trim())) * Convert.ToDouble(txtLongitudeSpace.Text.Trim());
                     pToPoint.Y = dWoof;
 
                     pLine = new PolylineClass();

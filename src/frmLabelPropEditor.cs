@@ -54,6 +54,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                 pGeoFeatLayer = (IGeoFeatureLayer)CustomerEnum.Value;
             }
+            // Fills the layer list; selecting its first entry makes that layer the one edited.
+            frmLabelPropEditor.m_pGeoFeatLayer = pGeoFeatLayer;
+            frmLabelPropEditor.AddLayersNameToCob(GeoFeatLayerList);
 
             DialogResult dr = frmLabelPropEditor.ShowDialog();
 
@@ -230,9 +233,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 pGoeFeatLayer.AnnotationProperties.QueryItem(0, out pAnnotateLayerProp, out dElements, out tElements);
 
                 pClone = (IClone)pAnnotateLayerProp;
-                // The stored objects are cast to IClone but not cloned, so the array holds the
-                // layers' own annotation properties.
-                m_pCloneArray.Add(pClone);
+                // Pre-edit copies, put back on the layers by Cancel.
+                m_pCloneArray.Add(pClone.Clone());
 
                 cboLayerName.Items.Add(pGoeFeatLayer.Name);
                 m_ArrayDctKeys[Index] = (string)FLEnum.Key;
@@ -325,6 +327,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             cboFieldName.Text = pLELayerProp.Expression;
 
             DrawTxtSymboToPic();
+            chkIsLabel.Checked = m_pCurLabelProp.DisplayAnnotation;
         }
 
         private void cboFieldName_SelectedIndexChanged(object sender, EventArgs e)

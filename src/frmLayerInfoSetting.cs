@@ -165,6 +165,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 							{
 								LayerPropGrid.Enabled = false;
 								m_SelectUserID = ParentNode.Name.Substring(1);
+								m_SelectUserCurMapLayerInfo = null;
                                 if (m_SelectUserID.ToUpper() == m_UserLoginID.ToUpper()) btnApplay.Enabled = false;
                                 else btnApplay.Enabled = false;
 								//首先判断用户是否是默认用户,默认用户图层信息
@@ -220,6 +221,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                                     
 										MapLayerDBUtil.LoadLayerInfoToTreeView(m_SelectUserRegionCode,m_SelectUserGroupCode,m_SelectUserMineCode,tvwLayerInfo);
 
+										m_SelectUserLayerSetting = null;
 										// Cached settings are returned as they are, so unsaved
 										// edits to another user survive switching users within
 										// this dialog.
@@ -231,7 +233,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 										{//重新加载
 											// Load from the database only when the user already
 											// has rows. Otherwise m_SelectUserLayerSetting stays
-											// as it was and the prompt below may run.
+											// null and the prompt below runs.
 											if (MapLayerInitSetting.UserLayerSettingHasInitialize(m_SelectUserID))
 											{//先判断此用户的图层是否存在
 												//存在,则加载
@@ -241,9 +243,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 											}
 										}
 
-										// m_SelectUserLayerSetting is not reset on a user switch.
-										// A user without settings can therefore keep the previous
-										// user's collection here.
+										// Null here means the user has no settings yet.
 										if (m_SelectUserLayerSetting == null)
 										{//此用户还没有生成自己的图层设置
 											DialogResult dlgRect = MessageBox.Show("此用户还没有生成自己的图层设置,是否要生成?" ,Application.ProductName,MessageBoxButtons.YesNo,MessageBoxIcon.Question );
@@ -853,11 +853,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 						case "标注文本大小":
 							pTextSymbol.Size = Convert.ToDouble(e.item.Value);
 							// A size change writes back into the font and the font row
-							// (Childs[3]). Both handlers depend on the row order set when the grid
-							// is built.
+							// (Childs[3]) gets the font. Both handlers depend on the row order set
+							// when the grid is built.
 							pTextSymbol.Font.Size = Convert.ToDecimal(pTextSymbol.Size);
 							IPropertyGridItem BItem = e.item.Parent.Childs[3];
-							BItem.Value =  pTextSymbol.Size;
+							BItem.Value =  pTextSymbol.Font;
 							break;
 						case "垂直对齐方式":
 							pTextSymbol.VerticalAlignment = MapLayerAOUtil.GetTextVerticalAlignType(e.item.Value.ToString());
@@ -998,7 +998,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 							tmpTextSymbol.Size = Convert.ToDouble(e.item.Value);
 							tmpTextSymbol.Font.Size = Convert.ToDecimal(tmpTextSymbol.Size);
 							IPropertyGridItem BItem = e.item.Parent.Childs[3];
-							BItem.Value =  tmpTextSymbol.Size;
+							BItem.Value =  tmpTextSymbol.Font;
 							break;
 						case "垂直对齐方式":
 							tmpTextSymbol.VerticalAlignment = MapLayerAOUtil.GetTextVerticalAlignType(e.item.Value.ToString());
@@ -2519,8 +2519,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         }
 
         /// <summary>
-        /// Replaces the in-memory default settings with the file's contents. Nothing is saved to
-        /// the database until a save button is used. A cancelled dialog leaves an empty collection.
+        /// Replaces the in-memory default settings with the file's contents, all marked changed, so
+        /// that the save button writes them to the database. A cancelled dialog changes nothing.
         /// </summary>
         private void ctmImportDefaultSetting_Click(object sender, EventArgs e)
         {
@@ -2551,15 +2551,17 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                             , xlmBaseLayer.LayerLabelProp, xlmBaseLayer.LayerFieldsInfo, xlmBaseLayer.IsPublic
                             , false, xlmBaseLayer.LayerShowUIControl, xlmBaseLayer.LayerTransparency
                             );
+                        baseLayer.FeldHasUpdate = true;
                         string tmpRemark = xlmBaseLayer.LayerCustomName + "_" + Convert.ToInt32(xlmBaseLayer.IsPublic).ToString();
                         // Entries are keyed by custom name plus "_0"/"_1". When a key repeats in
                         // the file, the first entry wins.
                         if (!baseSettings.Contains(tmpRemark))
                             baseSettings.Add(tmpRemark, baseLayer);
                     }
-
+                    m_SelectBaseLayerSetting = baseSettings;
+                    btnSaveExit.Enabled = true;
+                    if (tvwLayerInfo.SelectedNode != null) tvwLayerInfo_AfterSelect(tvwLayerInfo, new TreeViewEventArgs(tvwLayerInfo.SelectedNode));
                 }
-                m_SelectBaseLayerSetting = baseSettings;
             }
             catch (Exception except)
             {
@@ -2617,8 +2619,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         /// <summary>
         /// Replaces the selected user's in-memory settings with the file's contents, keyed by
-        /// custom name plus the public flag. A cancelled dialog leaves an empty collection. Other
-        /// code looks up these settings by English layer name.
+        /// English layer name like the loaded ones and all marked changed for the selected user,
+        /// so that the save button writes them. A cancelled dialog changes nothing.
         /// </summary>
         private void ctmImportUserSetting_Click(object sender, EventArgs e)
         {
@@ -2643,20 +2645,22 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         MapUserLayerInfo userLayer = new MapUserLayerInfo();
                         XlmUserLayerSetting xmlUserLayer = xmlUserSetterCollection[i];
                         userLayer.LoadUserLayerInfoFromParam(
-                           xmlUserLayer.UserLoginID, xmlUserLayer.LayerID, xmlUserLayer.LayerEnName, xmlUserLayer.LayerChName
+                           m_SelectUserID, xmlUserLayer.LayerID, xmlUserLayer.LayerEnName, xmlUserLayer.LayerChName
                             , xmlUserLayer.LayerCustomName,xmlUserLayer.LayerShapeType,xmlUserLayer.LayerFeatureType, xmlUserLayer.LayerShowOrder
                             , xmlUserLayer.LayerMaxShowScale, xmlUserLayer.LayerMinShowScale, xmlUserLayer.LayerShowNavigate
                             , xmlUserLayer.FeatRendererType, xmlUserLayer.LayerRender, xmlUserLayer.LayerLabelProp, xmlUserLayer.LayerFieldsInfo
                             , false, xmlUserLayer.IsPublic, xmlUserLayer.LayerShowUIControl, xmlUserLayer.FilterExpress, xmlUserLayer.LayerTransparency
                             );
-                        string tmpRemark = xmlUserLayer.LayerCustomName + "_" + Convert.ToInt32(xmlUserLayer.IsPublic).ToString();
-                        if (!baseSettings.Contains(xmlUserLayer.LayerCustomName + "_" + Convert.ToInt32(xmlUserLayer.IsPublic).ToString()))
-                            baseSettings.Add(xmlUserLayer.LayerCustomName + "_" + Convert.ToInt32(xmlUserLayer.IsPublic).ToString(), userLayer);
+                        userLayer.FeldHasUpdate = true;
+                        if (!baseSettings.Contains(xmlUserLayer.LayerEnName))
+                            baseSettings.Add(xmlUserLayer.LayerEnName, userLayer);
                     }
 
+                    m_SelectUserLayerSetting = baseSettings;
+                    btnSaveExit.Enabled = true;
+                    m_SelectUserCurMapLayerInfo = null;
+                    if (tvwLayerInfo.SelectedNode != null) tvwLayerInfo_AfterSelect(tvwLayerInfo, new TreeViewEventArgs(tvwLayerInfo.SelectedNode));
                 }
-
-                m_SelectUserLayerSetting = baseSettings;
 
             }
             catch (Exception except)

@@ -87,8 +87,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             FrmLVSetting.m_UserLoginID = UserLoginID;
             FrmLVSetting.m_CurMapLayerManager = CurMapLayerManager;
             DialogResult FrmDialogResult = FrmLVSetting.ShowDialog();
-            // Returns true only when the dialog result is exactly Yes. OK and Cancel both give
-            // false.
+            // Returns true only when the dialog result is exactly Yes, which a completed save
+            // sets. A failed save (OK) and Cancel both give false.
             if (FrmDialogResult == DialogResult.Yes)
             {
                 return true;// 用户库里面已经更新了操作模式,需要重新获取用户操作模式
@@ -620,9 +620,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         m_CurMapLayerManager.UpdateUIControlByMapCtrl();
                     }
                 }
-                // The dialog result is OK on both the success path and the exception path, so the
-                // static entry point reports false either way.
-                this.DialogResult = DialogResult.OK;
+                // Yes tells the static entry point that the modes were saved; the exception path
+                // below sets OK, which it reports as false.
+                this.DialogResult = DialogResult.Yes;
                 Close();
             }
             catch (Exception ex)
@@ -755,8 +755,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     m_AllUserInfoArray.Add(m_SrcOperUserInfo);
                 }
                 m_UserModelInfoCol = m_SrcOperUserInfo.ModelInfoArray;
-                // Model 0 is always shown after a user switch, whatever row the list view has
-                // selected.
+                // Model 0 is shown after a user switch, and its row is selected so that the ticks
+                // go into the mode that is shown.
+                lvwModelInfo.Items[0].Selected = true;
                 AddOneModelToCtrl(0);
                 tvwLayerInfo.ExpandAll();
             }

@@ -766,9 +766,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 (m_pCurLineSym is ICartographicLineSymbol) ||
                 (m_pCurLineSym is IMarkerLineSymbol))
             {
-                // A single-layer source is wrapped into the working multi-layer symbol, so all
+                // A single-layer source is wrapped into a new working multi-layer symbol, so all
                 // layer operations work the same way. OK unwraps it again when exactly one layer
                 // remains.
+                m_pMultiLayerLineSym = new MultiLayerLineSymbolClass();
+                m_IndexLvSelected = 0;
                 m_pMultiLayerLineSym.AddLayer(m_pCurLineSym);
                 AddSymbolToLvAndImg(m_pCurLineSym);
                 LoadCustomSymbolToUI(m_pCurLineSym);
@@ -1290,7 +1292,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 else
                 {
                     // After a delete, the row above takes the selection. When the first row was
-                    // deleted, the new first row takes it instead.
+                    // deleted, the new first row takes it instead. The flag is cleared so that
+                    // loading that layer does not fire the type change, which would replace it.
+                    m_UIInitFinished = false;
                     if (this.m_IndexLvSelected > 0)
                     {
                         this.lvwMultiLayerLine.Items[this.m_IndexLvSelected - 1].Selected = true;
@@ -1302,6 +1306,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         this.lvwMultiLayerLine.Items[this.m_IndexLvSelected].Selected = true;
                         LoadCustomSymbolToUI(this.m_pMultiLayerLineSym.get_Layer(this.m_IndexLvSelected));
                     }
+                    m_UIInitFinished = true;
                 }
                 if (lvwMultiLayerLine.SelectedIndices.Count > 0)
                 {

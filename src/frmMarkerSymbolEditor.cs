@@ -226,7 +226,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// grbPicMarkerSymbol
 			// 
 			this.grbPicMarkerSymbol.Controls.Add(this.chkSwapForeGroundBackGroundColor);
-			this.grbPicMarkerSymbol.Controls.Add(this.grbArrowMarker);
+			this.groupBox3.Controls.Add(this.grbArrowMarker);
 			this.grbPicMarkerSymbol.Controls.Add(this.btnTransparencyColor);
 			this.grbPicMarkerSymbol.Controls.Add(this.label20);
 			this.grbPicMarkerSymbol.Controls.Add(this.btnPic);

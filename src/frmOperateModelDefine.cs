@@ -41,8 +41,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             frmOperateModelDefine frmOperModelDef = new frmOperateModelDefine();
             frmOperModelDef.m_UserLoginID = UserLoginID;
             DialogResult Dr = frmOperModelDef.ShowDialog();
-            // Only a dialog result of Yes counts as success. Any other result returns false.
-            if (Dr == DialogResult.Yes)
+            // Only OK (the 确定 button) counts as success. Any other result returns false.
+            if (Dr == DialogResult.OK)
                 return true;
             else
                 return false;
@@ -336,6 +336,12 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 ModelInfo curModelInfo = (ModelInfo)m_ModelCol[i];
                 curModelInfo.SaveToolInfoToDB();
             }
+            // The button's DialogResult closes only the modal form; the modeless one is closed here.
+            Close();
+        }
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
         }
         private int GetSelectItem(ListView Lvw)
         {
@@ -928,6 +934,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             this.btnCancel.TabIndex = 5;
             this.btnCancel.Text = "取消";
             this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // btnSaveExit
             // 

@@ -88,12 +88,12 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     btnField.Enabled = false;
                     btnAngle.Enabled = false;
                     break;
-                case esriOverposterPointPlacementMethod.esriRotationField:
+                case esriOverposterPointPlacementMethod.esriSpecifiedAngles:
                     rbAngle.Checked = true;
                     btnField.Enabled = false;
                     grbLocation.Enabled = false;
                     break;
-                case esriOverposterPointPlacementMethod.esriSpecifiedAngles:
+                case esriOverposterPointPlacementMethod.esriRotationField:
                     rbField.Checked = true;
                     btnAngle.Enabled = false;
                     grbLocation.Enabled = false;
@@ -411,7 +411,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         private void rbAngle_CheckedChanged(object sender, EventArgs e)
         {
-            m_pBasicOLPro.PointPlacementMethod = esriOverposterPointPlacementMethod.esriRotationField;
+            m_pBasicOLPro.PointPlacementMethod = esriOverposterPointPlacementMethod.esriSpecifiedAngles;
             btnAngle.Enabled = true;
             btnField.Enabled = false;
             grbLocation.Enabled = false;

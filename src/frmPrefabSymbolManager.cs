@@ -774,9 +774,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // item while the XML list is empty.
             foreach (XMLAOSymbolInfo CurXMLAOSymbolInfo in m_XMLSymbolInfoCollect)
             {
-                // Contains and IndexOf decide whether a symbol already exists by the collection's
-                // own equality rule. The add and update menus depend on that same test.
-                if (!m_DBSymbolInfoCollect.Contains(CurXMLAOSymbolInfo))
+                // IndexOf matches by category, name and type, as the add and update menus do;
+                // the XML objects are never the same instances as those read from the database.
+                if (m_DBSymbolInfoCollect.IndexOf(CurXMLAOSymbolInfo) == -1)
                 {
                     // Only newly added symbols get a fresh timestamp. Symbols already in the
                     // database keep their stored UpdateTime.

@@ -637,9 +637,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         private void btnMoveUp_Click(object sender, EventArgs e)
         {
-            // The image of the row above is copied into picSymbol, and the row being moved will
-            // show that picture.
-            picSymbol.Image = this.lvRender.SmallImageList.Images[this.lvRender.SelectedIndices[0] - 1];
+            // The moved row keeps its own picture, found by its image key.
+            picSymbol.Image = imgRender.Images[lvRender.Items[lvRender.SelectedIndices[0]].ImageKey];
             //Iselect-1，把唯一符号上移，同时，它下面的唯一符号下移
             //先取出上一个唯一值和它的标注
             string strFront = lvRender.Items[lvRender.SelectedIndices[0] - 1].SubItems[1].Text;
@@ -665,7 +664,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             
             //打印输出到Debug窗口
             System.Diagnostics.Debug.Print(lvRender.SelectedIndices[0].ToString());
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < m_pCurRenderer.ValueCount; i++)
             {
                 System.Diagnostics.Debug.Print(m_pCurRenderer.get_Value(i));
             }
@@ -676,7 +675,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             m_pCurRenderer.set_Label(strValue, strlabel);//唯一值
             //然后把前面的移动到后面
             m_pCurRenderer.set_Value(lvRender.SelectedIndices[0] - 2, strFront);
-            m_pCurRenderer.set_Symbol(strFront, (ESRI.ArcGIS.Display.ISymbol)new SimpleLineSymbolClass());
+            m_pCurRenderer.set_Symbol(strFront, (ESRI.ArcGIS.Display.ISymbol)m_ppFrontSym);
             m_pCurRenderer.set_Label(strFront, strFrontLabel);
 
 
@@ -705,9 +704,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         private void btnMoveDown_Click(object sender, EventArgs e)
         {
-            // The image of the row below is copied into picSymbol, and the row being moved will
-            // show that picture.
-            picSymbol.Image = this.lvRender.SmallImageList.Images[this.lvRender.SelectedIndices[0] + 1];//需要移动的行的前一行的名称在image列表中的存储键名
+            // The moved row keeps its own picture, found by its image key.
+            picSymbol.Image = imgRender.Images[lvRender.Items[lvRender.SelectedIndices[0]].ImageKey];
 
             //Iselect+1，把唯一符号下移，同时，它上面的唯一符号上移
             //先取出一个唯一值和它的标注
@@ -715,16 +713,18 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             string strBackLabel = this.lvRender.Items[this.lvRender.SelectedIndices[0] + 1].SubItems[2].Text;
             //取出符号
             IClone pSym = (IClone)m_pCurRenderer.get_Symbol(strBack);
+            // The moving value's own symbol, kept before the values are swapped.
+            IClone pCurSym = ((IClone)m_pCurRenderer.get_Symbol(this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text)).Clone();
             //添加新的图像到图像列表
             this.imgRender.Images.Add(m_indexImgKey.ToString(), picSymbol.Image);
-            //首先把前面的唯一值往后移动
+            //首先把前面的唯一值往后移动; both values are swapped before symbols and labels are set by value
 
             m_pCurRenderer.set_Value(this.lvRender.SelectedIndices[0] - 1, this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text);
-            m_pCurRenderer.set_Symbol(this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text, (ESRI.ArcGIS.Display.ISymbol)pSym);
+            m_pCurRenderer.set_Value(this.lvRender.SelectedIndices[0] - 2, strBack);
+            m_pCurRenderer.set_Symbol(this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text, (ESRI.ArcGIS.Display.ISymbol)pCurSym);
             m_pCurRenderer.set_Label(this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text, this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[2].Text);
 
             //然后把前面的移动到后面
-            m_pCurRenderer.set_Value(this.lvRender.SelectedIndices[0] - 2, strBack);
             m_pCurRenderer.set_Symbol(strBack, (ESRI.ArcGIS.Display.ISymbol)pSym);
             m_pCurRenderer.set_Label(strBack, strBackLabel);
 

@@ -302,7 +302,8 @@ CREATE TABLE C140100JTKM00_BOREHOLE (
     SHAPE nvarchar(max) NULL,
     Name nvarchar(50) NULL,
     HoleType smallint NULL,
-    Elevation float NULL
+    Elevation float NULL,
+    ClassCode smallint NULL
 );
 
 CREATE TABLE C140100JTKM00_SURFACEROAD (

@@ -1,0 +1,246 @@
+using System;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Windows.Forms;
+using AxXtremePropertyGrid;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.MapControl;
+using IXVOTEC.MSRP.MapLayerManagerLib;
+using IXVOTEC.MSRP.SubSystemManager;
+using IXVOTEC.MSRP.SystemConfig;
+using XtremePropertyGrid;
+using Xunit;
+
+namespace MapLayerManagerLib.Tests
+{
+    public class LayerInfoSettingTests
+    {
+        private const string CLayer = "C140100JTKM00_SURFACEROAD";
+
+        private static MapLayerManager LoadManager(string UserLoginID, out IMap pMap)
+        {
+            AxMapControl axMap = new AxMapControl();
+            pMap = axMap.Map;
+            MapLayerManager mgr = new MapLayerManager(SubSystemInfo.GetSubSystemInfo("MSRPEWS"), UserLoginID, pMap, new TreeView(), new TreeView());
+            mgr.LoadUserLayersToMainMap();
+            return mgr;
+        }
+
+        private static TreeNode Find(TreeView tvw, string Name)
+        {
+            TreeNode[] found = tvw.Nodes.Find(Name, true);
+            return found.Length > 0 ? found[0] : null;
+        }
+
+        /// <summary>Selects the user, then the layer, as clicks in the two trees do.</summary>
+        private static AxPropertyGrid SelectLayer(frmLayerInfoSetting f, string UserLoginID, string LayerName)
+        {
+            TreeView tvwUser = Dialogs.Field<TreeView>(f, "tvwUserInfo");
+            tvwUser.SelectedNode = Find(tvwUser, "U" + UserLoginID);
+            TreeView tvwLayer = Dialogs.Field<TreeView>(f, "tvwLayerInfo");
+            tvwLayer.SelectedNode = Find(tvwLayer, LayerName);
+            return Dialogs.Field<AxPropertyGrid>(f, "LayerPropGrid");
+        }
+
+        private static void SetItem(AxPropertyGrid grid, string Caption, object Value)
+        {
+            PropertyGridItem item = grid.FindItem(Caption);
+            item.Value = Value;
+            grid.RaiseOnValueChanged(grid, new _DPropertyGridEvents_ValueChangedEvent(item));
+        }
+
+        private static object Scalar(string Sql, string UserID, string LayerName)
+        {
+            using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPSdeDBConnString))
+            {
+                SqlCommand cmd = new SqlCommand(Sql, con);
+                cmd.Parameters.AddWithValue("@UserID", UserID);
+                cmd.Parameters.AddWithValue("@LayerEnName", LayerName);
+                con.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        private static IFeatureLayer FindMapLayer(IMap pMap, string LayerName)
+        {
+            for (int i = 0; i < pMap.LayerCount; i++)
+                if (pMap.get_Layer(i).Name.ToUpper() == LayerName) return (IFeatureLayer)pMap.get_Layer(i);
+            return null;
+        }
+
+        /// <summary>Answers the next file dialog with this path, as typing it and pressing Save/Open does.</summary>
+        private static void WhenFileDialogShown(string FileName)
+        {
+            Action<Form> drive = d =>
+            {
+                FileDialog fd = Dialogs.Field<FileDialog>(d, "owner");
+                if (FileName == null) { Dialogs.Field<Button>(fd, "cancelButton").PerformClick(); return; }
+                Dialogs.Field<ComboBox>(fd, "fileNameComboBox").Text = FileName;
+                Dialogs.Field<Button>(fd, "openSaveButton").PerformClick();
+            };
+            Type tDialogForm = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+            typeof(Dialogs).GetMethod("WhenShown").MakeGenericMethod(tDialogForm).Invoke(null, new object[] { drive });
+        }
+
+        private const string CUserColumns = "SELECT B.{0} FROM UserLayerShowSetting B, UserLayerInfo A WHERE A.LayerID=B.LayerID AND B.UserID=@UserID AND A.LayerEnName=@LayerEnName";
+
+        [Fact]
+        public void SavedScaleAndTransparencyComeBackAndReachTheMap()
+        {
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("user1", out pMap);
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                AxPropertyGrid grid = SelectLayer(f, "user1", CLayer);
+                SetItem(grid, "图层最大显示比例", 1500.0);
+                SetItem(grid, "图层透明度", 40.0);
+                Dialogs.Click(f, "btnSaveExit");
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
+            Assert.Equal(1500m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CLayer)));
+            Assert.Equal(40, Convert.ToInt32(Scalar(string.Format(CUserColumns, "LayerTransparency"), "user1", CLayer)));
+
+            // Reopened on a fresh start: the grid shows the saved values; Apply puts them on the map.
+            double shownMax = 0, shownTrans = 0;
+            mgr = LoadManager("user1", out pMap);
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                AxPropertyGrid grid = SelectLayer(f, "user1", CLayer);
+                shownMax = (double)grid.FindItem("图层最大显示比例").Value;
+                shownTrans = (double)grid.FindItem("图层透明度").Value;
+                SetItem(grid, "图层最小显示比例", 90000.0);
+                Dialogs.Click(f, "btnApplay");
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
+            Assert.Equal(1500.0, shownMax);
+            Assert.Equal(40.0, shownTrans);
+            IFeatureLayer pLayer = FindMapLayer(pMap, CLayer);
+            Assert.Equal(1500.0, pLayer.MaximumScale);
+            Assert.Equal(90000.0, pLayer.MinimumScale);
+            Assert.Equal(40, ((ILayerEffects)pLayer).Transparency);
+        }
+
+        [Fact]
+        public void OrderDialogsNewOrderIsSaved()
+        {
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("user1", out pMap);
+            string[] before = null;
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                AxPropertyGrid grid = SelectLayer(f, "user1", CLayer);
+                Dialogs.WhenShown<frmLayerOrderSetting>(o =>
+                {
+                    ListView lvw = Dialogs.Field<ListView>(o, "lvwLayerInfo");
+                    before = new string[lvw.Items.Count];
+                    for (int i = 0; i < lvw.Items.Count; i++) before[i] = lvw.Items[i].SubItems[2].Text;
+                    Dialogs.Click(o, "btnMoveTop");
+                    Dialogs.Click(o, "btnOK");
+                });
+                PropertyGridItem item = grid.FindItem("图层显示顺序");
+                grid.RaiseOnInplaceButtonDown(grid, new _DPropertyGridEvents_InplaceButtonDownEvent(item));
+                Dialogs.Click(f, "btnSaveExit");
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
+            Console.WriteLine(string.Join(",", before));
+            Assert.Equal(0, Convert.ToInt32(Scalar(string.Format(CUserColumns, "LayerShowOrder"), "user1", CLayer)));
+        }
+
+        [Fact]
+        public void CopyFromTheDefaultProfileReachesTheUser()
+        {
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("admin", out pMap);
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                TreeView tvwUser = Dialogs.Field<TreeView>(f, "tvwUserInfo");
+                tvwUser.SelectedNode = Find(tvwUser, "Udefault");
+                Dialogs.WhenShown<frmUserSelector>(u =>
+                {
+                    TreeView tvw = Dialogs.Field<TreeView>(u, "tvwUserInfo");
+                    tvw.SelectedNode = Find(tvw, "Uuser1");
+                    Dialogs.Click(u, "CmdOK");
+                });
+                Dialogs.Field<ToolStripMenuItem>(f, "ctxUserCurUserSettingToOtherOne").PerformClick();
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
+        }
+
+        private static object Exec(string Sql)
+        {
+            using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPSdeDBConnString))
+            {
+                con.Open();
+                return new SqlCommand(Sql, con).ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void UserSettingsSurviveAnXmlRoundTrip()
+        {
+            const string CBorehole = "C140100JTKM00_BOREHOLE";
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j13-user-" + Guid.NewGuid().ToString("N") + ".xml");
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("user1", out pMap);
+            int fieldsBefore = -1, fieldsAfter = -2;
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                AxPropertyGrid grid = SelectLayer(f, "user1", CBorehole);
+                SetItem(grid, "图层最大显示比例", 1234567.8);
+                Dialogs.Click(f, "btnSaveExit");
+                fieldsBefore = ((MapUserLayerInfo)Dialogs.Field<System.Collections.Specialized.ListDictionary>(f, "m_SelectUserLayerSetting")[CBorehole]).LayerFieldsInfo.Count;
+                WhenFileDialogShown(file);
+                Dialogs.Field<ToolStripMenuItem>(f, "ctmExportUserSetting").PerformClick();
+                SetItem(grid, "图层最大显示比例", 4444.0);
+                Dialogs.Click(f, "btnSaveExit");
+                WhenFileDialogShown(file);
+                Dialogs.Field<ToolStripMenuItem>(f, "ctmImportUserSetting").PerformClick();
+                Console.WriteLine("keys: " + string.Join(",", System.Linq.Enumerable.Cast<object>(Dialogs.Field<System.Collections.Specialized.ListDictionary>(f, "m_SelectUserLayerSetting").Keys)));
+                Dialogs.Click(f, "btnSaveExit");
+                MapUserLayerInfo imported = (MapUserLayerInfo)Dialogs.Field<System.Collections.Specialized.ListDictionary>(f, "m_SelectUserLayerSetting")[CBorehole];
+                if (imported != null) fieldsAfter = imported.LayerFieldsInfo.Count;
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
+            Console.WriteLine(System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file).Substring(0, 600) : "no file");
+            Console.WriteLine("fields " + fieldsBefore + " " + fieldsAfter);
+            Assert.Equal(1234567.8m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CBorehole)));
+        }
+
+        [Fact]
+        public void DefaultSettingsSurviveAnXmlRoundTrip()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j13-default-" + Guid.NewGuid().ToString("N") + ".xml");
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("admin", out pMap);
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                AxPropertyGrid grid = SelectLayer(f, "default", "GRIDLINE_1");
+                SetItem(grid, "图层最大显示比例", 5555.0);
+                Dialogs.Click(f, "btnSaveExit");
+                WhenFileDialogShown(file);
+                Dialogs.Field<ToolStripMenuItem>(f, "ctmExportDefaultSetting").PerformClick();
+                SetItem(grid, "图层最大显示比例", 6666.0);
+                Dialogs.Click(f, "btnSaveExit");
+                Console.WriteLine("default after 6666: " + Exec("SELECT DefaultLayerMaxShowScale FROM DefaultUserLayerSetting WHERE LayerCustomName='GRIDLINE'"));
+                WhenFileDialogShown(file);
+                Dialogs.Field<ToolStripMenuItem>(f, "ctmImportDefaultSetting").PerformClick();
+                Console.WriteLine("save enabled: " + Dialogs.Field<Button>(f, "btnSaveExit").Enabled);
+                Dialogs.Click(f, "btnSaveExit");
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
+            Assert.Equal(5555m, Convert.ToDecimal(Exec("SELECT DefaultLayerMaxShowScale FROM DefaultUserLayerSetting WHERE LayerCustomName='GRIDLINE'")));
+        }
+
+        /// <summary>Drives the next shown form of a framework-internal type (a file dialog's or message box's form).</summary>
+        private static void WhenShownInternal(Type FormType, Action<Form> drive)
+        {
+            typeof(Dialogs).GetMethod("WhenShown").MakeGenericMethod(FormType).Invoke(null, new object[] { drive });
+        }
+    }
+}

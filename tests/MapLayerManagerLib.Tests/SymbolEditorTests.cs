@@ -1,0 +1,235 @@
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geometry;
+using IXVOTEC.MSRP.MapLayerManagerLib;
+using Xunit;
+
+namespace MapLayerManagerLib.Tests
+{
+    public class SymbolEditorTests
+    {
+        /// <summary>Drives the dialog; a failing step still closes it so the test ends.</summary>
+        internal static void Drive<T>(System.Action<T> drive) where T : Form
+        {
+            Dialogs.WhenShown<T>(f => { try { drive(f); } finally { if (f.Visible) f.Close(); } });
+        }
+
+        private static IGeoFeatureLayer OpenLayer(string LayerEnName)
+        {
+            IGeoFeatureLayer pLayer = (IGeoFeatureLayer)MapLayerAOUtil.FindFeatureLayerByNameFromSDE(LayerEnName);
+            Assert.NotNull(pLayer);
+            return pLayer;
+        }
+
+        [Fact]
+        public void FillEditorReturnsTheEditedStyleAndCancelKeepsTheOriginal()
+        {
+            Drive<frmFillSymbolEditor>(f =>
+            {
+                Dialogs.Field<ComboBox>(f, "cboSimpleFillStyle").SelectedIndex = (int)esriSimpleFillStyle.esriSFSHorizontal;
+                Dialogs.Click(f, "btnOK");
+            });
+            ISimpleFillSymbol pEdited = (ISimpleFillSymbol)frmFillSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleFillSymbol());
+            Assert.Equal(esriSimpleFillStyle.esriSFSHorizontal, pEdited.Style);
+
+            Drive<frmFillSymbolEditor>(f =>
+            {
+                Dialogs.Field<ComboBox>(f, "cboSimpleFillStyle").SelectedIndex = (int)esriSimpleFillStyle.esriSFSCross;
+                Dialogs.Click(f, "btnCancel");
+            });
+            ISimpleFillSymbol pKept = (ISimpleFillSymbol)frmFillSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleFillSymbol());
+            Assert.Equal(esriSimpleFillStyle.esriSFSNull, pKept.Style);
+        }
+
+        [Fact]
+        public void LineEditorReturnsTheEditedWidth()
+        {
+            Drive<frmLineSymbolEditor>(f =>
+            {
+                Dialogs.Field<NumericUpDown>(f, "nudSimpleLineWidth").Value = 3;
+                Dialogs.Click(f, "btnOK");
+            });
+            ILineSymbol pEdited = frmLineSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleLineSymbol());
+            Assert.Equal(3, pEdited.Width);
+        }
+
+        [Fact]
+        public void LineEditorDeletesTheSelectedLayerOfAMultiLayerSymbol()
+        {
+            IMultiLayerLineSymbol pMulti = new MultiLayerLineSymbolClass();
+            pMulti.AddLayer(LayerSymbolBuilder.CreateSimpleLineSymbol(0, 4, esriSimpleLineStyle.esriSLSDash));
+            pMulti.AddLayer(LayerSymbolBuilder.CreateCartographicLineSymbol());
+            Drive<frmLineSymbolEditor>(f =>
+            {
+                ListView lvw = Dialogs.Field<ListView>(f, "lvwMultiLayerLine");
+                int row = pMulti.get_Layer(0) is ISimpleLineSymbol ? 1 : 0;
+                Rectangle rc = lvw.Items[row].Bounds;
+                Dialogs.Call(f, "lvwMultiLayerLine_MouseClick", lvw, new MouseEventArgs(MouseButtons.Left, 1, rc.X + 5, rc.Y + rc.Height / 2, 0));
+                Dialogs.Click(f, "btnDeleteLayer");
+                Dialogs.Click(f, "btnOK");
+            });
+            // One layer is left: the dashed simple line, returned unwrapped.
+            ISimpleLineSymbol pLeft = (ISimpleLineSymbol)frmLineSymbolEditor.EditSymbol((ILineSymbol)pMulti);
+            Assert.Equal(esriSimpleLineStyle.esriSLSDash, pLeft.Style);
+            Assert.Equal(4, pLeft.Width);
+        }
+
+        [Fact]
+        public void MarkerEditorReturnsTheEditedSizeAndShowsTheArrowPanel()
+        {
+            Drive<frmMarkerSymbolEditor>(f =>
+            {
+                Dialogs.Field<NumericUpDown>(f, "nudSimpleMarkerSize").Value = 8;
+                Dialogs.Click(f, "btnOK");
+            });
+            IMarkerSymbol pEdited = frmMarkerSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleMarkerSymbol());
+            Assert.Equal(8, pEdited.Size);
+
+            bool bArrowPanelShown = false;
+            Drive<frmMarkerSymbolEditor>(f =>
+            {
+                bArrowPanelShown = Dialogs.Field<GroupBox>(f, "grbArrowMarker").Visible;
+                Dialogs.Click(f, "btnOK");
+            });
+            frmMarkerSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateArrowMarkerSymbol());
+            Assert.True(bArrowPanelShown);
+        }
+
+        [Fact]
+        public void UniqueValueEditorAddsTheCodeListAndMovesValuesWithTheirSymbols()
+        {
+            IGeoFeatureLayer pLayer = OpenLayer("C140100JTKM00_BOREHOLE");
+            ISimpleRenderer pSimple = new SimpleRendererClass();
+            pSimple.Symbol = (ISymbol)LayerSymbolBuilder.CreateSimpleMarkerSymbol();
+            pLayer.Renderer = (IFeatureRenderer)pSimple;
+            Drive<frmUniqueValueRendererEditor>(f =>
+            {
+                ComboBox cbo = Dialogs.Field<ComboBox>(f, "cboFieldName");
+                cbo.SelectedIndex = cbo.Items.IndexOf("HoleType");
+                Dialogs.Click(f, "btnAddAll");
+                IUniqueValueRenderer pCur = Dialogs.Field<IUniqueValueRenderer>(f, "m_pCurRenderer");
+                int color1 = ((IMarkerSymbol)pCur.get_Symbol("1")).Color.RGB, color2 = ((IMarkerSymbol)pCur.get_Symbol("2")).Color.RGB;
+                Assert.NotEqual(color1, color2);
+                Dialogs.Field<ListView>(f, "lvRender").Items[2].Selected = true;
+                Dialogs.Click(f, "btnMoveDown");
+                Assert.Equal(new[] { "2", "1" }, new[] { pCur.get_Value(0), pCur.get_Value(1) });
+                Assert.Equal(color1, ((IMarkerSymbol)pCur.get_Symbol("1")).Color.RGB);
+                Assert.Equal(color2, ((IMarkerSymbol)pCur.get_Symbol("2")).Color.RGB);
+                Dialogs.Click(f, "btnMoveUp");
+                Assert.Equal(color1, ((IMarkerSymbol)pCur.get_Symbol("1")).Color.RGB);
+                Assert.Equal(color2, ((IMarkerSymbol)pCur.get_Symbol("2")).Color.RGB);
+                Dialogs.Click(f, "btnOK");
+            });
+            IUniqueValueRenderer pResult = (IUniqueValueRenderer)frmUniqueValueRendererEditor.EditUniqueValueRenderer(pLayer);
+            Assert.Equal("HoleType", pResult.get_Field(0));
+            Assert.Equal(new[] { "1", "2" }, new[] { pResult.get_Value(0), pResult.get_Value(1) });
+            Assert.Equal("地质钻孔", pResult.get_Label("1"));
+            Assert.Equal("水文钻孔", pResult.get_Label("2"));
+        }
+
+        [Fact]
+        public void LabelEditorKeepsTheExpressionOnOkAndTheOriginalOnCancel()
+        {
+            IAnnotateLayerProperties pProp = LayerLabelPropBuilder.GetLabelPropByShapeType(esriGeometryType.esriGeometryPoint);
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Dialogs.Field<CheckBox>(f, "chkIsLabel").Checked = false;
+                Dialogs.Click(f, "btnOK");
+            });
+            IAnnotateLayerProperties pEdited = frmLabelPropEditor.EditLabelProp(pProp, "[Name]");
+            Assert.Equal("[Name]", ((ILabelEngineLayerProperties)pEdited).Expression);
+            Assert.False(pEdited.DisplayAnnotation);
+
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Dialogs.Field<CheckBox>(f, "chkIsLabel").Checked = true;
+                Dialogs.Click(f, "btnCancel");
+            });
+            IAnnotateLayerProperties pKept = frmLabelPropEditor.EditLabelProp(pEdited, "[HoleType]");
+            Assert.Equal("[Name]", ((ILabelEngineLayerProperties)pKept).Expression);
+            Assert.False(pKept.DisplayAnnotation);
+        }
+
+        [Fact]
+        public void LabelEditorForSeveralLayersListsThemAndEditsTheChosenOne()
+        {
+            ListDictionary pLayers = new ListDictionary();
+            foreach (string name in new[] { "C140100JTKM00_BOREHOLE", "C140100JTKM00_SURFACEROAD" })
+            {
+                IGeoFeatureLayer pLayer = OpenLayer(name);
+                pLayer.AnnotationProperties.Clear();
+                pLayer.AnnotationProperties.Add(LayerLabelPropBuilder.GetLabelPropByShapeType(pLayer.FeatureClass.ShapeType));
+                pLayers.Add(name, pLayer);
+            }
+            int nLayers = 0;
+            Drive<frmLabelPropEditor>(f =>
+            {
+                ComboBox cbo = Dialogs.Field<ComboBox>(f, "cboLayerName");
+                nLayers = cbo.Items.Count;
+                cbo.SelectedIndex = 1;
+                Dialogs.Field<CheckBox>(f, "chkIsLabel").Checked = false;
+                Dialogs.Click(f, "btnOK");
+            });
+            Assert.True(frmLabelPropEditor.EditLabelProp(pLayers, new MapClass()));
+            Assert.Equal(2, nLayers);
+            Assert.False(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_SURFACEROAD"]).DisplayAnnotation);
+            Assert.True(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_BOREHOLE"]).DisplayAnnotation);
+
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Dialogs.Field<ComboBox>(f, "cboLayerName").SelectedIndex = 1;
+                Dialogs.Field<CheckBox>(f, "chkIsLabel").Checked = true;
+                Dialogs.Click(f, "btnCancel");
+            });
+            Assert.False(frmLabelPropEditor.EditLabelProp(pLayers, new MapClass()));
+            Assert.False(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_SURFACEROAD"]).DisplayAnnotation);
+        }
+
+        private static IAnnotateLayerProperties FirstLabelProp(IGeoFeatureLayer pLayer)
+        {
+            IAnnotateLayerProperties pProp;
+            IElementCollection d, t;
+            pLayer.AnnotationProperties.QueryItem(0, out pProp, out d, out t);
+            return pProp;
+        }
+
+        [Fact]
+        public void PointPlacementDialogKeepsSpecifiedAnglesAndFieldRotationApart()
+        {
+            IBasicOverposterLayerProperties4 pProp = new BasicOverposterLayerPropertiesClass();
+            pProp.PointPlacementMethod = esriOverposterPointPlacementMethod.esriSpecifiedAngles;
+            bool bAngleChecked = false;
+            Drive<frmPointPlacementProperty>(f =>
+            {
+                bAngleChecked = Dialogs.Field<RadioButton>(f, "rbAngle").Checked;
+                Dialogs.Click(f, "btnCancel");
+            });
+            frmPointPlacementProperty.EditPlacemnetProperty(pProp);
+            Assert.True(bAngleChecked);
+            Assert.Equal(esriOverposterPointPlacementMethod.esriSpecifiedAngles, pProp.PointPlacementMethod);
+
+            Drive<frmPointPlacementProperty>(f =>
+            {
+                Dialogs.Field<RadioButton>(f, "rbOnTop").Checked = true;
+                Dialogs.Field<RadioButton>(f, "rbAngle").Checked = true;
+                Dialogs.Click(f, "btnOK");
+            });
+            Assert.Equal(esriOverposterPointPlacementMethod.esriSpecifiedAngles, frmPointPlacementProperty.EditPlacemnetProperty(pProp).PointPlacementMethod);
+        }
+
+        [Fact]
+        public void DefaultSymbolsFollowTheShapeTypeAndKeepTheirColour()
+        {
+            Assert.IsAssignableFrom<ISimpleMarkerSymbol>(LayerSymbolBuilder.GetDefaultSymbolByLayerShapeType(esriGeometryType.esriGeometryPoint));
+            Assert.IsAssignableFrom<ISimpleLineSymbol>(LayerSymbolBuilder.GetDefaultSymbolByLayerShapeType(esriGeometryType.esriGeometryPolyline));
+            Assert.IsAssignableFrom<ISimpleFillSymbol>(LayerSymbolBuilder.GetDefaultSymbolByLayerShapeType(esriGeometryType.esriGeometryPolygon));
+            Assert.Null(LayerSymbolBuilder.GetDefaultSymbolByLayerShapeType(esriGeometryType.esriGeometryMultiPatch));
+
+            IRgbColor pColor = (IRgbColor)LayerSymbolBuilder.CreateSimpleMarkerSymbol().Color;
+            Assert.Equal(new[] { 20, 200, 120 }, new[] { pColor.Red, pColor.Green, pColor.Blue });
+        }
+    }
+}
