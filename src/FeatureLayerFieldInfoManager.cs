@@ -86,11 +86,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     string strFinalRealValue = "";
 
                     //是否是整型编码字段并且是组合框输入时，返回对于的代码名称（String类型）。
-                    if ((objTemp.GetType() == typeof(System.Int16) || objTemp.GetType() == typeof(System.Int16))
+                    if ((objTemp.GetType() == typeof(System.Int16) || objTemp.GetType() == typeof(System.Int32))
                         && pFieldInfo.IsCboInput == true)
                     {
-                        // Only Int16 values on combo-input fields are turned into names. All other
-                        // values are returned as their ToString().
+                        // Only Int16 and Int32 values on combo-input fields are turned into names. All
+                        // other values are returned as their ToString().
                         strFinalRealValue = pFieldInfo.GetSelectNameFromCode(Convert.ToInt32(objTemp));
                     }
                     else
@@ -134,7 +134,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     string strFinalRealValue = "";
 
                     //是否是整型编码字段并且是组合框输入时，返回对于的代码名称（String类型）。
-                    if ((objTemp.GetType() == typeof(System.Int16) || objTemp.GetType() == typeof(System.Int16))
+                    if ((objTemp.GetType() == typeof(System.Int16) || objTemp.GetType() == typeof(System.Int32))
                         && pFieldInfo.IsCboInput == true)
                     {
                         strFinalRealValue = pFieldInfo.GetSelectNameFromCode(Convert.ToInt32(objTemp));
@@ -298,7 +298,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         object objTemp = pFeature.get_Value(info.FieldIndex);
 
                         //是否是整型编码字段并且是组合框输入时，返回对于的代码名称（String类型）。
-                        if ((objTemp.GetType() == typeof(System.Int16) || objTemp.GetType() == typeof(System.Int16))
+                        if ((objTemp.GetType() == typeof(System.Int16) || objTemp.GetType() == typeof(System.Int32))
                             && info.IsCboInput == true)
                         {
                             string strFinalRealValue = info.GetSelectNameFromCode(Convert.ToInt32(objTemp));

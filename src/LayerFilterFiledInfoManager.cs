@@ -78,9 +78,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         {
                             object obj = pCurFeature.get_Value(pFieldInfo.FieldIndex);
                            
-                            // Only Int16 values are turned into choice names here; an Int32 coded
-                            // field is shown as its raw number.
-                            if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int16)) && pFieldInfo.IsCboInput)
+                            // Int16 and Int32 codes are turned into choice names here.
+                            if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int32)) && pFieldInfo.IsCboInput)
                             {
                                 string strTemp = pFieldInfo.GetSelectNameFromCode(Convert.ToInt32(obj));
                                 objValueCols[i] = strTemp;
@@ -276,9 +275,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         
                         if (obj != null && !string.IsNullOrEmpty(obj.ToString()))
                         {
-                            // Only Int16 codes are mapped to names; other numeric types are shown
-                            // as stored.
-                            if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int16)) && pFieldInfo.IsCboInput)
+                            // Only Int16 and Int32 codes are mapped to names; other numeric types
+                            // are shown as stored.
+                            if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int32)) && pFieldInfo.IsCboInput)
                             {
                                 string strSelectVal = pFieldInfo.GetSelectNameFromCode(Convert.ToInt32(obj));
                                 curItem.Value = strSelectVal;//系统内码不可编辑
@@ -334,7 +333,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         XtremePropertyGrid.IPropertyGridItem curItem = pAxPropertyGrid.FindItem(pFieldInfo.FieldChName);
                         
                         object objValue = curItem.Value;
-                        if (objValue != null || objValue.ToString() != "")
+                        if (objValue != null && objValue.ToString() != "")
                         {                            
                             if (!pFieldInfo.IsCboInput)
                             {
@@ -432,7 +431,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     {
                         XtremePropertyGrid.IPropertyGridItem curItem = pAxPropertyGrid.FindItem(pFieldInfo.FieldChName);
                         object objValue = curItem.Value;
-                        if (objValue != null || objValue.ToString() != "")
+                        if (objValue != null && objValue.ToString() != "")
                         {
                             if (!pFieldInfo.IsCboInput)
                             {
@@ -510,8 +509,6 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     if (pFieldInfo != null)
                     {
                         object obj = pCurEditFeature.get_Value(pFieldInfo.FieldIndex);
-                        // Unlike the other loaders, this one also maps Int32 codes to choice
-                        // names.
                         if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int32)) && pFieldInfo.IsCboInput)
                         {
                             string strSelectVal = pFieldInfo.GetSelectNameFromCode(Convert.ToInt32(obj));
@@ -555,7 +552,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     {
                         object obj = pCurEditFeature.get_Value(pFieldInfo.FieldIndex);
 
-                        if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int16)) && pFieldInfo.IsCboInput)
+                        if ((obj.GetType() == typeof(Int16) || obj.GetType() == typeof(Int32)) && pFieldInfo.IsCboInput)
                         {
                             string strTemp = pFieldInfo.GetSelectNameFromCode(Convert.ToInt32(obj));
                             objValueCols[i] = strTemp;

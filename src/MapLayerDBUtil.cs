@@ -759,11 +759,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         {
                             ui.GroupCode = ui.DeptCode.Substring(0, 2);
                             int minecode = -1;
-                            // If TryParse fails it sets minecode to 0, never below 0, so this
-                            // branch always takes the current context's MineCode. The DeptCode
-                            // digits are not used.
-                            int.TryParse(ui.DeptCode.Substring(2, 2), out minecode);
-                            if (minecode < 0)
+                            // Letters there are the user's mine code (JTKM01); digits mean a
+                            // group department (JT01), which takes the current context's MineCode.
+                            if (!int.TryParse(ui.DeptCode.Substring(2, 2), out minecode))
                                 ui.MineCode = ui.DeptCode.Substring(2, 2);
                             else
                                 ui.MineCode = ZipClassName.MineCode;

@@ -547,6 +547,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 }
                 
                 //获取默认的地图操作
+                // The mode goes back to the basic one, so no tool counts as clicked: the next
+                // click of the last tool switches to its mode again.
+                m_UserLastClickToolBarClassID = "";
                 foreach (UserModelInfo objInfo in m_CurUserModelInfoTable.Values)
                 {
                     // The default model is found by the exact name "基本地图操作"; if no model has that
@@ -1143,9 +1146,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 Hashtable ModelLayerVisible = new Hashtable(53);
                 foreach (OperLayerInfo objLayerInfo in objCurModelInfo.LayerInfoArray)
                 {
-                    // The model key is the upper-cased layer name followed by the bool text, for
-                    // example "ROADTrue"; only the first entry for each key is kept, so later
-                    // duplicates in the model are ignored.
+                    // The model key is the upper-cased layer name followed by IsPublic (0 or 1), for
+                    // example "ROAD1", as is the layer's key below; only the first entry for each
+                    // key is kept, so later duplicates in the model are ignored.
                     string ModelVisibleKey = objLayerInfo.LayerName.ToUpper() + objLayerInfo.IsPublic.ToString();
                     if (!ModelLayerVisible.Contains(ModelVisibleKey))
                         ModelLayerVisible.Add(ModelVisibleKey, objLayerInfo.LayerVisible);
@@ -1155,7 +1158,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 foreach (MapUserLayerInfo objMapUserInfo in m_CurMapLayerInfoTable.Values)
                 {
                     //查找相符合的图层图是
-                    string ModelVisibleKey = objMapUserInfo.LayerCustomName + Convert.ToInt32(objMapUserInfo.IsPublic).ToString();
+                    string ModelVisibleKey = objMapUserInfo.LayerCustomName.ToUpper() + Convert.ToInt32(objMapUserInfo.IsPublic).ToString();
                     if (ModelLayerVisible.Contains(ModelVisibleKey))
                     {
                         CurLayerVisible.Add(objMapUserInfo.LayerEnName, (bool)(ModelLayerVisible[ModelVisibleKey]));

@@ -301,7 +301,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     {
                         strSql = "SELECT LayerID,LayerEnName,LayerChName,LayerShowOrder,LayerType,LayerMaxShowScale,LayerMinShowScale,"
                           + "LayerRendererType,LayerRenderer,LayerLabelProp,ShowNavigate,IsPublic,LayerCustomName,ShowUIControl,DefaultFilter,DefaultLayerTransparency,FeatureType FROM "
-                          + sLayerUserInfoTableName + " WHERE RegionCode=@RegionCode AND GroupCode=@GroupCode AND MineCode=@MineCode";
+                          + sLayerUserInfoTableName + " WHERE RegionCode=@RegionCode AND GroupCode=@GroupCode AND MineCode=@MineCode AND LayerEnName=@LayerEnName";
                     }
                     else
                     {

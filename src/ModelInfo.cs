@@ -414,6 +414,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     m_sqlConnect.Close();
                 }
                 GetToolCaptionCol(m_ToolIDCol);
+                // Only the IDs that gave a tool are kept, so the two lists stay parallel.
+                m_ToolIDCol.Clear();
+                foreach (ToolInfo pTool in m_ToolInfoCol)
+                    m_ToolIDCol.Add(pTool.ToolID);
                 return true;
             }
             catch

@@ -567,7 +567,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                         // Single quotes are doubled so that a layer name containing a quote does
                         // not break the DataTable filter expression.
-                        theRow = baseLayeListTable.Select("LayerCustomName='" + layerName.Replace("'", "''") + "'");
+                        theRow = baseLayeListTable.Select("LayerCustomName='" + layerName.Replace("'", "''") + "' AND IsPublic=" + MyDataReader["IsPublic"]);
                         if (theRow.Length > 0)
                         {
                             BaseDataRow = theRow[0];

@@ -303,7 +303,8 @@ CREATE TABLE C140100JTKM00_BOREHOLE (
     Name nvarchar(50) NULL,
     HoleType smallint NULL,
     Elevation float NULL,
-    ClassCode smallint NULL
+    ClassCode smallint NULL,
+    HoleState int NULL
 );
 
 CREATE TABLE C140100JTKM00_SURFACEROAD (

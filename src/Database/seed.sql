@@ -47,6 +47,7 @@ INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName,
 INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'BOREHOLE', 1, 1, N'C140100JTKM00_BOREHOLE', N'HoleType', N'钻孔类型', 0);
 INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'BOREHOLE', 1, 1, N'C140100JTKM00_BOREHOLE', N'Elevation', N'孔口标高', 3);
 INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'BOREHOLE', 1, 1, N'C140100JTKM00_BOREHOLE', N'ClassCode', N'分类编码', 0);
+INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'BOREHOLE', 1, 1, N'C140100JTKM00_BOREHOLE', N'HoleState', N'钻孔状态', 1);
 INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'SURFACEROAD', 3, 1, N'C140100JTKM00_SURFACEROAD', N'Name', N'道路名称', 4);
 INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'GRIDLINE', 3, 1, N'C140100JTKM00_GRIDLINE', N'UserName', N'用户', 4);
 INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName, LayerType, IsPublic, LayerEnName, FieldName, AliasName, FieldType) VALUES (N'140100', N'JT', N'KM', N'GRIDLINE', 3, 1, N'C140100JTKM00_GRIDLINE', N'GridName', N'经纬网名称', 4);
@@ -63,6 +64,9 @@ INSERT INTO MapLayerFieldInfo (RegionCode, GroupCode, MineCode, LayerCustomName,
 -- code list of the coded field HoleType of BOREHOLE
 INSERT INTO ColumnTypeDictionary (TypeName, TypeAlias, ClassName, ClassCode, TableEnum, CodeEnum, ClassMark, ClassImage, CombinExp) VALUES (N'HoleType', N'钻孔类型', N'地质钻孔', 1, N'BOREHOLE', N'HoleType', NULL, NULL, N'HoleType=1');
 INSERT INTO ColumnTypeDictionary (TypeName, TypeAlias, ClassName, ClassCode, TableEnum, CodeEnum, ClassMark, ClassImage, CombinExp) VALUES (N'HoleType', N'钻孔类型', N'水文钻孔', 2, N'BOREHOLE', N'HoleType', NULL, NULL, N'HoleType=2');
+-- code list of the coded Integer (Int32) field HoleState of BOREHOLE
+INSERT INTO ColumnTypeDictionary (TypeName, TypeAlias, ClassName, ClassCode, TableEnum, CodeEnum, ClassMark, ClassImage, CombinExp) VALUES (N'HoleState', N'钻孔状态', N'在用', 1, N'BOREHOLE', N'HoleState', NULL, NULL, NULL);
+INSERT INTO ColumnTypeDictionary (TypeName, TypeAlias, ClassName, ClassCode, TableEnum, CodeEnum, ClassMark, ClassImage, CombinExp) VALUES (N'HoleState', N'钻孔状态', N'封闭', 2, N'BOREHOLE', N'HoleState', NULL, NULL, NULL);
 -- combined-code rules of BOREHOLE: ClassCode is the code of the first rule (CombinExp) the feature meets
 INSERT INTO ColumnTypeDictionary (TypeName, TypeAlias, ClassName, ClassCode, TableEnum, CodeEnum, ClassMark, ClassImage, CombinExp) VALUES (N'ClassCode', N'分类编码', N'地质钻孔类', 11, N'BOREHOLE', N'ClassCode', NULL, NULL, N'HoleType=1');
 INSERT INTO ColumnTypeDictionary (TypeName, TypeAlias, ClassName, ClassCode, TableEnum, CodeEnum, ClassMark, ClassImage, CombinExp) VALUES (N'ClassCode', N'分类编码', N'水文钻孔类', 12, N'BOREHOLE', N'ClassCode', NULL, NULL, N'HoleType=2');
@@ -102,9 +106,9 @@ INSERT INTO GDB_CATALOG (NAME, DATASETTYPE, PARENT, SHAPETYPE, FEATURETYPE, TABL
 INSERT INTO GDB_CATALOG (NAME, DATASETTYPE, PARENT, SHAPETYPE, FEATURETYPE, TABLENAME, ALIASNAME, SURFACEZ) VALUES (N'MSRP.SDE.C140100JTKM08_GASPOINT', N'FeatureClass', N'MSRP.SDE.C140100JTKM08', N'Point', N'Simple', N'C140100JTKM08_GASPOINT', N'8号瓦斯测点', NULL);
 INSERT INTO GDB_CATALOG (NAME, DATASETTYPE, PARENT, SHAPETYPE, FEATURETYPE, TABLENAME, ALIASNAME, SURFACEZ) VALUES (N'MSRP.SDE.C140100JTKM00_SHADERELIEF', N'RasterDataset', NULL, NULL, NULL, NULL, N'地形晕渲', 800.0);
 INSERT INTO C140100JTKM00_DXCJ_REGIONPOSITION (OBJECTID, SHAPE, Name) VALUES (1, N'POLYGON ((500000 4200000, 500000 4210000, 510000 4210000, 510000 4200000, 500000 4200000))', N'示范煤矿井田');
-INSERT INTO C140100JTKM00_BOREHOLE (OBJECTID, SHAPE, Name, HoleType, Elevation, ClassCode) VALUES (1, N'POINT (502000 4203000)', N'ZK1', 1, 812.5, 11);
-INSERT INTO C140100JTKM00_BOREHOLE (OBJECTID, SHAPE, Name, HoleType, Elevation, ClassCode) VALUES (2, N'POINT (505000 4206000)', N'ZK2', 2, 798.0, 12);
-INSERT INTO C140100JTKM00_BOREHOLE (OBJECTID, SHAPE, Name, HoleType, Elevation, ClassCode) VALUES (3, N'POINT (508000 4202500)', N'ZK3', 1, 805.3, 11);
+INSERT INTO C140100JTKM00_BOREHOLE (OBJECTID, SHAPE, Name, HoleType, Elevation, ClassCode, HoleState) VALUES (1, N'POINT (502000 4203000)', N'ZK1', 1, 812.5, 11, 1);
+INSERT INTO C140100JTKM00_BOREHOLE (OBJECTID, SHAPE, Name, HoleType, Elevation, ClassCode, HoleState) VALUES (2, N'POINT (505000 4206000)', N'ZK2', 2, 798.0, 12, 1);
+INSERT INTO C140100JTKM00_BOREHOLE (OBJECTID, SHAPE, Name, HoleType, Elevation, ClassCode, HoleState) VALUES (3, N'POINT (508000 4202500)', N'ZK3', 1, 805.3, 11, 2);
 INSERT INTO C140100JTKM00_SURFACEROAD (OBJECTID, SHAPE, Name) VALUES (1, N'LINESTRING (500000 4205000, 504000 4205500, 510000 4205200)', N'矿区公路');
 INSERT INTO C140100JTKM00_SURFACEROAD (OBJECTID, SHAPE, Name) VALUES (2, N'LINESTRING (505000 4200000, 505200 4210000)', N'运煤专线');
 INSERT INTO C140100JTKM00_SURVEYDIMENSION (OBJECTID, SHAPE, DIMLENGTH) VALUES (1, N'POLYGON ((501000 4208000, 501000 4208100, 504000 4208100, 504000 4208000, 501000 4208000))', 3000.0);

@@ -90,15 +90,21 @@ namespace MapLayerManagerLib.Tests
                     Assert.Equal(new object[] { "地质钻孔", "水文钻孔" }, cmbValue.Items.Cast<object>().ToArray());
                     cmbValue.SelectedIndex = cmbValue.Items.IndexOf("水文钻孔");
                     Dialogs.Click(frm, "BtnAddSql");
+                    // an Integer (Int32) coded field is chosen by name too
+                    cmbFields.SelectedIndex = cmbFields.Items.IndexOf("HoleState");
+                    Assert.Equal(new object[] { "在用", "封闭" }, cmbValue.Items.Cast<object>().ToArray());
+                    cmbValue.SelectedIndex = cmbValue.Items.IndexOf("封闭");
+                    Dialogs.Field<ComboBox>(frm, "CmbFieldCompare").SelectedItem = "OR";
+                    Dialogs.Click(frm, "BtnAddSql");
                     Dialogs.Click(frm, "BtnSearch");
 
                     IFeatureLayer pLayer = Borehole(pMap);
                     string strDef = ((IFeatureLayerDefinition)pLayer).DefinitionExpression;
-                    Assert.Equal("HoleType='2'", strDef);
+                    Assert.Equal("HoleType='2' OR HoleState='2'", strDef);
                     IQueryFilter pFilter = new QueryFilterClass();
                     pFilter.WhereClause = strDef;
-                    Assert.Equal(new[] { 2 }, OIDs(pLayer.FeatureClass.Search(pFilter, false)).ToArray());
-                    Assert.Equal(new[] { 2 }, OIDs(pLayer.Search(null, false)).ToArray());
+                    Assert.Equal(new[] { 2, 3 }, OIDs(pLayer.FeatureClass.Search(pFilter, false)).ToArray());
+                    Assert.Equal(new[] { 2, 3 }, OIDs(pLayer.Search(null, false)).ToArray());
                 }
                 finally
                 {
@@ -121,6 +127,7 @@ namespace MapLayerManagerLib.Tests
                 Assert.True(pManager.LoadManageFieldValue(pFeat, pGrid, new List<string>()));
                 Assert.Equal("地质钻孔", pGrid.FindItem("HoleType").Value);
                 Assert.Equal("地质钻孔类", pGrid.FindItem("ClassCode").Value);
+                Assert.Equal("封闭", pGrid.FindItem("HoleState").Value);
 
                 pGrid.FindItem("HoleType").Value = "水文钻孔";
                 pGrid.FindItem("Name").Value = "ZK3-1";
@@ -147,6 +154,8 @@ namespace MapLayerManagerLib.Tests
             IFeature pFeat = Feature(pLayer, 2);
             Assert.Equal("水文钻孔", pManager.GetFeatureFieldValue(pFeat, "HoleType"));
             Assert.Equal("1", pManager.GetFeatureFieldCodeValue("HoleType", "地质钻孔"));
+            // an Integer (Int32) coded field, by field index
+            Assert.Equal("在用", pManager.GetFeatureFieldValue(pFeat, pFeat.Fields.FindField("HoleState")));
             // fields without a code list pass as they are
             Assert.Equal("ZK2", pManager.GetFeatureFieldValue(pFeat, "Name"));
             Assert.Equal("ZK2", pManager.GetFeatureFieldCodeValue("Name", "ZK2"));
@@ -176,7 +185,7 @@ namespace MapLayerManagerLib.Tests
             LayerFilterFiledInfoManager pManager = BoreholeManager(pLayer);
             // the grid lacks the editable ClassCode field, so the edit operation is aborted
             AxPropertyGrid pGrid = new AxPropertyGrid();
-            pManager.LoadFieldInfoToFeaturePropGrid(pGrid, "钻孔", new List<string> { "NAME", "HOLETYPE", "ELEVATION" }, true);
+            pManager.LoadFieldInfoToFeaturePropGrid(pGrid, "钻孔", new List<string> { "NAME", "HOLETYPE", "ELEVATION", "HOLESTATE" }, true);
             IFeature pFeat = Feature(pLayer, 1);
             pManager.LoadManageFieldValue(pFeat, pGrid, new List<string>());
             pGrid.FindItem("Name").Value = "ZK1-1";
@@ -203,10 +212,11 @@ namespace MapLayerManagerLib.Tests
                     LayerFilterFiledInfoManager pManager = BoreholeManager(pLayer);
                     AxPropertyGrid pGrid = new AxPropertyGrid();
                     pManager.LoadFieldInfoToFeaturePropGrid(pGrid, "钻孔");
-                    pGrid.FindItem("Name").Value = "ZK9";
                     pGrid.FindItem("HoleType").Value = strHoleType;
                     IFeature pNew = pManager.InsertNewFeatureFieldValue(pWorkspaceEdit, pGrid, pLayer, pShape);
                     lstNew.Add(pNew.OID);
+                    // the Name left blank is not written
+                    Assert.Equal(DBNull.Value, Value(Feature(pLayer, pNew.OID), "Name"));
                     object objCode = Value(Feature(pLayer, pNew.OID), "ClassCode");
                     Assert.Equal(strHoleType == "水文钻孔" ? (object)(short)12 : strHoleType == "地质钻孔" ? (object)(short)11 : DBNull.Value, objCode);
                     // the grid shows the stored class code, none when no rule fits

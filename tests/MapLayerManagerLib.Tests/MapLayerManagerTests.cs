@@ -114,6 +114,25 @@ namespace MapLayerManagerLib.Tests
         }
 
         [Fact]
+        public void AUserOfAnotherMineGetsThatMinesLayers()
+        {
+            NewManager(new MapClass(), null, null);
+            Sql("INSERT INTO DepartmentLoginInfo (LoginID, LoginName, GroupID, Name, IsUse, DeptCode, RegistDate, UseToDate) VALUES (N'user2', N'user2', N'G03', N'乙矿用户', 1, N'JTXY01', '2020-01-01 00:00:00', '2099-12-31 00:00:00')");
+            Sql("INSERT INTO UserLayerInfo (LayerID, LayerEnName, LayerChName, LayerCustomName, LayerType, FeatureType, IsPublic, ShowUIControl, DataSetName, CoalSeamCode, RegionCode, GroupCode, MineCode) VALUES (20, N'C140100JTXY07_GASPOINT', N'瓦斯测点', N'GASPOINT', 1, 1, 0, 1, N'C140100JTXY07', N'07', N'140100', N'JT', N'XY')");
+            try
+            {
+                MapLayerManager mgr = new MapLayerManager(SubSystemInfo.GetSubSystemInfo("MSRPEWS"), "user2", new MapClass());
+                Assert.Equal(new object[] { "C140100JTXY07_GASPOINT" }, mgr.CurUserLayerSettingList.Keys.Cast<object>());
+            }
+            finally
+            {
+                foreach (string row in new[] { "UserLayerShowSetting WHERE UserID", "UserOperModelSetting WHERE LOGINID", "DepartmentLoginInfo WHERE LoginID" })
+                    Sql("DELETE FROM " + row + "='user2'");
+                Sql("DELETE FROM UserLayerInfo WHERE LayerID=20");
+            }
+        }
+
+        [Fact]
         public void TreeTicksAndMapVisibilityFollowEachOther()
         {
             IMap map = new MapClass();
@@ -149,6 +168,9 @@ namespace MapLayerManagerLib.Tests
         [Fact]
         public void TheBasicModeSetsLayerVisibility()
         {
+            // the mode's layers match whatever the case of the custom name, and a public base layer of the same name is another layer
+            Sql("UPDATE UserLayerInfo SET LayerCustomName='GasPoint' WHERE LayerID IN (10,11)");
+            Sql("INSERT INTO MapLayerBaseInfo (LayerCustomName, IsPublic, LayerChName, LayerType) VALUES (N'GASPOINT', 1, N'瓦斯测点', 1)");
             NewManager(new MapClass(), null, null);
             Sql("UPDATE UserOperModelSetting SET LAYERVISIBLE=0 WHERE LOGINID='" + User + "' AND LayerName='GASPOINT' AND MODELID=1");
             try
@@ -170,6 +192,9 @@ namespace MapLayerManagerLib.Tests
             }
             finally
             {
+                Sql("UPDATE UserLayerInfo SET LayerCustomName='GASPOINT' WHERE LayerID IN (10,11)");
+                Sql("DELETE FROM MapLayerBaseInfo WHERE LayerCustomName='GASPOINT' AND IsPublic=1");
+                Sql("DELETE FROM UserOperModelSetting WHERE LayerName='GASPOINT' AND IsPublic=1");
                 Sql("UPDATE UserOperModelSetting SET LAYERVISIBLE=1 WHERE LOGINID='" + User + "' AND LayerName='GASPOINT' AND MODELID=1");
             }
         }

@@ -120,6 +120,17 @@ namespace MapLayerManagerLib.Tests
                 Assert.False(frmOperateModelDefine.ManOperateModel("admin"));
                 Assert.Contains("量测模式", modes.Select(m => m.Split('=')[1]));
                 Assert.Equal(new[] { "T0003", "T0004" }, tools.OrderBy(t => t).ToArray());
+
+                // A tool unticked leaves the mode, also when the mode lists a tool the library no longer has.
+                Execute("INSERT INTO OperateModelFuncItem (MODELID, MENUID) SELECT MODELID, N'T0000' FROM OperateModelDefine WHERE MODELNAME=N'量测模式'");
+                Dialogs.WhenShown<frmOperateModelDefine>(frm =>
+                {
+                    SelectMode(frm, "量测模式");
+                    Dialogs.Field<TreeView>(frm, "tvwToolFuncInfo").Nodes.Find("MapIdentifyTool", true)[0].Checked = false;
+                    Dialogs.Click(frm, "btnSaveExit");
+                });
+                Assert.True(frmOperateModelDefine.ManOperateModel("admin"));
+                Assert.Equal("T0004", Scalar("SELECT MENUID FROM OperateModelFuncItem WHERE MODELID IN (SELECT MODELID FROM OperateModelDefine WHERE MODELNAME=N'量测模式')"));
             }
             finally
             {
@@ -250,6 +261,8 @@ namespace MapLayerManagerLib.Tests
             {
                 MapLayerManager mgr;
                 IMap pMap = LoadMap("user1", out mgr);
+                // The mode's tool is in use while the settings are saved; its next click still switches to its mode.
+                Assert.True(mgr.UpdateLayerVisibleByUserClick("T0004", false));
                 Dialogs.WhenShown<frmLayerVisibleSetting>(frm =>
                 {
                     // A mode row chosen before the user: the tree then shows, and takes ticks for, the first mode.
