@@ -170,6 +170,33 @@ namespace MapLayerManagerLib.Tests
             frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
         }
 
+        [Fact]
+        public void LayerSettingCopiedToTheOtherSeamArrives()
+        {
+            const string CSeam07 = "C140100JTKM07_GASPOINT", CSeam08 = "C140100JTKM08_GASPOINT";
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("user1", out pMap);
+            Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+            {
+                AxPropertyGrid grid = SelectLayer(f, "user1", CSeam07);
+                SetItem(grid, "图层最大显示比例", 2500.0);
+                SetItem(grid, "图层透明度", 30.0);
+                Dialogs.Click(f, "btnSaveExit");
+                Dialogs.WhenShown<frmCoalSeamSelector>(s =>
+                {
+                    ListBox lst = Dialogs.Field<ListBox>(s, "lstCoalSeam");
+                    lst.SelectedIndex = lst.FindString("8号煤");
+                    Dialogs.Click(s, "CmdOK");
+                });
+                Dialogs.Field<ToolStripMenuItem>(f, "ctxUseCurLayerSettingToOtherOne").PerformClick();
+                f.Close();
+            });
+            frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
+            Assert.Equal(2500m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CSeam08)));
+            Assert.Equal(30, Convert.ToInt32(Scalar(string.Format(CUserColumns, "LayerTransparency"), "user1", CSeam08)));
+            Assert.Equal(2500.0, FindMapLayer(pMap, CSeam08).MaximumScale);
+        }
+
         private static object Exec(string Sql)
         {
             using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPSdeDBConnString))

@@ -188,6 +188,91 @@ namespace MapLayerManagerLib.Tests
             Assert.False(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_SURFACEROAD"]).DisplayAnnotation);
         }
 
+        private static IBasicOverposterLayerProperties4 Placement(IAnnotateLayerProperties pProp)
+        {
+            return (IBasicOverposterLayerProperties4)((ILabelEngineLayerProperties)pProp).BasicOverposterLayerProperties;
+        }
+
+        [Fact]
+        public void LabelEditorTakesLineAndPolygonPlacementAndScaleRangeFromItsDialogs()
+        {
+            // As the layer settings dialog calls it: a line label, the range typed in.
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Drive<frmPolylinePlacementProperty>(p => { Dialogs.Field<CheckBox>(p, "chkAtStart").Checked = true; Dialogs.Click(p, "btnOK"); });
+                Dialogs.Click(f, "btnSetLabelPlacement");
+                Drive<frmScaleRange>(s => { Dialogs.Field<TextBox>(s, "txtMinScale").Text = "20000"; Dialogs.Click(s, "btnOK"); });
+                Dialogs.Click(f, "btnScaleRange");
+                Dialogs.Click(f, "btnOK");
+            });
+            IAnnotateLayerProperties pLine = frmLabelPropEditor.EditLabelProp(LayerLabelPropBuilder.GetLabelPropByShapeType(esriGeometryType.esriGeometryPolyline), "[Name]");
+            Assert.True(Placement(pLine).LineLabelPosition.AtStart);
+            Assert.Equal(20000, pLine.AnnotationMinimumScale);
+
+            // On a polygon layer, the range taken over from the layer.
+            IGeoFeatureLayer pLayer = OpenLayer("C140100JTKM00_DXCJ_REGIONPOSITION");
+            pLayer.AnnotationProperties.Clear();
+            pLayer.AnnotationProperties.Add(LayerLabelPropBuilder.GetLabelPropByShapeType(esriGeometryType.esriGeometryPolygon));
+            pLayer.MinimumScale = 80000;
+            pLayer.MaximumScale = 500;
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Drive<frmPolygonPlacementProperty>(p => { Dialogs.Field<RadioButton>(p, "rbAlwaysStraight").Checked = true; Dialogs.Click(p, "btnOK"); });
+                Dialogs.Click(f, "btnSetLabelPlacement");
+                Drive<frmScaleRange>(s => { Dialogs.Field<CheckBox>(s, "chkUseLayerRange").Checked = true; Dialogs.Click(s, "btnOK"); });
+                Dialogs.Click(f, "btnScaleRange");
+                Dialogs.Click(f, "btnOK");
+            });
+            IAnnotateLayerProperties pPolygon = frmLabelPropEditor.EditLabelProp(pLayer);
+            Assert.Equal(esriOverposterPolygonPlacementMethod.esriAlwaysStraight, Placement(pPolygon).PolygonPlacementMethod);
+            Assert.Equal(new[] { 80000.0, 500.0 }, new[] { pPolygon.AnnotationMinimumScale, pPolygon.AnnotationMaximumScale });
+        }
+
+        [Fact]
+        public void LabelEditorTakesTheTextSymbolFromItsEditor()
+        {
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Drive<frmTextSymbolEditor>(t =>
+                {
+                    Dialogs.Field<NumericUpDown>(t, "numSize").Value = 16;
+                    Dialogs.Field<ComboBox>(t, "cboHorAlign").SelectedItem = "右对齐";
+                    Dialogs.Click(t, "btnOK");
+                });
+                Dialogs.Click(f, "btnSetTxtSym");
+                Dialogs.Click(f, "btnOK");
+            });
+            IAnnotateLayerProperties pEdited = frmLabelPropEditor.EditLabelProp(LayerLabelPropBuilder.GetLabelPropByShapeType(esriGeometryType.esriGeometryPoint), "[Name]");
+            ITextSymbol pSym = ((ILabelEngineLayerProperties)pEdited).Symbol;
+            Assert.Equal(16, pSym.Size);
+            Assert.Equal(esriTextHorizontalAlignment.esriTHARight, pSym.HorizontalAlignment);
+        }
+
+        [Fact]
+        public void LabelEditorTakesPointPlacementAnglesThroughThePointPlacementDialog()
+        {
+            Drive<frmLabelPropEditor>(f =>
+            {
+                Drive<frmPointPlacementProperty>(p =>
+                {
+                    Dialogs.Field<RadioButton>(p, "rbAngle").Checked = true;
+                    Drive<frmPointPlacementAngles>(a =>
+                    {
+                        Dialogs.Field<NumericUpDown>(a, "numAngle").Value = 45;
+                        Dialogs.Click(a, "btnAdd");
+                        Dialogs.Click(a, "btnOK");
+                    });
+                    Dialogs.Click(p, "btnAngle");
+                    Dialogs.Click(p, "btnOK");
+                });
+                Dialogs.Click(f, "btnSetLabelPlacement");
+                Dialogs.Click(f, "btnOK");
+            });
+            IAnnotateLayerProperties pEdited = frmLabelPropEditor.EditLabelProp(LayerLabelPropBuilder.GetLabelPropByShapeType(esriGeometryType.esriGeometryPoint), "[Name]");
+            Assert.Equal(esriOverposterPointPlacementMethod.esriSpecifiedAngles, Placement(pEdited).PointPlacementMethod);
+            Assert.Equal(new[] { 45.0 }, (double[])Placement(pEdited).PointPlacementAngles);
+        }
+
         private static IAnnotateLayerProperties FirstLabelProp(IGeoFeatureLayer pLayer)
         {
             IAnnotateLayerProperties pProp;
