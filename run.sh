@@ -21,12 +21,20 @@ start_db() { # $1 = database file
   cat "$1.log"; echo "SQL Server replacement did not start"; exit 1
 }
 
+printer() { # a PDF printer (CUPS) for the print jobs, where CUPS is installed
+  command -v cupsd > /dev/null || return 0
+  pgrep -x cupsd > /dev/null || cupsd
+  for i in $(seq 1 50); do lpstat -r > /dev/null 2>&1 && break; sleep 0.2; done
+  lpstat -p PDF > /dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2> /dev/null
+}
+
 case "${1:-test}" in
   build) build ;;
   test)
     build
     mkdir -p .data; rm -f .data/test.sqlite*
     start_db "$root/.data/test.sqlite"
+    printer
     runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
     set +e
     xvfb-run -a mono "$runner" tests/MapLayerManagerLib.Tests/bin/Debug/net48/MapLayerManagerLib.Tests.dll \
@@ -42,6 +50,7 @@ case "${1:-test}" in
     build
     mkdir -p .data
     start_db "$root/.data/example.sqlite"
+    printer
     mono example/bin/Debug/net48/MapLayerManagerExample.exe "${@:2}"
     ;;
   *) echo "usage: $0 build|test|start [login]"; exit 2 ;;

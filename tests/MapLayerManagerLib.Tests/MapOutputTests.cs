@@ -153,23 +153,12 @@ namespace MapLayerManagerLib.Tests
                         expected++;
                 Assert.True(expected > 0);
 
-                // without a printer the page layout cannot be set up: the message, and no preview
-                string message = null;
-                if (PrinterSettings.InstalledPrinters.Count == 0)
-                {
-                    host.Hide();
-                    Dialogs.WhenShown<Form>(f => { message = f.Text; f.Close(); });
-                }
+                // run.sh sets up a PDF printer (CUPS); without one the page layout can't be set up
+                Assert.True(PrinterSettings.InstalledPrinters.Count > 0);
                 frmPrintView.PrintView(ax.Map);
                 frmPrintView preview = null;
                 foreach (Form f in Application.OpenForms)
                     preview = f as frmPrintView ?? preview;
-                if (PrinterSettings.InstalledPrinters.Count == 0)
-                {
-                    Assert.Equal("系统错误", message);
-                    Assert.Null(preview);
-                    return;
-                }
                 IMap printMap = Dialogs.Field<AxPageLayoutControl>(preview, "pageLayoutPrintView").ActiveView.FocusMap;
                 Assert.Equal(expected, printMap.LayerCount);
                 for (int i = 0; i < printMap.LayerCount; i++)
