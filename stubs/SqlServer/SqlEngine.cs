@@ -10,14 +10,13 @@ using Mono.Data.Sqlite;
 
 namespace MSRP.Stubs.SqlServer
 {
-    internal enum ColType { TinyInt, SmallInt, Int, BigInt, Bit, Decimal, Float, DateTime, NVarChar, NVarCharMax, VarBinaryMax }
+    internal enum ColType { SmallInt, Int, Bit, Decimal, Float, DateTime, NVarChar, NVarCharMax, VarBinaryMax }
 
     internal sealed class Column
     {
         public string Name;
         public ColType Type;
         public byte Precision = 38, Scale;
-        public bool ScaleFromValues;
         // browse-mode information (SET NO_BROWSETABLE ON)
         public int TableNum;
         public bool IsKey;
@@ -70,8 +69,6 @@ namespace MSRP.Stubs.SqlServer
                 m_Conn = null;
             }
         }
-
-        public bool InTransaction { get { return m_InTransaction; } }
 
         void Run(string sql)
         {
@@ -151,31 +148,13 @@ namespace MSRP.Stubs.SqlServer
                 else if (next.Is("NO_BROWSETABLE")) NoBrowseTable = on;
                 return;
             }
-            if (w.Is("USE") || w.Is("PRINT") || w.Is("GRANT") || w.Is("RETURN") || w.Is("END") || (w.Is("BEGIN") && next == null))
-                return;
-            if (w.Is("BEGIN") && next != null && (next.Is("TRAN") || next.Is("TRANSACTION")))
-            { BeginTransaction(); return; }
-            if (w.Is("COMMIT")) { Commit(); return; }
-            if (w.Is("ROLLBACK")) { Rollback(); return; }
-            if ((w.Is("CREATE") || w.Is("ALTER")) && next != null && (next.Is("PROC") || next.Is("PROCEDURE")))
+            if (w.Is("CREATE") && next != null && next.Is("PROCEDURE"))
             { StoreProcedure(toks, n); return; }
-            if (w.Is("DROP") && next != null && (next.Is("PROC") || next.Is("PROCEDURE")))
-            {
-                int at = TSql.NextSig(toks, n);
-                if (at < 0) throw new SqlError(102, "Incorrect syntax near 'PROCEDURE'.");
-                using (SqliteCommand cmd = new SqliteCommand("DELETE FROM __procedures WHERE name=@n", m_Conn))
-                {
-                    cmd.Parameters.Add(new SqliteParameter("@n", TSql.StripName(TSql.Join(toks.GetRange(at, toks.Count - at)))));
-                    cmd.ExecuteNonQuery();
-                }
-                return;
-            }
-            if (w.Is("EXEC") || w.Is("EXECUTE")) { ExecuteCall(toks, prms, inProc, emit); return; }
+            if (w.Is("EXECUTE")) { ExecuteCall(toks, prms, inProc, emit); return; }
 
             bool isSelect = w.Is("SELECT");
-            if (FmtOnly && !isSelect) return;
             string sql = TSql.Rewrite(toks);
-            if (w.Is("CREATE") || w.Is("ALTER") || w.Is("DROP")) lock (s_BitLock) s_BitColumns = null;
+            if (w.Is("CREATE")) lock (s_BitLock) s_BitColumns = null;
             byte curCmd = w.Is("INSERT") ? CmdInsert : w.Is("UPDATE") ? CmdUpdate : w.Is("DELETE") ? CmdDelete : isSelect ? CmdSelect : (byte)0;
             try
             {
@@ -234,7 +213,7 @@ namespace MSRP.Stubs.SqlServer
             HashSet<string> done = new HashSet<string>(StringComparer.Ordinal);
             foreach (Tok t in toks)
             {
-                if (t.Kind != TokKind.Var || t.Text.StartsWith("@@") || !done.Add(t.Text)) continue;
+                if (t.Kind != TokKind.Var || !done.Add(t.Text)) continue;
                 object value;
                 if (!prms.TryGetValue(t.Text, out value))
                     throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".");
@@ -262,7 +241,7 @@ namespace MSRP.Stubs.SqlServer
         {
             if (v == null || v is DBNull) return DBNull.Value;
             if (v is bool) return (bool)v ? 1L : 0L;
-            if (v is byte || v is short || v is int || v is long || v is sbyte || v is ushort || v is uint) return Convert.ToInt64(v);
+            if (v is byte || v is short || v is int || v is long) return Convert.ToInt64(v);
             if (v is float || v is double) return Convert.ToDouble(v);
             if (v is decimal)
             {
@@ -271,7 +250,6 @@ namespace MSRP.Stubs.SqlServer
                 return (double)d;
             }
             if (v is DateTime) return ((DateTime)v).ToString(SqlFunctions.DateFormat, CultureInfo.InvariantCulture);
-            if (v is Guid) return v.ToString();
             return v;
         }
 
@@ -308,7 +286,7 @@ namespace MSRP.Stubs.SqlServer
         // ---------------------------------------------------------------- results
 
         static readonly Regex s_SingleTable = new Regex(
-            @"^SELECT\s.+?\sFROM\s+(\[[^\]]+\]|""[^""]+""|[^\s,()\[""]+)(?:\s+(?:AS\s+)?(?!WHERE\b|ORDER\b)[^\s,()]+)?\s*(?:(?:WHERE|ORDER)\b.*)?$",
+            @"^SELECT\s.+?\sFROM\s+([^\s,()\[""]+)(?:\s+(?:AS\s+)?(?!WHERE\b|ORDER\b)[^\s,()]+)?\s*(?:(?:WHERE|ORDER)\b.*)?$",
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         StatementResult ReadResult(SqliteDataReader reader, string sql, bool inProc)
@@ -349,7 +327,7 @@ namespace MSRP.Stubs.SqlServer
 
         static void SetType(Column c, string decl, List<object[]> rows, int i)
         {
-            string d = (decl ?? "").Replace("[", "").Replace("]", "").Trim().ToLowerInvariant();
+            string d = (decl ?? "").Trim().ToLowerInvariant();
             string args = "";
             int p = d.IndexOf('(');
             if (p >= 0)
@@ -361,47 +339,36 @@ namespace MSRP.Stubs.SqlServer
             {
                 switch (d)
                 {
-                    case "tinyint": c.Type = ColType.TinyInt; break;
                     case "smallint": c.Type = ColType.SmallInt; break;
-                    case "int": case "integer": case "mediumint": c.Type = ColType.Int; break;
-                    case "bigint": c.Type = ColType.BigInt; break;
-                    case "bit": case "boolean": c.Type = ColType.Bit; break;
-                    case "decimal": case "numeric": case "money": case "smallmoney":
+                    case "int": c.Type = ColType.Int; break;
+                    case "bit": c.Type = ColType.Bit; break;
+                    case "decimal":
                         c.Type = ColType.Decimal;
                         string[] ps = args.Split(',');
                         byte prec, scale;
-                        if (d == "money" || d == "smallmoney") { c.Precision = 19; c.Scale = 4; }
-                        else if (ps.Length >= 1 && byte.TryParse(ps[0].Trim(), out prec))
+                        if (ps.Length >= 1 && byte.TryParse(ps[0].Trim(), out prec))
                         {
                             c.Precision = prec;
                             c.Scale = ps.Length >= 2 && byte.TryParse(ps[1].Trim(), out scale) ? scale : (byte)0;
                         }
-                        else c.ScaleFromValues = true;
                         break;
-                    case "float": case "real": case "double": case "double precision": c.Type = ColType.Float; break;
-                    case "datetime": case "smalldatetime": case "date": case "datetime2": case "timestamp": c.Type = ColType.DateTime; break;
-                    case "image": case "varbinary": case "binary": case "blob": c.Type = ColType.VarBinaryMax; break;
-                    case "text": case "ntext": c.Type = ColType.NVarCharMax; break;
+                    case "float": c.Type = ColType.Float; break;
+                    case "datetime": c.Type = ColType.DateTime; break;
+                    case "image": c.Type = ColType.VarBinaryMax; break;
                     default: c.Type = ColType.NVarChar; break;
                 }
             }
             else
             {
-                bool any = false, str = false, bin = false, dbl = false, big = false;
+                bool any = false;
                 foreach (object[] row in rows)
                 {
                     object v = row[i];
                     if (v == null || v is DBNull) continue;
                     any = true;
-                    if (v is string) str = true;
-                    else if (v is byte[]) bin = true;
-                    else if (v is double || v is float || v is decimal) dbl = true;
-                    else if (v is long && ((long)v > int.MaxValue || (long)v < int.MinValue)) big = true;
                 }
-                if (!any || str) c.Type = ColType.NVarChar;
-                else if (bin) c.Type = ColType.VarBinaryMax;
-                else if (dbl) c.Type = ColType.Float;
-                else c.Type = big ? ColType.BigInt : ColType.Int;
+                if (!any) c.Type = ColType.NVarChar;
+                else c.Type = ColType.Int;
             }
             if (c.Type == ColType.NVarChar)
             {
@@ -411,18 +378,6 @@ namespace MSRP.Stubs.SqlServer
                     if (s != null && s.Length > 4000) { c.Type = ColType.NVarCharMax; break; }
                 }
             }
-            if (c.Type == ColType.Decimal && c.ScaleFromValues)
-            {
-                int scale = 0;
-                foreach (object[] row in rows)
-                {
-                    if (row[i] == null || row[i] is DBNull) continue;
-                    decimal v;
-                    try { v = Convert.ToDecimal(row[i], CultureInfo.InvariantCulture); } catch { continue; }
-                    scale = Math.Max(scale, (decimal.GetBits(v)[3] >> 16) & 0xFF);
-                }
-                c.Scale = (byte)Math.Min(scale, 10);
-            }
         }
 
         /// <summary>Base table and key columns for SqlCommandBuilder: only for a SELECT from one table.</summary>
@@ -431,7 +386,6 @@ namespace MSRP.Stubs.SqlServer
             Match m = s_SingleTable.Match(sql.Trim());
             if (!m.Success) return;
             string table = m.Groups[1].Value;
-            if (table.StartsWith("[") || table.StartsWith("\"")) table = table.Substring(1, table.Length - 2);
             List<string[]> info = TableInfo(table);
             if (info.Count == 0) return;
             r.BaseTable = table;
@@ -463,33 +417,15 @@ namespace MSRP.Stubs.SqlServer
             }
             if (asAt < 0) throw new SqlError(102, "Incorrect syntax near '" + name + "'.");
             int from = nameAt + 1, to = asAt;
-            int fs = TSql.NextSig(toks, nameAt);
-            if (fs >= 0 && fs < asAt && toks[fs].IsPunct("(")) { from = fs + 1; to = TSql.Matching(toks, fs); }
             StringBuilder pars = new StringBuilder();
             foreach (int[] item in TSql.SplitCommas(toks, from, to))
             {
                 List<Tok> part = toks.GetRange(item[0], item[1] - item[0]);
                 int v = TSql.FirstSig(part);
                 if (v < 0 || part[v].Kind != TokKind.Var) continue;
-                int eq = part.FindIndex(t => t.IsPunct("="));
-                string type = TSql.Join(part.GetRange(v + 1, (eq < 0 ? part.Count : eq) - v - 1));
-                type = Regex.Replace(type, @"\b(OUTPUT|OUT|READONLY)\b", "", RegexOptions.IgnoreCase).Trim();
-                string def = eq < 0 ? "" : "=" + Regex.Replace(TSql.Join(part.GetRange(eq + 1, part.Count - eq - 1)), @"\b(OUTPUT|OUT)\b", "", RegexOptions.IgnoreCase).Trim();
-                pars.Append(part[v].Text).Append('\t').Append(type).Append('\t').Append(def).Append('\n');
+                pars.Append(part[v].Text).Append('\n');
             }
-            // body without the BEGIN ... END around it
             List<Tok> body = toks.GetRange(asAt + 1, toks.Count - asAt - 1);
-            int b0 = TSql.FirstSig(body);
-            if (b0 >= 0 && body[b0].Is("BEGIN") && !(TSql.NextSig(body, b0) >= 0 && (body[TSql.NextSig(body, b0)].Is("TRAN") || body[TSql.NextSig(body, b0)].Is("TRANSACTION"))))
-            {
-                body.RemoveRange(0, b0 + 1);
-                for (int j = body.Count - 1; j >= 0; j--)
-                {
-                    if (body[j].Kind == TokKind.Space || body[j].IsPunct(";")) continue;
-                    if (body[j].Is("END")) body.RemoveRange(j, body.Count - j);
-                    break;
-                }
-            }
             using (SqliteCommand cmd = new SqliteCommand("INSERT OR REPLACE INTO __procedures(name, params, body) VALUES (@n, @p, @b)", m_Conn))
             {
                 cmd.Parameters.Add(new SqliteParameter("@n", name));
@@ -499,72 +435,40 @@ namespace MSRP.Stubs.SqlServer
             }
         }
 
-        /// <summary>EXEC[UTE] [@ret =] name arg, ... with @variables, literals or @name = value.</summary>
+        /// <summary>EXECUTE name @arg, ... with @variables.</summary>
         void ExecuteCall(List<Tok> toks, Dictionary<string, object> prms, bool inProc, Action<StatementResult> emit)
         {
             toks = new List<Tok>(toks);
             TSql.StripMultiPartNames(toks);
             int nameAt = TSql.NextSig(toks, TSql.FirstSig(toks));
-            if (nameAt >= 0 && toks[nameAt].Kind == TokKind.Var)
-            {
-                int eq = TSql.NextSig(toks, nameAt);
-                if (eq >= 0 && toks[eq].IsPunct("=")) nameAt = TSql.NextSig(toks, eq);
-            }
             if (nameAt < 0 || !toks[nameAt].IsName) throw new SqlError(102, "Incorrect syntax near 'EXEC'.");
             string name = toks[nameAt].Name;
             List<object> positional = new List<object>();
-            Dictionary<string, object> named = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             if (nameAt + 1 < toks.Count)
             {
                 foreach (int[] item in TSql.SplitCommas(toks, nameAt + 1, toks.Count))
                 {
                     List<Tok> part = toks.GetRange(item[0], item[1] - item[0]);
-                    part.RemoveAll(t => t.Kind == TokKind.Space || t.Is("OUTPUT") || t.Is("OUT"));
-                    if (part.Count == 0) continue;
-                    string pname = null;
-                    if (part.Count >= 3 && part[0].Kind == TokKind.Var && part[1].IsPunct("="))
-                    {
-                        pname = part[0].Text;
-                        part.RemoveRange(0, 2);
-                    }
+                    part.RemoveAll(t => t.Kind == TokKind.Space);
                     object value = LiteralValue(part, prms);
-                    if (pname != null) named[pname] = value;
-                    else positional.Add(value);
+                    positional.Add(value);
                 }
             }
-            ExecuteProcedure(name, positional, named, inProc, emit);
+            ExecuteProcedure(name, positional, inProc, emit);
             emit(new StatementResult { Kind = ResultKind.ProcDone, InProc = inProc });
         }
 
-        static readonly object s_Default = new object();
-
         static object LiteralValue(List<Tok> part, Dictionary<string, object> prms)
         {
-            bool neg = part.Count == 2 && part[0].IsPunct("-");
             Tok t = part[part.Count - 1];
-            if (t.Kind == TokKind.Var)
-            {
-                object v;
-                if (!prms.TryGetValue(t.Text, out v)) throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".");
-                return v;
-            }
-            if (t.Kind == TokKind.Str) return t.Text.Substring(1, t.Text.Length - 2).Replace("''", "'");
-            if (t.Kind == TokKind.Num)
-            {
-                long l;
-                if (long.TryParse(t.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out l)) return neg ? -l : l;
-                double d = double.Parse(t.Text, CultureInfo.InvariantCulture);
-                return neg ? -d : d;
-            }
-            if (t.Is("NULL")) return DBNull.Value;
-            if (t.Is("DEFAULT")) return s_Default;
-            return t.Name;
+            object v;
+            if (!prms.TryGetValue(t.Text, out v)) throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".");
+            return v;
         }
 
         /// <summary>Runs a stored procedure of the init scripts: its body with the arguments bound to its @names.</summary>
-        public void ExecuteProcedure(string name, List<object> positional, Dictionary<string, object> named, bool inProc, Action<StatementResult> emit)
+        public void ExecuteProcedure(string name, List<object> positional, bool inProc, Action<StatementResult> emit)
         {
-            name = TSql.StripName(name);
             string pars = null, body = null;
             using (SqliteCommand cmd = new SqliteCommand("SELECT params, body FROM __procedures WHERE name=@n", m_Conn))
             {
@@ -577,27 +481,10 @@ namespace MSRP.Stubs.SqlServer
             int index = 0;
             foreach (string line in pars.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                string[] f = line.Split('\t');
-                string pname = f[0], type = f[1].ToLowerInvariant(), def = f.Length > 2 ? f[2] : "";
-                object value = s_Default;
-                object v;
-                if (named.TryGetValue(pname, out v) || named.TryGetValue(pname.TrimStart('@'), out v)) value = v;
-                else if (index < positional.Count) value = positional[index];
-                index++;
-                if (value == s_Default)
-                {
-                    if (def.Length == 0)
-                        throw new SqlError(201, "Procedure or function '" + name + "' expects parameter '" + pname + "', which was not supplied.");
-                    value = LiteralValue(TSql.Tokenize(def.Substring(1)).FindAll(t => t.Kind != TokKind.Space), values);
-                }
-                if (value is string && type.StartsWith("bit")) value = ToBit((string)value);
-                values[pname] = value;
-            }
-            foreach (KeyValuePair<string, object> kv in named)
-            {
-                string key = kv.Key.StartsWith("@") ? kv.Key : "@" + kv.Key;
-                if (!values.ContainsKey(key))
-                    throw new SqlError(8145, key + " is not a parameter for procedure " + name + ".");
+                string pname = line.Split('\t')[0];
+                if (index >= positional.Count)
+                    throw new SqlError(201, "Procedure or function '" + name + "' expects parameter '" + pname + "', which was not supplied.");
+                values[pname] = positional[index++];
             }
             bool fmtOnly = FmtOnly, noBrowseTable = NoBrowseTable;
             try { ExecuteBatch(body, values, true, emit); }

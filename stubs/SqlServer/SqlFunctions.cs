@@ -14,10 +14,7 @@ namespace MSRP.Stubs.SqlServer
         public static void Register()
         {
             SqliteFunction.RegisterFunction(typeof(LikeFunction));
-            SqliteFunction.RegisterFunction(typeof(LikeEscapeFunction));
             SqliteFunction.RegisterFunction(typeof(IsNumericFunction));
-            SqliteFunction.RegisterFunction(typeof(LenFunction));
-            SqliteFunction.RegisterFunction(typeof(GetDateFunction));
         }
 
         public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
@@ -25,15 +22,14 @@ namespace MSRP.Stubs.SqlServer
         static readonly ConcurrentDictionary<string, Regex> s_Patterns = new ConcurrentDictionary<string, Regex>();
 
         /// <summary>T-SQL LIKE: % _ [A-Z] [^0-9], ignoring case like a _CI_ collation.</summary>
-        public static bool Like(string value, string pattern, char escape)
+        public static bool Like(string value, string pattern)
         {
-            Regex re = s_Patterns.GetOrAdd(pattern + "\u0001" + escape, delegate
+            Regex re = s_Patterns.GetOrAdd(pattern, delegate
             {
                 StringBuilder sb = new StringBuilder("^");
                 for (int i = 0; i < pattern.Length; i++)
                 {
                     char c = pattern[i];
-                    if (c == escape && i + 1 < pattern.Length) { sb.Append(Regex.Escape(pattern[++i].ToString())); continue; }
                     if (c == '%') sb.Append(".*");
                     else if (c == '_') sb.Append('.');
                     else if (c == '[')
@@ -83,18 +79,7 @@ namespace MSRP.Stubs.SqlServer
         {
             string pattern = SqlFunctions.AsText(args[0]), value = SqlFunctions.AsText(args[1]);
             if (pattern == null || value == null) return DBNull.Value;
-            return SqlFunctions.Like(value, pattern, '\0') ? 1L : 0L;
-        }
-    }
-
-    [SqliteFunction(Name = "like", Arguments = 3, FuncType = FunctionType.Scalar)]
-    internal sealed class LikeEscapeFunction : SqliteFunction
-    {
-        public override object Invoke(object[] args)
-        {
-            string pattern = SqlFunctions.AsText(args[0]), value = SqlFunctions.AsText(args[1]), esc = SqlFunctions.AsText(args[2]);
-            if (pattern == null || value == null) return DBNull.Value;
-            return SqlFunctions.Like(value, pattern, string.IsNullOrEmpty(esc) ? '\0' : esc[0]) ? 1L : 0L;
+            return SqlFunctions.Like(value, pattern) ? 1L : 0L;
         }
     }
 
@@ -102,21 +87,5 @@ namespace MSRP.Stubs.SqlServer
     internal sealed class IsNumericFunction : SqliteFunction
     {
         public override object Invoke(object[] args) { return SqlFunctions.IsNumeric(args[0]) ? 1L : 0L; }
-    }
-
-    [SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
-    internal sealed class LenFunction : SqliteFunction
-    {
-        public override object Invoke(object[] args)
-        {
-            string s = SqlFunctions.AsText(args[0]);
-            return s == null ? (object)DBNull.Value : (long)s.TrimEnd(' ').Length;
-        }
-    }
-
-    [SqliteFunction(Name = "GETDATE", Arguments = 0, FuncType = FunctionType.Scalar)]
-    internal sealed class GetDateFunction : SqliteFunction
-    {
-        public override object Invoke(object[] args) { return DateTime.Now.ToString(SqlFunctions.DateFormat, CultureInfo.InvariantCulture); }
     }
 }

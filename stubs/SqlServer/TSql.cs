@@ -34,35 +34,15 @@ namespace MSRP.Stubs.SqlServer
                 return Text;
             }
         }
-
-        public override string ToString() { return Text; }
     }
 
     internal static class TSql
     {
-        // Words that start a new statement when a batch or script leaves out the ';'.
-        static readonly HashSet<string> s_StatementWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "EXEC", "EXECUTE", "USE", "PRINT",
-          "BEGIN", "COMMIT", "ROLLBACK", "TRUNCATE", "GRANT" };
-        // SET options a client or script sends; they are taken as statements of their own.
+        // SET options the client sends; they are taken as statements of their own.
         static readonly HashSet<string> s_SetOptions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "FMTONLY", "NO_BROWSETABLE", "NOCOUNT", "ANSI_NULLS", "ANSI_PADDING", "ANSI_WARNINGS", "ANSI_NULL_DFLT_ON",
-          "ARITHABORT", "QUOTED_IDENTIFIER", "CONCAT_NULL_YIELDS_NULL", "TEXTSIZE", "XACT_ABORT", "IMPLICIT_TRANSACTIONS",
-          "TRANSACTION", "DATEFORMAT", "DATEFIRST", "LANGUAGE", "LOCK_TIMEOUT", "DEADLOCK_PRIORITY", "ROWCOUNT",
-          "NUMERIC_ROUNDABORT", "CURSOR_CLOSE_ON_COMMIT" };
-        // Words after which a statement word does not start a new statement (ON DELETE CASCADE, ...).
-        static readonly HashSet<string> s_NoSplitAfter = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "ON", "OF", "FOR", "AFTER", "INSTEAD", "NOT" };
-        static readonly HashSet<string> s_Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "SELECT", "FROM", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "INTO", "AS", "ON",
-          "AND", "OR", "NOT", "CASE", "WHEN", "THEN", "ELSE", "END", "NULL", "DISTINCT", "ALL", "TOP", "SET",
-          "VALUES", "JOIN", "INNER", "LEFT", "RIGHT", "OUTER", "CROSS", "IN", "IS", "LIKE", "EXISTS", "BETWEEN" };
-        static readonly Regex s_GoLine = new Regex(@"^[ \t]*GO[ \t]*(\d+)?[ \t]*;?[ \t]*\r?$",
+        { "FMTONLY", "NO_BROWSETABLE" };
+        static readonly Regex s_GoLine = new Regex(@"^[ \t]*GO[ \t]*;?[ \t]*\r?$",
             RegexOptions.Multiline | RegexOptions.IgnoreCase);
-
-        /// <summary>Owner names that are dropped from two-part names (dbo.Table); three-part names add theirs.</summary>
-        static readonly HashSet<string> s_Owners = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "dbo", "sde" };
-        static readonly object s_OwnersLock = new object();
 
         public static List<Tok> Tokenize(string s)
         {
@@ -80,12 +60,6 @@ namespace MSRP.Stubs.SqlServer
                 else if (c == '-' && i + 1 < n && s[i + 1] == '-')
                 {
                     while (i < n && s[i] != '\n') i++;
-                    toks.Add(new Tok(TokKind.Space, " "));
-                }
-                else if (c == '/' && i + 1 < n && s[i + 1] == '*')
-                {
-                    int e = s.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = e < 0 ? n : e + 2;
                     toks.Add(new Tok(TokKind.Space, " "));
                 }
                 else if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < n && s[i + 1] == '\''))
@@ -126,14 +100,9 @@ namespace MSRP.Stubs.SqlServer
                     while (i < n && (IsWordChar(s[i]) || s[i] == '@')) i++;
                     toks.Add(new Tok(TokKind.Var, s.Substring(start, i - start)));
                 }
-                else if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1]) && !PrevIsName(toks)))
+                else if (char.IsDigit(c))
                 {
                     while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '.')) i++;
-                    if (i < n && (s[i] == '+' || s[i] == '-') && (s[i - 1] == 'e' || s[i - 1] == 'E'))
-                    {
-                        i++;
-                        while (i < n && char.IsDigit(s[i])) i++;
-                    }
                     toks.Add(new Tok(TokKind.Num, s.Substring(start, i - start)));
                 }
                 else if (IsWordChar(c))
@@ -144,7 +113,7 @@ namespace MSRP.Stubs.SqlServer
                 else
                 {
                     string two = i + 1 < n ? s.Substring(i, 2) : "";
-                    if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "!<" || two == "!>" || two == "||")
+                    if (two == "<=" || two == ">=" || two == "<>")
                         i += 2;
                     else
                         i++;
@@ -152,11 +121,6 @@ namespace MSRP.Stubs.SqlServer
                 }
             }
             return toks;
-        }
-
-        static bool PrevIsName(List<Tok> toks)
-        {
-            return toks.Count > 0 && (toks[toks.Count - 1].IsName || toks[toks.Count - 1].IsPunct(")"));
         }
 
         static bool IsWordChar(char c)
@@ -171,19 +135,17 @@ namespace MSRP.Stubs.SqlServer
             return sb.ToString().Trim();
         }
 
-        /// <summary>Splits a script or batch into statements: GO lines, ';', SET options and statement words at
-        /// the outer level start new ones. CREATE PROCEDURE takes the rest of its GO chunk.</summary>
+        /// <summary>Splits a script or batch into statements: GO lines, ';' and SET options at the outer level
+        /// start new ones. CREATE PROCEDURE takes the rest of its GO chunk.</summary>
         public static List<List<Tok>> Split(string script)
         {
             List<List<Tok>> result = new List<List<Tok>>();
             foreach (string chunk in s_GoLine.Split(script))
             {
-                if (chunk.Length == 0 || Regex.IsMatch(chunk, @"^\d*$")) continue;
                 List<Tok> toks = Tokenize(chunk);
                 List<Tok> cur = new List<Tok>();
                 int depth = 0;
-                bool setStatement = false, procedure = false;
-                Tok prevSig = null;
+                bool procedure = false;
                 for (int i = 0; i < toks.Count; i++)
                 {
                     Tok t = toks[i];
@@ -193,33 +155,20 @@ namespace MSRP.Stubs.SqlServer
                     if (depth == 0 && t.IsPunct(";"))
                     {
                         Flush(result, ref cur);
-                        setStatement = false; prevSig = null;
                         continue;
                     }
                     if (depth == 0 && t.Kind == TokKind.Word && HasSignificant(cur))
                     {
-                        bool startsNew = false;
                         if (t.Is("SET") && NextWord(toks, i) != null && s_SetOptions.Contains(NextWord(toks, i)))
-                            startsNew = true;
-                        else if (s_StatementWords.Contains(t.Text) && !setStatement
-                                 && !(prevSig != null && (prevSig.Kind == TokKind.Word && s_NoSplitAfter.Contains(prevSig.Text)
-                                                          || prevSig.IsPunct(",") || prevSig.IsPunct("("))))
-                            startsNew = true;
-                        else if (setStatement && prevSig != null && (prevSig.Is("ON") || prevSig.Is("OFF") || prevSig.Kind == TokKind.Num))
-                            startsNew = true;
-                        if (startsNew) { Flush(result, ref cur); setStatement = false; prevSig = null; }
+                            Flush(result, ref cur);
                     }
                     if (!HasSignificant(cur) && t.Kind == TokKind.Word)
                     {
-                        if (t.Is("SET") && NextWord(toks, i) != null && s_SetOptions.Contains(NextWord(toks, i)))
-                            setStatement = true;
-                        else if ((t.Is("CREATE") || t.Is("ALTER")) && NextWord(toks, i) != null
-                                 && (NextWord(toks, i).Equals("PROCEDURE", StringComparison.OrdinalIgnoreCase)
-                                     || NextWord(toks, i).Equals("PROC", StringComparison.OrdinalIgnoreCase)))
+                        if (t.Is("CREATE") && NextWord(toks, i) != null
+                            && NextWord(toks, i).Equals("PROCEDURE", StringComparison.OrdinalIgnoreCase))
                             procedure = true;
                     }
                     cur.Add(t);
-                    if (t.Kind != TokKind.Space) prevSig = t;
                 }
                 Flush(result, ref cur);
             }
@@ -289,14 +238,6 @@ namespace MSRP.Stubs.SqlServer
             return items;
         }
 
-        public static string StripName(string name)
-        {
-            List<Tok> toks = Tokenize(name);
-            StripMultiPartNames(toks);
-            for (int i = toks.Count - 1; i >= 0; i--) if (toks[i].IsName) return toks[i].Name;
-            return name;
-        }
-
         // ---------------------------------------------------------------- rewriting
 
         /// <summary>Rewrites one T-SQL statement for SQLite (only the forms the code and scripts use).</summary>
@@ -315,38 +256,17 @@ namespace MSRP.Stubs.SqlServer
             if (first >= 0 && toks[first].Is("INSERT")) UnwrapInsertSelect(toks, first);
             if (first >= 0 && toks[first].Is("CREATE")) RewriteCreate(toks, first);
             RewriteSelects(toks);
-            for (int i = 0; i < toks.Count; i++)
-            {
-                Tok t = toks[i];
-                int nx = NextSig(toks, i);
-                bool call = nx >= 0 && toks[nx].IsPunct("(");
-                if (t.Is("ISNULL") && call) toks[i] = new Tok(TokKind.Word, "IFNULL");
-                else if (t.Is("SCOPE_IDENTITY") && call) toks[i] = new Tok(TokKind.Word, "last_insert_rowid");
-                else if (t.Kind == TokKind.Var && string.Equals(t.Text, "@@IDENTITY", StringComparison.OrdinalIgnoreCase))
-                    toks[i] = new Tok(TokKind.Word, "last_insert_rowid()");
-            }
             return Join(toks);
         }
 
-        /// <summary>db.owner.table and db..table become table; owner.table too for known owners.</summary>
+        /// <summary>db.owner.table becomes table.</summary>
         public static void StripMultiPartNames(List<Tok> toks)
         {
             for (int i = 0; i < toks.Count; i++)
             {
                 if (!toks[i].IsName || (i > 0 && toks[i - 1].IsPunct("."))) continue;
                 if (i + 4 < toks.Count && toks[i + 1].IsPunct(".") && toks[i + 2].IsName && toks[i + 3].IsPunct(".") && toks[i + 4].IsName)
-                {
-                    lock (s_OwnersLock) s_Owners.Add(toks[i + 2].Name);
                     toks.RemoveRange(i, 4);
-                }
-                else if (i + 3 < toks.Count && toks[i + 1].IsPunct(".") && toks[i + 2].IsPunct(".") && toks[i + 3].IsName)
-                    toks.RemoveRange(i, 3);
-                else if (i + 2 < toks.Count && toks[i + 1].IsPunct(".") && toks[i + 2].IsName && !(i + 3 < toks.Count && toks[i + 3].IsPunct(".")))
-                {
-                    bool owner;
-                    lock (s_OwnersLock) owner = s_Owners.Contains(toks[i].Name);
-                    if (owner) toks.RemoveRange(i, 2);
-                }
             }
         }
 
@@ -364,20 +284,14 @@ namespace MSRP.Stubs.SqlServer
                     else if (toks[j].IsPunct(")") && --depth < 0) { scopeEnd = j; break; }
                 }
                 int p = NextSig(toks, i);
-                if (p >= 0 && (toks[p].Is("DISTINCT") || toks[p].Is("ALL"))) p = NextSig(toks, p);
+                if (p >= 0 && toks[p].Is("DISTINCT")) p = NextSig(toks, p);
                 string limit = null;
                 if (p >= 0 && toks[p].Is("TOP"))
                 {
                     int v = NextSig(toks, p), end;
-                    if (v >= 0 && toks[v].IsPunct("("))
-                    {
-                        end = Matching(toks, v);
-                        limit = Join(toks.GetRange(v + 1, end - v - 1));
-                    }
-                    else { end = v; limit = toks[v].Text; }
+                    end = v; limit = toks[v].Text;
                     toks.RemoveRange(p, end - p + 1);
                     scopeEnd -= end - p + 1;
-                    if (p < toks.Count && toks[p].Is("PERCENT")) { toks.RemoveAt(p); scopeEnd--; }
                 }
                 int listStart = p < 0 ? toks.Count : p;
                 int listEnd = scopeEnd;
@@ -386,9 +300,7 @@ namespace MSRP.Stubs.SqlServer
                 {
                     if (toks[j].IsPunct("(")) depth++;
                     else if (toks[j].IsPunct(")")) depth--;
-                    else if (depth == 0 && (toks[j].Is("FROM") || toks[j].Is("WHERE") || toks[j].Is("GROUP") || toks[j].Is("ORDER")
-                             || toks[j].Is("UNION") || toks[j].Is("INTO") || toks[j].Is("HAVING") || toks[j].Is("EXCEPT")
-                             || toks[j].Is("INTERSECT")))
+                    else if (depth == 0 && toks[j].Is("FROM"))
                     { listEnd = j; break; }
                 }
                 List<int[]> items = SplitCommas(toks, listStart, listEnd);
@@ -396,7 +308,7 @@ namespace MSRP.Stubs.SqlServer
                 {
                     int a = items[k][0], b = items[k][1];
                     int n1 = NextSig(toks, a - 1);
-                    if (n1 < 0 || n1 >= b || !toks[n1].IsName || (toks[n1].Kind == TokKind.Word && s_Keywords.Contains(toks[n1].Text))) continue;
+                    if (n1 < 0 || n1 >= b || !toks[n1].IsName) continue;
                     int n2 = NextSig(toks, n1);
                     if (n2 < 0 || n2 >= b || !toks[n2].IsPunct("=")) continue;
                     Tok alias = toks[n1];
@@ -447,14 +359,11 @@ namespace MSRP.Stubs.SqlServer
                 // remove the item with one neighbouring comma
                 int ra = a, rb = b;
                 if (k < items.Count - 1) rb = b + 1;
-                else if (k > 0) ra = a - 1;
                 toks.RemoveRange(ra, rb - ra);
                 toks.Insert(ra, new Tok(TokKind.Space, " "));
                 items.RemoveAt(k);
                 break;
             }
-            if (items.Count == 0)
-                toks.RemoveAt(fromAt);
             if (alias != null)
                 toks.Insert(target + 1, new Tok(TokKind.Space, " AS " + alias + " "));
         }
@@ -475,42 +384,18 @@ namespace MSRP.Stubs.SqlServer
             toks[j] = new Tok(TokKind.Space, " ");
         }
 
-        /// <summary>CREATE TABLE / INDEX: drops the SQL Server storage options, maps IDENTITY, (max) and
-        /// collations, and makes the text columns case-insensitive like a _CI_ collation.</summary>
+        /// <summary>CREATE TABLE: maps (max) and makes the text columns case-insensitive like a _CI_
+        /// collation.</summary>
         static void RewriteCreate(List<Tok> toks, int first)
         {
-            // storage options
             for (int i = 0; i < toks.Count; i++)
             {
                 Tok t = toks[i];
                 int nx = NextSig(toks, i);
-                if (t.Is("CLUSTERED") || t.Is("NONCLUSTERED")) { toks[i] = new Tok(TokKind.Space, " "); continue; }
-                if ((t.Is("ON") || t.Is("TEXTIMAGE_ON")) && nx >= 0 && toks[nx].IsName && toks[nx].Name.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)
-                    && (NextSig(toks, nx) < 0 || !toks[NextSig(toks, nx)].Is("KEY")))
-                {
-                    toks.RemoveRange(i, nx - i + 1);
-                    toks.Insert(i, new Tok(TokKind.Space, " "));
-                    continue;
-                }
-                if (t.Is("WITH") && nx >= 0 && toks[nx].IsPunct("("))
-                {
-                    int close = Matching(toks, nx);
-                    toks.RemoveRange(i, Math.Min(close, toks.Count - 1) - i + 1);
-                    toks.Insert(i, new Tok(TokKind.Space, " "));
-                    continue;
-                }
                 if (t.IsPunct("(") && nx >= 0 && toks[nx].Is("MAX") && NextSig(toks, nx) >= 0 && toks[NextSig(toks, nx)].IsPunct(")"))
                 {
                     toks.RemoveRange(i, NextSig(toks, nx) - i + 1);
                     i--;
-                    continue;
-                }
-                if (t.Is("COLLATE") && nx >= 0) { toks[nx] = new Tok(TokKind.Word, "NOCASE"); continue; }
-                if (t.Is("DEFAULT") && nx >= 0 && toks[nx].Kind == TokKind.Word && NextSig(toks, nx) >= 0 && toks[NextSig(toks, nx)].IsPunct("("))
-                {
-                    int close = Matching(toks, NextSig(toks, nx));
-                    if (close < toks.Count) toks.Insert(close + 1, new Tok(TokKind.Punct, ")"));
-                    toks.Insert(nx, new Tok(TokKind.Punct, "("));
                     continue;
                 }
             }
@@ -521,75 +406,19 @@ namespace MSRP.Stubs.SqlServer
             if (open < 0 || !toks[open].IsPunct("(")) return;
             int bodyEnd = Matching(toks, open);
             List<int[]> items = SplitCommas(toks, open + 1, bodyEnd);
-            // primary key declared as a table constraint
-            List<string> pkCols = new List<string>();
-            int[] pkItem = null;
-            foreach (int[] it in items)
-            {
-                List<int> sig = SigIndexes(toks, it[0], it[1]);
-                if (sig.Count == 0) continue;
-                int k = 0;
-                if (toks[sig[0]].Is("CONSTRAINT")) k = 2;
-                if (k + 1 < sig.Count && toks[sig[k]].Is("PRIMARY") && toks[sig[k + 1]].Is("KEY"))
-                {
-                    pkItem = it;
-                    foreach (int x in sig) if (x > sig[k + 1] && toks[x].IsName && !toks[x].Is("ASC") && !toks[x].Is("DESC")) pkCols.Add(toks[x].Name);
-                }
-            }
             for (int k = items.Count - 1; k >= 0; k--)
             {
                 int a = items[k][0], b = items[k][1];
                 List<int> sig = SigIndexes(toks, a, b);
                 if (sig.Count < 2 || !toks[sig[0]].IsName) continue;
                 Tok first0 = toks[sig[0]];
-                if (first0.Is("CONSTRAINT") || first0.Is("PRIMARY") || first0.Is("UNIQUE") || first0.Is("FOREIGN") || first0.Is("CHECK")) continue;
-                string colName = first0.Name;
+                if (first0.Is("PRIMARY")) continue;
                 int typeAt = sig[1];
-                if (toks[typeAt].Kind == TokKind.QuotedId) toks[typeAt] = new Tok(TokKind.Word, toks[typeAt].Name);
                 string type = toks[typeAt].Name.ToLowerInvariant();
                 int typeEnd = typeAt;
                 int afterType = NextSig(toks, typeAt);
                 if (afterType >= 0 && afterType < b && toks[afterType].IsPunct("(")) typeEnd = Matching(toks, afterType);
-                int identity = -1;
-                bool hasCollate = false, inlinePk = false;
-                foreach (int x in sig)
-                {
-                    if (toks[x].Is("IDENTITY")) identity = x;
-                    if (toks[x].Is("COLLATE")) hasCollate = true;
-                    if (toks[x].Is("PRIMARY")) inlinePk = true;
-                }
-                if (identity >= 0)
-                {
-                    int idEnd = identity;
-                    int nx = NextSig(toks, identity);
-                    if (nx >= 0 && nx < b && toks[nx].IsPunct("(")) idEnd = Matching(toks, nx);
-                    bool onlyPk = inlinePk || (pkCols.Count == 1 && pkCols[0].Equals(colName, StringComparison.OrdinalIgnoreCase));
-                    toks.RemoveRange(identity, idEnd - identity + 1);
-                    if (onlyPk)
-                    {
-                        if (inlinePk)
-                        {
-                            for (int x = a; x < toks.Count; x++)
-                                if (toks[x].Is("PRIMARY")) { int key = NextSig(toks, x); toks.RemoveRange(x, key - x + 1); break; }
-                        }
-                        toks.Insert(identity, new Tok(TokKind.Space, " PRIMARY KEY AUTOINCREMENT "));
-                        toks.RemoveRange(typeAt, typeEnd - typeAt + 1);
-                        toks.Insert(typeAt, new Tok(TokKind.Word, "INTEGER"));
-                        if (!inlinePk && pkItem != null)
-                        {
-                            // drop the table constraint with its comma (it comes after this column)
-                            foreach (int[] it in SplitCommas(toks, open + 1, Matching(toks, open)))
-                            {
-                                List<int> s2 = SigIndexes(toks, it[0], it[1]);
-                                int kk = s2.Count > 0 && toks[s2[0]].Is("CONSTRAINT") ? 2 : 0;
-                                if (kk + 1 < s2.Count && toks[s2[kk]].Is("PRIMARY") && toks[s2[kk + 1]].Is("KEY"))
-                                { toks.RemoveRange(it[0] - 1, it[1] - it[0] + 1); break; }
-                            }
-                        }
-                    }
-                    continue;
-                }
-                if (!hasCollate && (type.Contains("char") || type == "text" || type == "ntext" || type == "sysname"))
+                if (type.Contains("char"))
                     toks.Insert(typeEnd + 1, new Tok(TokKind.Space, " COLLATE NOCASE "));
             }
         }
@@ -609,7 +438,7 @@ namespace MSRP.Stubs.SqlServer
             {
                 if (toks[i].Kind != TokKind.Var) continue;
                 int op = PrevSig(toks, i);
-                if (op < 0 || !(toks[op].IsPunct("=") || toks[op].IsPunct("<>") || toks[op].IsPunct("!="))) continue;
+                if (op < 0 || !toks[op].IsPunct("=")) continue;
                 int col = PrevSig(toks, op);
                 if (col >= 0 && toks[col].IsName && !map.ContainsKey(toks[i].Text)) map[toks[i].Text] = toks[col].Name;
             }

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server (part of the small SQL Server replacement, not SQL Server): one client connection
-// speaking TDS 7.x as Mono's System.Data.SqlClient does: PRELOGIN, LOGIN7, SQL batches, RPC (sp_executesql and
-// procedures by name), transaction-manager requests and attention; results as COLMETADATA/ROW/DONE tokens.
+// speaking TDS 7.x as Mono's System.Data.SqlClient does: PRELOGIN, LOGIN7, SQL batches, RPC (sp_executesql),
+// transaction-manager requests; results as COLMETADATA/ROW/DONE tokens.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,13 +15,13 @@ namespace MSRP.Stubs.SqlServer
     internal sealed class TdsSession
     {
         // packet types
-        const byte PktBatch = 0x01, PktReply = 0x04, PktRpc = 0x03, PktAttention = 0x06, PktTransaction = 0x0E,
+        const byte PktBatch = 0x01, PktReply = 0x04, PktRpc = 0x03, PktTransaction = 0x0E,
                    PktLogin7 = 0x10, PktPrelogin = 0x12;
         // tokens
         const byte TokColMetadata = 0x81, TokTabName = 0xA4, TokColInfo = 0xA5, TokError = 0xAA, TokLoginAck = 0xAD,
                    TokRow = 0xD1, TokEnvChange = 0xE3, TokDone = 0xFD, TokDoneProc = 0xFE, TokDoneInProc = 0xFF,
                    TokReturnStatus = 0x79;
-        const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
+        const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10;
 
         static int s_NextSpid = 51;
         static byte[] s_Collation;
@@ -85,10 +85,6 @@ namespace MSRP.Stubs.SqlServer
                         case PktBatch: Batch(msg); break;
                         case PktRpc: Rpc(msg); break;
                         case PktTransaction: TransactionRequest(msg); break;
-                        case PktAttention:
-                            Done(TokDone, DoneAttn, 0, 0);
-                            Flush();
-                            break;
                         default:
                             Console.Error.WriteLine("SqlServer: unsupported TDS packet type 0x" + type.ToString("X2"));
                             return;
@@ -317,15 +313,7 @@ namespace MSRP.Stubs.SqlServer
                 m_Engine.ExecuteBatch(Convert.ToString(prms[0].Value), values, true, Emit);
                 return;
             }
-            if (name.StartsWith("#")) throw new SqlError(2812, "Could not find stored procedure with id " + name.Substring(1) + ".");
-            List<object> positional = new List<object>();
-            Dictionary<string, object> named = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            foreach (KeyValuePair<string, object> p in prms)
-            {
-                if (p.Key.Length == 0) positional.Add(p.Value);
-                else named[p.Key.StartsWith("@") ? p.Key : "@" + p.Key] = p.Value;
-            }
-            m_Engine.ExecuteProcedure(name, positional, named, true, Emit);
+            throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
         }
 
         void TransactionRequest(byte[] msg)
@@ -342,14 +330,9 @@ namespace MSRP.Stubs.SqlServer
                         break;
                     case 7:     // TM_COMMIT_XACT
                     case 8:     // TM_ROLLBACK_XACT
-                        string xname = r.Pos < msg.Length ? r.Unicode(r.U8()) : "";
-                        bool beginNew = r.Pos < msg.Length && (r.U8() & 0x01) != 0;
                         if (request == 7) m_Engine.Commit(); else m_Engine.Rollback();
                         W(TokEnvChange); W16(1 + 1 + 1 + 8); W((byte)(request == 7 ? 9 : 10)); W(0); W(8); W64(m_Transaction);
                         m_Transaction = 0;
-                        if (beginNew) { m_Engine.BeginTransaction(); BeginTransactionEnv(); }
-                        break;
-                    default:    // savepoints and DTC: accepted, nothing to do
                         break;
                 }
                 Done(TokDone, 0, 0, 0);
@@ -443,10 +426,8 @@ namespace MSRP.Stubs.SqlServer
                 W16(0x0009);        // nullable, updatability unknown
                 switch (c.Type)
                 {
-                    case ColType.TinyInt: W(0x26); W(1); break;
                     case ColType.SmallInt: W(0x26); W(2); break;
                     case ColType.Int: W(0x26); W(4); break;
-                    case ColType.BigInt: W(0x26); W(8); break;
                     case ColType.Bit: W(0x68); W(1); break;
                     case ColType.Decimal: W(0x6A); W(17); W(c.Precision); W(c.Scale); break;
                     case ColType.Float: W(0x6D); W(8); break;
@@ -456,7 +437,6 @@ namespace MSRP.Stubs.SqlServer
                     case ColType.VarBinaryMax: W(0xA5); W16(0xFFFF); break;
                 }
                 string name = c.Name ?? "";
-                if (name.Length > 128) name = name.Substring(0, 128);
                 BVarChar(name);
             }
         }
@@ -485,17 +465,11 @@ namespace MSRP.Stubs.SqlServer
                 bool isNull = v == null || v is DBNull;
                 switch (c.Type)
                 {
-                    case ColType.TinyInt:
-                        if (isNull) W(0); else { W(1); W((byte)ToLong(v, "tinyint")); }
-                        break;
                     case ColType.SmallInt:
                         if (isNull) W(0); else { W(2); W16((short)ToLong(v, "smallint")); }
                         break;
                     case ColType.Int:
                         if (isNull) W(0); else { W(4); W32((int)ToLong(v, "int")); }
-                        break;
-                    case ColType.BigInt:
-                        if (isNull) W(0); else { W(8); W64(ToLong(v, "bigint")); }
                         break;
                     case ColType.Bit:
                         if (isNull) W(0); else { W(1); W((byte)(ToBool(v) ? 1 : 0)); }
@@ -643,7 +617,6 @@ namespace MSRP.Stubs.SqlServer
             public long I64() { long v = BitConverter.ToInt64(m_Buf, Pos); Pos += 8; return v; }
             public byte[] Bytes(int n) { byte[] b = new byte[n]; Buffer.BlockCopy(m_Buf, Pos, b, 0, n); Pos += n; return b; }
             public string Unicode(int chars) { string s = Encoding.Unicode.GetString(m_Buf, Pos, chars * 2); Pos += chars * 2; return s; }
-            public long UIntN(int n) { long v = 0; for (int i = 0; i < n; i++) v |= (long)m_Buf[Pos + i] << (8 * i); Pos += n; return v; }
         }
 
         static byte[] ReadPlp(Reader r)
@@ -666,16 +639,6 @@ namespace MSRP.Stubs.SqlServer
             int len;
             switch (type)
             {
-                // fixed-length types
-                case 0x30: return r.U8();
-                case 0x32: return r.U8() != 0;
-                case 0x34: return (short)r.U16();
-                case 0x38: return r.I32();
-                case 0x7F: return r.I64();
-                case 0x3B: return BitConverter.ToSingle(r.Bytes(4), 0);
-                case 0x3E: return BitConverter.Int64BitsToDouble(r.I64());
-                case 0x3D: return DateTimeValue(r, 8);
-                case 0x3A: return DateTimeValue(r, 4);
                 case 0x26:  // INTN
                     r.U8(); len = r.U8();
                     switch (len)
@@ -693,16 +656,10 @@ namespace MSRP.Stubs.SqlServer
                     r.U8(); len = r.U8();
                     if (len == 0) return DBNull.Value;
                     return len == 4 ? (object)BitConverter.ToSingle(r.Bytes(4), 0) : BitConverter.Int64BitsToDouble(r.I64());
-                case 0x6E:  // MONEYN
-                    r.U8(); len = r.U8();
-                    if (len == 0) return DBNull.Value;
-                    if (len == 4) return r.I32() / 10000m;
-                    long hi = r.I32(), lo = r.U32();
-                    return ((hi << 32) | lo) / 10000m;
                 case 0x6F:  // DATETIMN
                     r.U8(); len = r.U8();
                     return len == 0 ? (object)DBNull.Value : DateTimeValue(r, len);
-                case 0x6A: case 0x6C:  // DECIMALN, NUMERICN
+                case 0x6C:  // NUMERICN
                 {
                     r.U8(); r.U8(); int scale = r.U8();
                     len = r.U8();
@@ -713,30 +670,10 @@ namespace MSRP.Stubs.SqlServer
                     for (int i = 0; i < scale; i++) d /= 10;
                     return positive ? d : -d;
                 }
-                case 0x24:  // GUIDN
-                    r.U8(); len = r.U8();
-                    return len == 0 ? (object)DBNull.Value : new Guid(r.Bytes(16));
-                case 0x28:  // DATEN
-                    len = r.U8();
-                    return len == 0 ? (object)DBNull.Value : new DateTime(1, 1, 1).AddDays(r.UIntN(3));
-                case 0x29: case 0x2A: case 0x2B:  // TIMEN, DATETIME2N, DATETIMEOFFSETN
-                {
-                    int scale = r.U8();
-                    len = r.U8();
-                    if (len == 0) return DBNull.Value;
-                    int timeLen = scale <= 2 ? 3 : scale <= 4 ? 4 : 5;
-                    long time = r.UIntN(timeLen);
-                    for (int i = scale; i < 7; i++) time *= 10;
-                    if (type == 0x29) return new TimeSpan(time);
-                    DateTime dt = new DateTime(1, 1, 1).AddDays(r.UIntN(3)).AddTicks(time);
-                    if (type == 0x2B) dt = dt.AddMinutes((short)r.U16());
-                    return dt;
-                }
-                case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:
+                case 0xE7: case 0xA7:  // NVARCHAR, VARCHAR
                 {
                     int max = r.U16();
-                    bool text = type != 0xA5 && type != 0xAD;
-                    if (text) r.Bytes(5);
+                    r.Bytes(5);
                     byte[] b;
                     if (max == 0xFFFF) b = ReadPlp(r);
                     else
@@ -745,18 +682,14 @@ namespace MSRP.Stubs.SqlServer
                         b = len == 0xFFFF ? null : r.Bytes(len);
                     }
                     if (b == null) return DBNull.Value;
-                    if (!text) return b;
-                    return (type == 0xE7 || type == 0xEF ? Encoding.Unicode : s_VarEncoding).GetString(b);
+                    return (type == 0xE7 ? Encoding.Unicode : s_VarEncoding).GetString(b);
                 }
-                case 0x63: case 0x23: case 0x22:  // NTEXT, TEXT, IMAGE
+                case 0x22:  // IMAGE
                 {
                     r.I32();
-                    if (type != 0x22) r.Bytes(5);
                     len = r.I32();
                     if (len == -1) return DBNull.Value;
-                    byte[] b = r.Bytes(len);
-                    if (type == 0x22) return b;
-                    return (type == 0x63 ? Encoding.Unicode : s_VarEncoding).GetString(b);
+                    return r.Bytes(len);
                 }
                 default:
                     throw new SqlError(8016, "Unsupported parameter type 0x" + type.ToString("X2") + " (SqlServer replacement).");

@@ -11,15 +11,13 @@ namespace IXVOTEC.MSRP.SubSystemManager
     public class SubSystemInfo
     {
         private short m_SubSystemID;
-        private string m_SubSystemName;
         private bool m_NeedFeatureLayer;
         private bool m_NeedRasterLayer;
         private bool m_NeedLayerVisibleControl;
 
-        public SubSystemInfo(short SubSystemID, string SubSystemName, bool NeedFeatureLayer, bool NeedRasterLayer, bool NeedLayerVisibleControl)
+        public SubSystemInfo(short SubSystemID, bool NeedFeatureLayer, bool NeedRasterLayer, bool NeedLayerVisibleControl)
         {
             m_SubSystemID = SubSystemID;
-            m_SubSystemName = SubSystemName;
             m_NeedFeatureLayer = NeedFeatureLayer;
             m_NeedRasterLayer = NeedRasterLayer;
             m_NeedLayerVisibleControl = NeedLayerVisibleControl;
@@ -37,7 +35,7 @@ namespace IXVOTEC.MSRP.SubSystemManager
                 using (SqlConnection dbconn = new SqlConnection(MSRPBaseConfig.Instance.MSRPSdeDBConnString))
                 {
                     string tblSubSystemInfo = ZipClassName.GetLayerFullName(EnumLayerName.SubSystemInfo);
-                    string strSql = "SELECT SubSystemID,SubSystemName,NeedFeatureLayer,NeedRasterLayer,NeedLayerVisibleControl FROM "
+                    string strSql = "SELECT SubSystemID,NeedFeatureLayer,NeedRasterLayer,NeedLayerVisibleControl FROM "
                         + tblSubSystemInfo + " WHERE SubSystemName=@SubSystemName";
                     SqlCommand cmd = new SqlCommand(strSql, dbconn);
                     cmd.Parameters.AddWithValue("@SubSystemName", SubSystemName ?? "");
@@ -46,8 +44,8 @@ namespace IXVOTEC.MSRP.SubSystemManager
                     {
                         if (!dr.Read())
                             throw new Exception("未找到子系统" + SubSystemName);
-                        return new SubSystemInfo(dr.GetInt16(0), dr.GetString(1),
-                            !dr.IsDBNull(2) && dr.GetBoolean(2), !dr.IsDBNull(3) && dr.GetBoolean(3), !dr.IsDBNull(4) && dr.GetBoolean(4));
+                        return new SubSystemInfo(dr.GetInt16(0),
+                            !dr.IsDBNull(1) && dr.GetBoolean(1), !dr.IsDBNull(2) && dr.GetBoolean(2), !dr.IsDBNull(3) && dr.GetBoolean(3));
                     }
                 }
             }
@@ -64,14 +62,6 @@ namespace IXVOTEC.MSRP.SubSystemManager
         public short SubSystemID
         {
             get { return m_SubSystemID; }
-        }
-
-        /// <summary>
-        /// 子系统名称
-        /// </summary>
-        public string SubSystemName
-        {
-            get { return m_SubSystemName; }
         }
 
         /// <summary>

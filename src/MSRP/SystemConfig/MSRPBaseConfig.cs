@@ -28,7 +28,6 @@ namespace IXVOTEC.MSRP.SystemConfig
         private static MSRPBaseConfig m_Instance = null;
         private static readonly object m_Lock = new object();
 
-        private string m_ConfigFileName;
         private SDEServiceInfo m_SdeServiceInfo;
         private string m_AppRunModel;
         private string m_LogFileName;
@@ -51,7 +50,6 @@ namespace IXVOTEC.MSRP.SystemConfig
 
         private MSRPBaseConfig(string ConfigFileName)
         {
-            m_ConfigFileName = ConfigFileName;
             XmlDocument pDoc = new XmlDocument();
             pDoc.Load(ConfigFileName);
             XmlElement pRoot = pDoc.DocumentElement;
@@ -103,14 +101,6 @@ namespace IXVOTEC.MSRP.SystemConfig
             }
             throw new FileNotFoundException("未找到系统配置文件Database" + Path.DirectorySeparatorChar + CConfigFileName
                 + ",也可以用环境变量" + CConfigEnvName + "给定");
-        }
-
-        /// <summary>
-        /// 配置文件全路径
-        /// </summary>
-        internal string ConfigFileName
-        {
-            get { return m_ConfigFileName; }
         }
 
         /// <summary>

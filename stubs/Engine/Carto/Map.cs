@@ -10,16 +10,12 @@ namespace ESRI.ArcGIS.Carto
 {
     public interface IMap
     {
-        string Name { get; set; }
         int LayerCount { get; }
         ILayer get_Layer(int Index);
         IEnumLayer get_Layers(object uid, bool recursive);
         void AddLayer(ILayer Layer);
-        void DeleteLayer(ILayer Layer);
-        void MoveLayer(ILayer Layer, int toIndex);
         void ClearLayers();
         void ClearSelection();
-        double MapScale { get; set; }
         IEnvelope Extent { get; set; }
         IEnvelope FullExtent { get; set; }
     }
@@ -40,11 +36,8 @@ namespace ESRI.ArcGIS.Carto
     public interface IGraphicsContainer
     {
         void AddElement(IElement Element, int zorder);
-        void DeleteElement(IElement Element);
         void DeleteAllElements();
         void UpdateElement(IElement Element);
-        void Reset();
-        IElement Next();
     }
 
     /// <summary>
@@ -57,7 +50,6 @@ namespace ESRI.ArcGIS.Carto
         private IEnvelope m_FullExtent;
         private bool m_ShowScrollBars = false;
         private List<IElement> m_Elements = new List<IElement>();
-        private int m_ElementIndex = 0;
         private ViewScreenDisplay m_ScreenDisplay;
 
         /// <summary>Raised after the extent has changed (the map control passes it on as OnExtentUpdated).</summary>
@@ -133,31 +125,13 @@ namespace ESRI.ArcGIS.Carto
             m_Elements.Add(Element);
         }
 
-        public void DeleteElement(IElement Element)
-        {
-            m_Elements.Remove(Element);
-        }
-
         public void DeleteAllElements()
         {
             m_Elements.Clear();
-            m_ElementIndex = 0;
         }
 
         public void UpdateElement(IElement Element)
         {
-        }
-
-        public void Reset()
-        {
-            m_ElementIndex = 0;
-        }
-
-        public IElement Next()
-        {
-            if (m_ElementIndex >= m_Elements.Count)
-                return null;
-            return m_Elements[m_ElementIndex++];
         }
 
         internal static IEnvelope CopyEnvelope(IEnvelope pEnvelope)
@@ -172,15 +146,7 @@ namespace ESRI.ArcGIS.Carto
 
     public class MapClass : ActiveViewBase, IMap
     {
-        private string m_Name = "Layers";
         private List<ILayer> m_Layers = new List<ILayer>();
-        private double m_MapScale = 0;
-
-        public string Name
-        {
-            get { return m_Name; }
-            set { m_Name = value; }
-        }
 
         public int LayerCount
         {
@@ -203,19 +169,6 @@ namespace ESRI.ArcGIS.Carto
             m_Layers.Insert(0, Layer);
         }
 
-        public void DeleteLayer(ILayer Layer)
-        {
-            m_Layers.Remove(Layer);
-        }
-
-        public void MoveLayer(ILayer Layer, int toIndex)
-        {
-            if (!m_Layers.Remove(Layer))
-                return;
-            toIndex = Math.Max(0, Math.Min(toIndex, m_Layers.Count));
-            m_Layers.Insert(toIndex, Layer);
-        }
-
         public void ClearLayers()
         {
             m_Layers.Clear();
@@ -223,12 +176,6 @@ namespace ESRI.ArcGIS.Carto
 
         public void ClearSelection()
         {
-        }
-
-        public double MapScale
-        {
-            get { return m_MapScale; }
-            set { m_MapScale = value; }
         }
 
         public override IMap FocusMap

@@ -75,12 +75,7 @@ namespace ESRI.ArcGIS.Display
         {
             if (pColor == null)
                 return null;
-            IClone pClone = pColor as IClone;
-            if (pClone != null)
-                return (IColor)pClone.Clone();
-            RgbColor pCopy = FromRGB(pColor.RGB);
-            pCopy.Transparency = pColor.Transparency;
-            return pCopy;
+            return (IColor)((IClone)pColor).Clone();
         }
     }
 

@@ -270,10 +270,6 @@ namespace ESRI.ArcGIS.Display
 
     public interface IMultiLayerFillSymbol : IFillSymbol
     {
-        int LayerCount { get; }
-        IFillSymbol get_Layer(int Index);
-        void AddLayer(IFillSymbol Layer);
-        void MoveLayer(IFillSymbol Layer, int toIndex);
     }
 
     public interface ITextSymbol : ISymbol
@@ -855,27 +851,9 @@ namespace ESRI.ArcGIS.Display
     {
     }
 
-    /// <summary>Layers are live objects. Color is the top layer's; setting it colours every layer.</summary>
     [Serializable]
     public class MultiLayerFillSymbol : FillSymbolBase, IMultiLayerFillSymbol
     {
-        private SymbolLayers<IFillSymbol> m_Layers = new SymbolLayers<IFillSymbol>();
-
-        public int LayerCount { get { return m_Layers.Count; } }
-        public IFillSymbol get_Layer(int Index) { return m_Layers[Index]; }
-        public void AddLayer(IFillSymbol Layer) { m_Layers.Add(Layer); }
-        public void MoveLayer(IFillSymbol Layer, int toIndex) { m_Layers.Move(Layer, toIndex); }
-
-        public override IColor Color
-        {
-            get { return m_Layers.Count > 0 ? m_Layers[0].Color : base.Color; }
-            set
-            {
-                base.Color = value;
-                for (int i = 0; i < m_Layers.Count; i++)
-                    m_Layers[i].Color = value;
-            }
-        }
     }
 
     [Serializable]

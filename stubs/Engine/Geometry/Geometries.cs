@@ -86,23 +86,11 @@ namespace ESRI.ArcGIS.Geometry
             double best = double.MaxValue;
             int bestIndex = -1;
             double bx = 0, by = 0;
-            if (geometryPart == esriGeometryHitPartType.esriGeometryPartBoundary)
+            int n = IsArea && pts.Count > 1 ? pts.Count - 1 : pts.Count;
+            for (int i = 0; i < n; i++)
             {
-                for (int i = 0; i + 1 < pts.Count; i++)
-                {
-                    double nx, ny;
-                    double d = GeometryMath.PointSegment(qx, qy, pts[i], pts[i + 1], out nx, out ny);
-                    if (d < best) { best = d; bestIndex = i; bx = nx; by = ny; }
-                }
-            }
-            else
-            {
-                int n = IsArea && pts.Count > 1 ? pts.Count - 1 : pts.Count;
-                for (int i = 0; i < n; i++)
-                {
-                    double d = GeometryMath.Dist(qx, qy, pts[i].X, pts[i].Y);
-                    if (d < best) { best = d; bestIndex = i; bx = pts[i].X; by = pts[i].Y; }
-                }
+                double d = GeometryMath.Dist(qx, qy, pts[i].X, pts[i].Y);
+                if (d < best) { best = d; bestIndex = i; bx = pts[i].X; by = pts[i].Y; }
             }
             if (bestIndex < 0 || best > searchRadius)
                 return false;
@@ -206,18 +194,8 @@ namespace ESRI.ArcGIS.Geometry
 
         public void Expand(double dx, double dy, bool asRatio)
         {
-            if (asRatio)
-            {
-                double cx = (m_XMin + m_XMax) / 2, cy = (m_YMin + m_YMax) / 2;
-                double w = Width * dx / 2, h = Height * dy / 2;
-                m_XMin = cx - w; m_XMax = cx + w;
-                m_YMin = cy - h; m_YMax = cy + h;
-            }
-            else
-            {
-                m_XMin -= dx; m_XMax += dx;
-                m_YMin -= dy; m_YMax += dy;
-            }
+            m_XMin -= dx; m_XMax += dx;
+            m_YMin -= dy; m_YMax += dy;
         }
 
         public void Union(IEnvelope inEnvelope)
@@ -234,8 +212,6 @@ namespace ESRI.ArcGIS.Geometry
         }
 
         public override IEnvelope Envelope { get { return (IEnvelope)Clone(); } }
-
-        public double Area { get { return Width * Height; } }
 
         public IPoint Centroid { get { return Corner((m_XMin + m_XMax) / 2, (m_YMin + m_YMax) / 2); } }
 
@@ -256,7 +232,7 @@ namespace ESRI.ArcGIS.Geometry
 
     /// <summary>Base of polylines and polygons: one part, kept as a list of vertices (arcs are densified).</summary>
     [Serializable]
-    public abstract class PolycurveBase : GeometryBase, IPolycurve, IPointCollection, ISegmentCollection, IZ
+    public abstract class PolycurveBase : GeometryBase, ICurve, IPointCollection, ISegmentCollection, IZ
     {
         protected List<GeometryVertex> m_Points = new List<GeometryVertex>();
 
@@ -298,7 +274,7 @@ namespace ESRI.ArcGIS.Geometry
         public void QueryPointAndDistance(esriSegmentExtension extension, IPoint inPoint, bool asRatio, IPoint outPoint,
             ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide)
         {
-            GeometryMath.NearestOnPath(Vertices(), inPoint.X, inPoint.Y, asRatio, outPoint,
+            GeometryMath.NearestOnPath(Vertices(), inPoint.X, inPoint.Y, outPoint,
                 ref distanceAlongCurve, ref distanceFromCurve, ref bRightSide);
         }
 
@@ -361,8 +337,6 @@ namespace ESRI.ArcGIS.Geometry
                 pts.Add(pts[0]);
             return pts;
         }
-
-        public double Area { get { return Math.Abs(GeometryMath.SignedArea(Vertices())); } }
 
         public IPoint Centroid
         {
@@ -429,7 +403,7 @@ namespace ESRI.ArcGIS.Geometry
         public void QueryPointAndDistance(esriSegmentExtension extension, IPoint inPoint, bool asRatio, IPoint outPoint,
             ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide)
         {
-            GeometryMath.NearestOnPath(Vertices(), inPoint.X, inPoint.Y, asRatio, outPoint,
+            GeometryMath.NearestOnPath(Vertices(), inPoint.X, inPoint.Y, outPoint,
                 ref distanceAlongCurve, ref distanceFromCurve, ref bRightSide);
         }
     }
@@ -481,7 +455,6 @@ namespace ESRI.ArcGIS.Geometry
         private double m_CenterX = 0;
         private double m_CenterY = 0;
         private double m_Radius = 0;
-        private bool m_IsCCW = false;
         private bool m_Constructed = false;
 
         public override esriGeometryType GeometryType { get { return esriGeometryType.esriGeometryCircularArc; } }
@@ -491,13 +464,12 @@ namespace ESRI.ArcGIS.Geometry
             m_CenterX = centerPoint.X;
             m_CenterY = centerPoint.Y;
             m_Radius = Radius;
-            m_IsCCW = isCCW;
             m_Constructed = true;
         }
 
         internal override List<GeometryVertex> Vertices()
         {
-            return m_Constructed ? GeometryMath.Ellipse(m_CenterX, m_CenterY, m_Radius, m_Radius, m_IsCCW) : new List<GeometryVertex>();
+            return m_Constructed ? GeometryMath.Ellipse(m_CenterX, m_CenterY, m_Radius, m_Radius) : new List<GeometryVertex>();
         }
     }
 
@@ -524,7 +496,7 @@ namespace ESRI.ArcGIS.Geometry
 
         internal override List<GeometryVertex> Vertices()
         {
-            return m_Constructed ? GeometryMath.Ellipse(m_CenterX, m_CenterY, m_SemiX, m_SemiY, false) : new List<GeometryVertex>();
+            return m_Constructed ? GeometryMath.Ellipse(m_CenterX, m_CenterY, m_SemiX, m_SemiY) : new List<GeometryVertex>();
         }
     }
 
@@ -553,14 +525,14 @@ namespace ESRI.ArcGIS.Geometry
             return a / 2;
         }
 
-        /// <summary>Closed ring of an ellipse (clockwise unless ccw), 72 chords, starting at the top.</summary>
-        public static List<GeometryVertex> Ellipse(double cx, double cy, double rx, double ry, bool ccw)
+        /// <summary>Closed clockwise ring of an ellipse, 72 chords, starting at the top.</summary>
+        public static List<GeometryVertex> Ellipse(double cx, double cy, double rx, double ry)
         {
             List<GeometryVertex> pts = new List<GeometryVertex>();
             const int n = 72;
             for (int i = 0; i <= n; i++)
             {
-                double t = Math.PI / 2 + (ccw ? 1 : -1) * 2 * Math.PI * (i % n) / n;
+                double t = Math.PI / 2 - 2 * Math.PI * (i % n) / n;
                 pts.Add(new GeometryVertex(cx + rx * Math.Cos(t), cy + ry * Math.Sin(t), 0));
             }
             return pts;
@@ -638,7 +610,7 @@ namespace ESRI.ArcGIS.Geometry
             return best;
         }
 
-        public static void NearestOnPath(List<GeometryVertex> pts, double x, double y, bool asRatio, IPoint outPoint,
+        public static void NearestOnPath(List<GeometryVertex> pts, double x, double y, IPoint outPoint,
             ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide)
         {
             if (pts.Count == 0)
@@ -663,7 +635,7 @@ namespace ESRI.ArcGIS.Geometry
             }
             if (outPoint != null)
                 outPoint.PutCoords(bx, by);
-            distanceAlongCurve = asRatio ? (walked == 0 ? 0 : along / walked) : along;
+            distanceAlongCurve = along;
             distanceFromCurve = best;
             bRightSide = right;
         }

@@ -85,7 +85,6 @@ namespace ESRI.ArcGIS.Geometry
 
     public interface IArea
     {
-        double Area { get; }
         IPoint Centroid { get; }
     }
 
@@ -98,15 +97,11 @@ namespace ESRI.ArcGIS.Geometry
             ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide);
     }
 
-    public interface IPolycurve : ICurve
+    public interface IPolyline : ICurve
     {
     }
 
-    public interface IPolyline : IPolycurve
-    {
-    }
-
-    public interface IPolygon : IPolycurve
+    public interface IPolygon : ICurve
     {
     }
 
