@@ -46,7 +46,6 @@ namespace AxXtremePropertyGrid
         private Button m_InplaceButton;
         private PropertyGridItems m_Categories;
         private PropertyGridItem m_EditItem;
-        private AxHost.State m_OcxState;
 
         public event _DPropertyGridEvents_ValueChangedEventHandler ValueChanged;
         public event _DPropertyGridEvents_InplaceButtonDownEventHandler InplaceButtonDown;
@@ -88,11 +87,10 @@ namespace AxXtremePropertyGrid
             ShowItemInEditor(null);
         }
 
-        /// <summary>The ActiveX's saved state from the form's resources; kept only (null is fine).</summary>
+        /// <summary>The ActiveX's saved state from the form's resources; ignored.</summary>
         public AxHost.State OcxState
         {
-            get { return m_OcxState; }
-            set { m_OcxState = value; }
+            set { }
         }
 
         public void BeginInit()

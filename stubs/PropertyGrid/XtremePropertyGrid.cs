@@ -33,13 +33,13 @@ namespace XtremePropertyGrid
     public interface IPropertyGridItem
     {
         PropertyGridItem AddChildItem(PropertyItemType Type, string Caption, object Value);
-        bool Expanded { get; set; }
-        bool ReadOnly { get; set; }
-        string Description { get; set; }
-        PropertyItemFlags Flags { get; set; }
+        bool Expanded { set; }
+        bool ReadOnly { set; }
+        string Description { set; }
+        PropertyItemFlags Flags { set; }
         PropertyGridItemConstraints Constraints { get; }
-        bool ConstraintEdit { get; set; }
-        object Tag { get; set; }
+        bool ConstraintEdit { set; }
+        object Tag { set; }
         object Value { get; set; }
         string Caption { get; }
         PropertyGridItem Parent { get; }
@@ -50,7 +50,6 @@ namespace XtremePropertyGrid
     {
         /// <summary>1-based, as the callers index it.</summary>
         PropertyGridItem this[int Index] { get; }
-        void Clear();
     }
 
     /// <summary>
@@ -71,7 +70,6 @@ namespace XtremePropertyGrid
         private bool m_Expanded;
         private bool m_ConstraintEdit = true;
         private PropertyItemFlags m_Flags;
-        private object m_Tag;
         private PropertyGridItemConstraints m_Constraints = new PropertyGridItemConstraints();
         private PropertyGridItems m_Childs;
         private TreeNode m_Node = new TreeNode();
@@ -99,7 +97,6 @@ namespace XtremePropertyGrid
 
         public bool Expanded
         {
-            get { return m_Expanded; }
             set { m_Expanded = value; ApplyExpanded(); }
         }
 
@@ -135,8 +132,7 @@ namespace XtremePropertyGrid
 
         public object Tag
         {
-            get { return m_Tag; }
-            set { m_Tag = value; }
+            set { }
         }
 
         /// <summary>
@@ -310,16 +306,14 @@ namespace XtremePropertyGrid
         }
     }
 
-    /// <summary>The choices of a combo item: a caption and a data object each.</summary>
+    /// <summary>The choices of a combo item: their captions (the data objects are not kept).</summary>
     public class PropertyGridItemConstraints
     {
         private List<string> m_Captions = new List<string>();
-        private List<object> m_Datas = new List<object>();
 
         public void Add(string Caption, object Data)
         {
             m_Captions.Add(Caption);
-            m_Datas.Add(Data);
         }
 
         internal int Count

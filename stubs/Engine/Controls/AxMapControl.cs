@@ -12,14 +12,10 @@ namespace ESRI.ArcGIS.MapControl
     /// <summary>Arguments of OnExtentUpdated.</summary>
     public class IMapControlEvents2_OnExtentUpdatedEvent
     {
-        public object displayTransformation;
-        public bool sizeChanged;
         public object newEnvelope;
 
-        public IMapControlEvents2_OnExtentUpdatedEvent(object displayTransformation, bool sizeChanged, object newEnvelope)
+        public IMapControlEvents2_OnExtentUpdatedEvent(object newEnvelope)
         {
-            this.displayTransformation = displayTransformation;
-            this.sizeChanged = sizeChanged;
             this.newEnvelope = newEnvelope;
         }
     }
@@ -30,7 +26,6 @@ namespace ESRI.ArcGIS.MapControl
     {
         private MapClass m_Map;
         private ITool m_CurrentTool;
-        private AxHost.State m_OcxState;
         private int m_ToolCursor = 0;
 
         public event IMapControlEvents2_OnExtentUpdatedEventHandler OnExtentUpdated;
@@ -49,13 +44,12 @@ namespace ESRI.ArcGIS.MapControl
         {
         }
 
-        /// <summary>Design-time state of the original control; the stand-in keeps it and accepts null.</summary>
+        /// <summary>Design-time state of the original control; the stand-in ignores it.</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public AxHost.State OcxState
         {
-            get { return m_OcxState; }
-            set { m_OcxState = value; }
+            set { }
         }
 
         [Browsable(false)]
@@ -76,7 +70,6 @@ namespace ESRI.ArcGIS.MapControl
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IEnvelope Extent
         {
-            get { return m_Map.Extent; }
             set { m_Map.Extent = value; }
         }
 
@@ -84,11 +77,10 @@ namespace ESRI.ArcGIS.MapControl
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IEnvelope FullExtent
         {
-            get { return m_Map.FullExtent; }
             set { m_Map.FullExtent = value; }
         }
 
-        /// <summary>The tool that gets the control's mouse events; the previous tool is deactivated.</summary>
+        /// <summary>The tool that gets the control's mouse events.</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public ITool CurrentTool
@@ -96,8 +88,6 @@ namespace ESRI.ArcGIS.MapControl
             get { return m_CurrentTool; }
             set
             {
-                if (m_CurrentTool != null && m_CurrentTool != value)
-                    m_CurrentTool.Deactivate();
                 m_CurrentTool = value;
                 UpdateToolCursor();
             }
@@ -119,7 +109,7 @@ namespace ESRI.ArcGIS.MapControl
         private void Map_ExtentChanged(object sender, EventArgs e)
         {
             if (OnExtentUpdated != null)
-                OnExtentUpdated(this, new IMapControlEvents2_OnExtentUpdatedEvent(m_Map.ScreenDisplay.DisplayTransformation, false, m_Map.Extent));
+                OnExtentUpdated(this, new IMapControlEvents2_OnExtentUpdatedEvent(m_Map.Extent));
             Invalidate();
         }
 
@@ -128,11 +118,6 @@ namespace ESRI.ArcGIS.MapControl
             base.OnSizeChanged(e);
             if (m_Map != null)
                 m_Map.SetDeviceSize(Width, Height);
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            e.Graphics.Clear(BackColor);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

@@ -13,10 +13,6 @@ namespace ESRI.ArcGIS.PageLayoutControl
     {
         private PageLayoutClass m_PageLayout = new PageLayoutClass();
         private IPrinter m_Printer = new EmfPrinterClass();
-        private AxHost.State m_OcxState;
-        private esriControlsBorderStyle m_BorderStyle = esriControlsBorderStyle.esriBorder;
-        private esriControlsAppearance m_Appearance = esriControlsAppearance.esri3D;
-        private esriControlsMousePointer m_MousePointer = esriControlsMousePointer.esriPointerDefault;
 
         public AxPageLayoutControl()
         {
@@ -31,13 +27,12 @@ namespace ESRI.ArcGIS.PageLayoutControl
         {
         }
 
-        /// <summary>Design-time state of the original control; the stand-in keeps it and accepts null.</summary>
+        /// <summary>Design-time state of the original control; the stand-in ignores it.</summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public AxHost.State OcxState
         {
-            get { return m_OcxState; }
-            set { m_OcxState = value; }
+            set { }
         }
 
         [Browsable(false)]
@@ -73,26 +68,22 @@ namespace ESRI.ArcGIS.PageLayoutControl
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public esriControlsBorderStyle BorderStyle
         {
-            get { return m_BorderStyle; }
-            set { m_BorderStyle = value; }
+            set { }
         }
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public esriControlsAppearance Appearance
         {
-            get { return m_Appearance; }
-            set { m_Appearance = value; }
+            set { }
         }
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public esriControlsMousePointer MousePointer
         {
-            get { return m_MousePointer; }
             set
             {
-                m_MousePointer = value;
                 Cursor = value == esriControlsMousePointer.esriPointerHourglass ? Cursors.WaitCursor : Cursors.Default;
             }
         }
@@ -119,11 +110,6 @@ namespace ESRI.ArcGIS.PageLayoutControl
             base.OnSizeChanged(e);
             m_PageLayout.SetDeviceSize(Width, Height);
             ((MapClass)m_PageLayout.FocusMap).SetDeviceSize(Width, Height);
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            e.Graphics.Clear(BackColor);
         }
     }
 }

@@ -33,8 +33,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
             pBuilder.UserID = PropertyText(ConnectionProperties, "USER");
             pBuilder.Password = PropertyText(ConnectionProperties, "PASSWORD");
 
-            string strVersion = PropertyText(ConnectionProperties, "VERSION");
-            SdeWorkspace pWorkspace = new SdeWorkspace(pBuilder.ConnectionString, strVersion == "" ? "SDE.DEFAULT" : strVersion);
+            SdeWorkspace pWorkspace = new SdeWorkspace(pBuilder.ConnectionString, PropertyText(ConnectionProperties, "VERSION"));
             pWorkspace.ReadCatalog();
             return pWorkspace;
         }

@@ -17,8 +17,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface IFeatureWorkspace
     {
-        IFeatureClass OpenFeatureClass(string Name);
-        ITable OpenTable(string Name);
         IQueryDef CreateQueryDef();
     }
 
@@ -83,9 +81,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface ITable
     {
-        IFields Fields { get; }
-        int FindField(string Name);
-        ICursor Search(IQueryFilter QueryFilter, bool Recycling);
     }
 
     public interface IFeatureClass
@@ -94,7 +89,6 @@ namespace ESRI.ArcGIS.Geodatabase
         esriGeometryType ShapeType { get; }
         esriFeatureType FeatureType { get; }
         IFields Fields { get; }
-        int FindField(string Name);
         IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling);
         IFeature CreateFeature();
     }
@@ -134,14 +128,13 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface ISpatialFilter : IQueryFilter
     {
         IGeometry Geometry { get; set; }
-        esriSpatialRelEnum SpatialRel { get; set; }
+        esriSpatialRelEnum SpatialRel { set; }
     }
 
     public interface IQueryDef
     {
-        string Tables { get; set; }
-        string SubFields { get; set; }
-        string WhereClause { get; set; }
+        string Tables { set; }
+        string SubFields { set; }
         ICursor Evaluate();
     }
 

@@ -44,11 +44,6 @@ namespace ESRI.ArcGIS.Geodatabase
             StringBuilder pText = new StringBuilder();
             switch (Shape.GeometryType)
             {
-                case esriGeometryType.esriGeometryMultipoint:
-                    pText.Append("MULTIPOINT").Append(strZ).Append(" (");
-                    for (int i = 0; i < pPoints.Count; i++)
-                        pText.Append(i > 0 ? ", " : "").Append("(").Append(Coords(pPoints[i], bZ)).Append(")");
-                    return pText.Append(")").ToString();
                 case esriGeometryType.esriGeometryPolygon:
                     pText.Append("POLYGON").Append(strZ).Append(" ((");
                     AppendCoords(pText, pPoints, bZ);

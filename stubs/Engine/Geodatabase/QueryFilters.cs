@@ -27,7 +27,6 @@ namespace ESRI.ArcGIS.Geodatabase
     public class SpatialFilterClass : QueryFilterClass, ISpatialFilter
     {
         private IGeometry m_Geometry;
-        private esriSpatialRelEnum m_SpatialRel = esriSpatialRelEnum.esriSpatialRelIntersects;
 
         public IGeometry Geometry
         {
@@ -37,18 +36,16 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public esriSpatialRelEnum SpatialRel
         {
-            get { return m_SpatialRel; }
-            set { m_SpatialRel = value; }
+            set { }
         }
     }
 
-    /// <summary>SELECT &lt;SubFields&gt; FROM &lt;Tables&gt; [WHERE &lt;WhereClause&gt;]; dataset names in Tables become their SQL tables.</summary>
+    /// <summary>SELECT &lt;SubFields&gt; FROM &lt;Tables&gt;; dataset names in Tables become their SQL tables.</summary>
     internal class QueryDef : IQueryDef
     {
         private SdeWorkspace m_Workspace;
         private string m_Tables = "";
         private string m_SubFields = "*";
-        private string m_WhereClause = "";
 
         public QueryDef(SdeWorkspace Workspace)
         {
@@ -57,20 +54,12 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public string Tables
         {
-            get { return m_Tables; }
             set { m_Tables = value; }
         }
 
         public string SubFields
         {
-            get { return m_SubFields; }
             set { m_SubFields = value; }
-        }
-
-        public string WhereClause
-        {
-            get { return m_WhereClause; }
-            set { m_WhereClause = value; }
         }
 
         public ICursor Evaluate()
@@ -93,8 +82,6 @@ namespace ESRI.ArcGIS.Geodatabase
                 pTables.Add(strTable);
             }
             string strSql = "SELECT " + (string.IsNullOrEmpty(m_SubFields) ? "*" : m_SubFields) + " FROM " + string.Join(", ", pTables.ToArray());
-            if (!string.IsNullOrEmpty(m_WhereClause) && m_WhereClause.Trim() != "")
-                strSql += " WHERE " + m_WhereClause;
 
             string[] pNames;
             Type[] pTypes;

@@ -1,4 +1,4 @@
-// Stand-in for the GIS engine (ESRI.ArcGIS.Analyst3D): IRasterSurface/RasterSurface(Class), a surface over a raster that answers the raster dataset's plain SURFACEZ value.
+// Stand-in for the GIS engine (ESRI.ArcGIS.Analyst3D): IRasterSurface/RasterSurface, a surface over a raster that answers the raster dataset's plain SURFACEZ value.
 using System;
 using ESRI.ArcGIS.Geodatabase;
 
@@ -24,9 +24,5 @@ namespace ESRI.ArcGIS.Analyst3D
         {
             return m_Z;
         }
-    }
-
-    public class RasterSurfaceClass : RasterSurface
-    {
     }
 }

@@ -97,16 +97,6 @@ namespace ESRI.ArcGIS.Geodatabase
             return m_Fields;
         }
 
-        public int FindField(string Name)
-        {
-            return GetFields().FindField(Name);
-        }
-
-        public ICursor Search(IQueryFilter QueryFilter, bool Recycling)
-        {
-            return new SdeCursor(SearchRows(QueryFilter));
-        }
-
         /// <summary>A new row object of this table (features for feature classes).</summary>
         internal virtual SdeRow MakeRow()
         {
@@ -358,7 +348,7 @@ namespace ESRI.ArcGIS.Geodatabase
             }
         }
 
-        public new IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling)
+        public IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling)
         {
             return new SdeCursor(SearchRows(QueryFilter));
         }

@@ -97,24 +97,6 @@ namespace ESRI.ArcGIS.Geodatabase
         #endregion
 
         #region IFeatureWorkspace
-        public IFeatureClass OpenFeatureClass(string Name)
-        {
-            CatalogEntry pEntry = FindEntry(Name, "FeatureClass");
-            if (pEntry == null)
-                throw new ArgumentException("The feature class " + Name + " was not found.");
-            return (IFeatureClass)GetDataset(pEntry);
-        }
-
-        public ITable OpenTable(string Name)
-        {
-            CatalogEntry pEntry = FindEntry(Name, "Table");
-            if (pEntry == null)
-                pEntry = FindEntry(Name, "FeatureClass");
-            if (pEntry == null)
-                throw new ArgumentException("The table " + Name + " was not found.");
-            return (ITable)GetDataset(pEntry);
-        }
-
         public IQueryDef CreateQueryDef()
         {
             return new QueryDef(this);
@@ -209,23 +191,6 @@ namespace ESRI.ArcGIS.Geodatabase
         private static string TextOf(SqlDataReader pReader, int i)
         {
             return pReader.IsDBNull(i) ? null : Convert.ToString(pReader.GetValue(i)).Trim();
-        }
-
-        /// <summary>The catalog entry of a dataset type named by its full or short name, or null.</summary>
-        internal CatalogEntry FindEntry(string Name, string DatasetType)
-        {
-            foreach (CatalogEntry pEntry in ReadCatalog())
-            {
-                if (string.Equals(pEntry.DatasetType, DatasetType, StringComparison.OrdinalIgnoreCase)
-                    && string.Equals(pEntry.Name, Name, StringComparison.OrdinalIgnoreCase))
-                    return pEntry;
-            }
-            foreach (CatalogEntry pEntry in ReadCatalog())
-            {
-                if (string.Equals(pEntry.DatasetType, DatasetType, StringComparison.OrdinalIgnoreCase) && pEntry.Matches(Name))
-                    return pEntry;
-            }
-            return null;
         }
 
         /// <summary>The dataset object of a catalog entry; one object per name, kept for the workspace's life.</summary>

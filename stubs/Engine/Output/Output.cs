@@ -10,9 +10,9 @@ namespace ESRI.ArcGIS.Output
 {
     public interface IExporter
     {
-        string ExportFileName { get; set; }
+        string ExportFileName { set; }
         short Resolution { get; set; }
-        IEnvelope PixelBounds { get; set; }
+        IEnvelope PixelBounds { set; }
         int StartExporting();
         void FinishExporting();
     }
@@ -26,7 +26,6 @@ namespace ESRI.ArcGIS.Output
 
         public string ExportFileName
         {
-            get { return m_ExportFileName; }
             set { m_ExportFileName = value; }
         }
 
@@ -38,7 +37,6 @@ namespace ESRI.ArcGIS.Output
 
         public IEnvelope PixelBounds
         {
-            get { return m_PixelBounds; }
             set { m_PixelBounds = value; }
         }
 
@@ -50,13 +48,9 @@ namespace ESRI.ArcGIS.Output
 
         public void FinishExporting()
         {
-            int width = 1, height = 1;
-            if (m_PixelBounds != null)
-            {
-                width = Math.Max(1, (int)Math.Round(Math.Abs(m_PixelBounds.Width)));
-                height = Math.Max(1, (int)Math.Round(Math.Abs(m_PixelBounds.Height)));
-            }
-            WriteFile(m_ExportFileName, width, height, m_Resolution > 0 ? m_Resolution : (short)96);
+            int width = Math.Max(1, (int)Math.Round(Math.Abs(m_PixelBounds.Width)));
+            int height = Math.Max(1, (int)Math.Round(Math.Abs(m_PixelBounds.Height)));
+            WriteFile(m_ExportFileName, width, height, m_Resolution);
         }
 
         protected abstract void WriteFile(string FileName, int Width, int Height, short Dpi);
@@ -136,7 +130,7 @@ namespace ESRI.ArcGIS.Output
     {
         string PrinterName { get; set; }
         short Orientation { get; set; }
-        short FormID { get; set; }
+        short FormID { set; }
     }
 
     public interface IPrinter
@@ -148,7 +142,6 @@ namespace ESRI.ArcGIS.Output
     {
         private string m_PrinterName = "";
         private short m_Orientation = 1;
-        private short m_FormID = 9;
 
         public string PrinterName
         {
@@ -163,11 +156,10 @@ namespace ESRI.ArcGIS.Output
             set { m_Orientation = value; }
         }
 
-        /// <summary>The Windows paper kind (9 = A4).</summary>
+        /// <summary>The Windows paper kind; the stand-in ignores it.</summary>
         public short FormID
         {
-            get { return m_FormID; }
-            set { m_FormID = value; }
+            set { }
         }
     }
 
