@@ -410,6 +410,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 #region 读取其他信息
 
                 this.LayerShowOrder = Convert.ToInt32(reader.ReadElementString("LayerShowOrder"));
+                this.ShowNavigate = Convert.ToBoolean(reader.ReadElementString("LayerShowNavigate"));
                 this.LayerShowUIControl =  Convert.ToBoolean(reader.ReadElementString("LayerShowUIControl"));
                 this.LayerTransparency = Convert.ToInt32(reader.ReadElementString("LayerTransparency"));
                 string layerType = reader.ReadElementString("LayerType");
@@ -522,6 +523,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 writer.WriteEndElement();
                 #endregion
                 writer.WriteElementString("LayerShowOrder", this.LayerShowOrder.ToString());
+                writer.WriteElementString("LayerShowNavigate", this.ShowNavigate.ToString());
                 writer.WriteElementString("LayerShowUIControl", this.LayerShowUIControl.ToString());
                 writer.WriteElementString("LayerTransparency", this.LayerTransparency.ToString());
                 writer.WriteElementString("LayerType", this.LayerType.ToString());

@@ -1857,6 +1857,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 				if(SelectUserID.ToUpper() == "default".ToUpper())
 				{//把从缺省设置复制给当前用户
 					MapLayerDBUtil.SaveUserLayerSettingFromDefault(DestUserID,false);
+					if (m_LastOperateUserLayerInfoTable.Contains(DestUserID)) m_LastOperateUserLayerInfoTable[DestUserID] = MapLayerManager.LoadMapLayerInfoToCollect(DestUserID);
 				}
 				else
 				{

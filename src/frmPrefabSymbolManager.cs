@@ -860,7 +860,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     int sltIndex = m_DBSymbolInfoCollect.IndexOf(sltXMLAOSymbolInfo);
                     if (sltIndex == -1) return;
                     // The matched entry is replaced by the XML object itself, so the database list
-                    // and the XML list now share that instance.
+                    // and the XML list now share that instance. The replaced entry is queued for
+                    // deletion, as its stored code may differ from the new one.
+                    if (!m_DBDeletedSymbolCollect.Contains(this.m_DBSymbolInfoCollect[sltIndex]))
+                        m_DBDeletedSymbolCollect.Add(this.m_DBSymbolInfoCollect[sltIndex]);
                     this.m_DBSymbolInfoCollect[sltIndex] = sltXMLAOSymbolInfo;
                     LoadSymbolInfoCollectToListView(this.m_DBSymbolInfoCollect, lvwDBSymbolInfo, this.imgListLargeDB, this.imgListSmallDB, true);
                     this.tsbSaveToDB.Enabled = true;

@@ -127,15 +127,11 @@ namespace MapLayerManagerLib.Tests
         {
             IMap pMap;
             MapLayerManager mgr = LoadManager("user1", out pMap);
-            string[] before = null;
             Dialogs.WhenShown<frmLayerInfoSetting>(f =>
             {
                 AxPropertyGrid grid = SelectLayer(f, "user1", CLayer);
                 Dialogs.WhenShown<frmLayerOrderSetting>(o =>
                 {
-                    ListView lvw = Dialogs.Field<ListView>(o, "lvwLayerInfo");
-                    before = new string[lvw.Items.Count];
-                    for (int i = 0; i < lvw.Items.Count; i++) before[i] = lvw.Items[i].SubItems[2].Text;
                     Dialogs.Click(o, "btnMoveTop");
                     Dialogs.Click(o, "btnOK");
                 });
@@ -145,7 +141,6 @@ namespace MapLayerManagerLib.Tests
                 f.Close();
             });
             frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
-            Console.WriteLine(string.Join(",", before));
             Assert.Equal(0, Convert.ToInt32(Scalar(string.Format(CUserColumns, "LayerShowOrder"), "user1", CLayer)));
         }
 
@@ -154,10 +149,14 @@ namespace MapLayerManagerLib.Tests
         {
             IMap pMap;
             MapLayerManager mgr = LoadManager("admin", out pMap);
+            double shownMax = 0;
             Dialogs.WhenShown<frmLayerInfoSetting>(f =>
             {
-                TreeView tvwUser = Dialogs.Field<TreeView>(f, "tvwUserInfo");
-                tvwUser.SelectedNode = Find(tvwUser, "Udefault");
+                // user1's settings are shown once, then the default profile gets a new scale
+                SelectLayer(f, "user1", CLayer);
+                AxPropertyGrid grid = SelectLayer(f, "default", "SURFACEROAD_1");
+                SetItem(grid, "图层最大显示比例", 7777.0);
+                Dialogs.Click(f, "btnSaveExit");
                 Dialogs.WhenShown<frmUserSelector>(u =>
                 {
                     TreeView tvw = Dialogs.Field<TreeView>(u, "tvwUserInfo");
@@ -165,9 +164,13 @@ namespace MapLayerManagerLib.Tests
                     Dialogs.Click(u, "CmdOK");
                 });
                 Dialogs.Field<ToolStripMenuItem>(f, "ctxUserCurUserSettingToOtherOne").PerformClick();
+                grid = SelectLayer(f, "user1", CLayer);
+                shownMax = (double)grid.FindItem("图层最大显示比例").Value;
                 f.Close();
             });
             frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
+            Assert.Equal(7777m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CLayer)));
+            Assert.Equal(7777.0, shownMax);
         }
 
         [Fact]
@@ -210,7 +213,7 @@ namespace MapLayerManagerLib.Tests
         public void UserSettingsSurviveAnXmlRoundTrip()
         {
             const string CBorehole = "C140100JTKM00_BOREHOLE";
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j13-user-" + Guid.NewGuid().ToString("N") + ".xml");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "user-layer-settings-" + Guid.NewGuid().ToString("N") + ".xml");
             IMap pMap;
             MapLayerManager mgr = LoadManager("user1", out pMap);
             int fieldsBefore = -1, fieldsAfter = -2;
@@ -226,48 +229,55 @@ namespace MapLayerManagerLib.Tests
                 Dialogs.Click(f, "btnSaveExit");
                 WhenFileDialogShown(file);
                 Dialogs.Field<ToolStripMenuItem>(f, "ctmImportUserSetting").PerformClick();
-                Console.WriteLine("keys: " + string.Join(",", System.Linq.Enumerable.Cast<object>(Dialogs.Field<System.Collections.Specialized.ListDictionary>(f, "m_SelectUserLayerSetting").Keys)));
                 Dialogs.Click(f, "btnSaveExit");
                 MapUserLayerInfo imported = (MapUserLayerInfo)Dialogs.Field<System.Collections.Specialized.ListDictionary>(f, "m_SelectUserLayerSetting")[CBorehole];
                 if (imported != null) fieldsAfter = imported.LayerFieldsInfo.Count;
                 f.Close();
             });
             frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
-            Console.WriteLine(System.IO.File.Exists(file) ? System.IO.File.ReadAllText(file).Substring(0, 600) : "no file");
-            Console.WriteLine("fields " + fieldsBefore + " " + fieldsAfter);
+            System.IO.File.Delete(file);
+            Assert.Equal(fieldsBefore, fieldsAfter);
             Assert.Equal(1234567.8m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CBorehole)));
         }
 
         [Fact]
         public void DefaultSettingsSurviveAnXmlRoundTrip()
         {
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j13-default-" + Guid.NewGuid().ToString("N") + ".xml");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "default-layer-settings-" + Guid.NewGuid().ToString("N") + ".xml");
             IMap pMap;
             MapLayerManager mgr = LoadManager("admin", out pMap);
+            const string CDefault = "SELECT {0} FROM DefaultUserLayerSetting WHERE LayerCustomName='GRIDLINE'";
+            object[] saved = null;
             Dialogs.WhenShown<frmLayerInfoSetting>(f =>
             {
                 AxPropertyGrid grid = SelectLayer(f, "default", "GRIDLINE_1");
                 SetItem(grid, "图层最大显示比例", 5555.0);
+                SetItem(grid, "是否在导航图上显示", "是");
+                // a layer without a Name field gets a unique-value renderer on its OBJECTID
+                SetItem(grid, "渲染对象类型", "唯一值渲染对象");
                 Dialogs.Click(f, "btnSaveExit");
                 WhenFileDialogShown(file);
                 Dialogs.Field<ToolStripMenuItem>(f, "ctmExportDefaultSetting").PerformClick();
                 SetItem(grid, "图层最大显示比例", 6666.0);
+                SetItem(grid, "是否在导航图上显示", "否");
                 Dialogs.Click(f, "btnSaveExit");
-                Console.WriteLine("default after 6666: " + Exec("SELECT DefaultLayerMaxShowScale FROM DefaultUserLayerSetting WHERE LayerCustomName='GRIDLINE'"));
                 WhenFileDialogShown(file);
                 Dialogs.Field<ToolStripMenuItem>(f, "ctmImportDefaultSetting").PerformClick();
-                Console.WriteLine("save enabled: " + Dialogs.Field<Button>(f, "btnSaveExit").Enabled);
+                Dialogs.Click(f, "btnSaveExit");
+                saved = new[] { Exec(string.Format(CDefault, "DefaultLayerMaxShowScale")), Exec(string.Format(CDefault, "DefaultShowNavigate")),
+                    Exec(string.Format(CDefault, "DefaultLayerRendererType")), Exec(string.Format(CDefault, "DefaultLayerRenderer")) };
+                // the default profile is put back as the users made from it expect it
+                SetItem(grid, "是否在导航图上显示", "否");
+                SetItem(grid, "渲染对象类型", "简单渲染对象");
                 Dialogs.Click(f, "btnSaveExit");
                 f.Close();
             });
             frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
-            Assert.Equal(5555m, Convert.ToDecimal(Exec("SELECT DefaultLayerMaxShowScale FROM DefaultUserLayerSetting WHERE LayerCustomName='GRIDLINE'")));
-        }
-
-        /// <summary>Drives the next shown form of a framework-internal type (a file dialog's or message box's form).</summary>
-        private static void WhenShownInternal(Type FormType, Action<Form> drive)
-        {
-            typeof(Dialogs).GetMethod("WhenShown").MakeGenericMethod(FormType).Invoke(null, new object[] { drive });
+            System.IO.File.Delete(file);
+            Assert.Equal(5555m, Convert.ToDecimal(saved[0]));
+            Assert.True(Convert.ToBoolean(saved[1]));
+            Assert.Equal((int)EnumRendererType.UniqueValueRenderer, Convert.ToInt32(saved[2]));
+            Assert.NotNull(saved[3] as byte[]);
         }
     }
 }

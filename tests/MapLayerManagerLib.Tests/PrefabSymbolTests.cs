@@ -62,6 +62,23 @@ namespace MapLayerManagerLib.Tests
                 Assert.Equal(1, CountRows("测试钻孔"));
             }
 
+            // The same symbol under another code, updated from the XML list, replaces the stored row.
+            string recoded = Path.GetTempFileName();
+            XMLAOSymbolInfoCollection pRecoded = MakeSymbols(2);
+            pRecoded[0].XMLSymbolCode = 201;
+            Assert.True(XMLSymbolUtil.SaveXMLAOSymbolInfoCollectToXML(pRecoded, recoded));
+            SymbolEditorTests.Drive<frmPrefabSymbolManager>(f =>
+            {
+                LoadXml(f, recoded);
+                foreach (ListViewItem item in Dialogs.Field<ListView>(f, "lvwXMLSymbolInfo").Items)
+                    item.Selected = item.Text == "测试巷道线";
+                Dialogs.Field<ToolStripMenuItem>(f, "ctmUpdateOneToDB").PerformClick();
+                Dialogs.Field<ToolStripButton>(f, "tsbSaveToDB").PerformClick();
+                f.Close();
+            });
+            frmPrefabSymbolManager.DoPrefabSymbolManage("admin");
+            Assert.Equal(1, CountRows("测试巷道线"));
+
             SymbolEditorTests.Drive<frmPrefabSymbolManager>(f =>
             {
                 ListView lvw = Dialogs.Field<ListView>(f, "lvwDBSymbolInfo");
@@ -93,6 +110,7 @@ namespace MapLayerManagerLib.Tests
             Assert.Equal(esriSimpleLineStyle.esriSLSDash, pPicked.Style);
             Assert.Equal(2, pPicked.Width);
             File.Delete(file);
+            File.Delete(recoded);
         }
 
         [Fact]
