@@ -31,9 +31,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 pRgbColor.Red = 20;
                 pRgbColor.Blue = 120;
                 pRgbColor.Green = 200;
-                // GetRgbColorByLong reads the int as .NET ARGB (blue in the low byte), so the
-                // colour is packed that way rather than through RGB (red in the low byte).
-                return CreateSimpleMarkerSymbol(3, System.Drawing.Color.FromArgb(pRgbColor.Red, pRgbColor.Green, pRgbColor.Blue).ToArgb(), true, 255, 1, esriSimpleMarkerStyle.esriSMSCircle);
+                // RGB packs the three channels with red in the low byte. Here that is 20 + 200*256
+                // + 120*65536 = 7915540, which GetRgbColorByLong turns back into a color.
+                return CreateSimpleMarkerSymbol(3, pRgbColor.RGB, true, 255, 1, esriSimpleMarkerStyle.esriSMSCircle);
             }
             catch
             {

@@ -705,8 +705,6 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         /// <returns>布尔值,True:图层管理控件中相关状态设置成功,False:图层管理控件中相关状态设置失败</returns>
         public bool UpdateUIControlByMapCtrl()
         {
-            if (m_tvwPublicLayerInfo == null && m_tvwPrivateLayerInfo == null)
-                return false;
             try
             {
                 //修改相应的UI界面控制选择

@@ -717,7 +717,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             IClone pCurSym = ((IClone)m_pCurRenderer.get_Symbol(this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text)).Clone();
             //添加新的图像到图像列表
             this.imgRender.Images.Add(m_indexImgKey.ToString(), picSymbol.Image);
-            //首先把前面的唯一值往后移动; both values are swapped before symbols and labels are set by value
+            //首先把前面的唯一值往后移动
+            // Both values are swapped before symbols and labels are set by value.
 
             m_pCurRenderer.set_Value(this.lvRender.SelectedIndices[0] - 1, this.lvRender.Items[this.lvRender.SelectedIndices[0]].SubItems[1].Text);
             m_pCurRenderer.set_Value(this.lvRender.SelectedIndices[0] - 2, strBack);

@@ -1,6 +1,5 @@
-// Stand-in for stdole's font object (StdFont, StdFontClass, IFontDisp). The NuGet package `stdole` (17.14.40260)
-// was tried first: it only holds the COM interop types, and `new StdFontClass()` fails under Mono (no COM:
-// DllNotFoundException ole32.dll), so this plain class takes its place, with the members the callers use.
+// Stand-in for stdole's font object (StdFont, StdFontClass, IFontDisp), a COM object that Mono cannot create
+// (no COM): a plain class with the members the callers use.
 using System;
 
 namespace stdole
@@ -14,8 +13,6 @@ namespace stdole
         bool Italic { get; set; }
         bool Underline { get; set; }
         bool Strikethrough { get; set; }
-        short Weight { get; set; }
-        short Charset { get; set; }
     }
 
     [Serializable]
@@ -23,11 +20,10 @@ namespace stdole
     {
         private string m_Name = "Arial";
         private decimal m_Size = 8.25M;
-        private short m_Weight = 400;
+        private bool m_Bold = false;
         private bool m_Italic = false;
         private bool m_Underline = false;
         private bool m_Strikethrough = false;
-        private short m_Charset = 0;
 
         public string Name
         {
@@ -41,11 +37,10 @@ namespace stdole
             set { m_Size = value; }
         }
 
-        /// <summary>Bold is Weight 700 or more; setting it sets Weight to 700 or 400.</summary>
         public bool Bold
         {
-            get { return m_Weight >= 700; }
-            set { m_Weight = (short)(value ? 700 : 400); }
+            get { return m_Bold; }
+            set { m_Bold = value; }
         }
 
         public bool Italic
@@ -64,18 +59,6 @@ namespace stdole
         {
             get { return m_Strikethrough; }
             set { m_Strikethrough = value; }
-        }
-
-        public short Weight
-        {
-            get { return m_Weight; }
-            set { m_Weight = value; }
-        }
-
-        public short Charset
-        {
-            get { return m_Charset; }
-            set { m_Charset = value; }
         }
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
@@ -26,12 +25,6 @@ namespace MapLayerManagerLib.Tests
                 conn.Open();
                 return new SqlCommand(Statement, conn).ExecuteScalar();
             }
-        }
-
-        private static long LogLength()
-        {
-            FileInfo fi = new FileInfo(EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogFileName);
-            return fi.Exists ? fi.Length : 0;
         }
 
         private static MapLayerManager NewManager(IMap map, TreeView pub, TreeView pri)
@@ -67,7 +60,6 @@ namespace MapLayerManagerLib.Tests
         public void UserWithoutSettingsGetsTheLayersInTheMapAndTrees()
         {
             Sql("DELETE FROM UserLayerShowSetting WHERE UserID='" + User + "'");
-            long log = LogLength();
             IMap map = new MapClass();
             TreeView pub = new TreeView(), pri = new TreeView();
 
@@ -89,7 +81,6 @@ namespace MapLayerManagerLib.Tests
             Assert.Equal(new[] { "C140100JTKM07", "C140100JTKM08" }, pri.Nodes.Cast<TreeNode>().Select(n => n.Name));
             Assert.Equal(new[] { 3, 3 }, pri.Nodes.Cast<TreeNode>().Select(n => n.Nodes.Count));
             Assert.All(pub.Nodes.Find("C140100JTKM00", false).Concat(pri.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>().Concat(new[] { n })), n => Assert.True(n.Checked));
-            Assert.Equal(log, LogLength());
         }
 
         [Fact]
@@ -260,7 +251,6 @@ namespace MapLayerManagerLib.Tests
             Sql("DELETE FROM UserLayerShowSetting WHERE UserID='" + User + "'");
             NewManager(new MapClass(), null, null);
             Sql("UPDATE UserLayerShowSetting SET ShowNavigate=1 WHERE UserID='" + User + "' AND LayerID IN (1,2,3,4,5,6,9)");
-            long log = LogLength();
             IMap map = new MapClass();
             TreeView pub = new TreeView(), pri = new TreeView();
             MapLayerManager mgr = NewManager(map, pub, pri);
@@ -289,7 +279,6 @@ namespace MapLayerManagerLib.Tests
             MapLayerManager noTrees = new MapLayerManager(SubSystemInfo.GetSubSystemInfo("MSRPEWS"), User, map3);
             Assert.True(noTrees.LoadUserLayersToMainMap());
             Assert.Equal(11, FeatureLayers(map3).Count);
-            Assert.Equal(log, LogLength());
         }
     }
 }

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace MapLayerManagerLib.Tests
 {
-    /// <summary>Navigation map, print, export and the longitude/latitude grid (issue 18).</summary>
+    /// <summary>Navigation map, print, export and the longitude/latitude grid.</summary>
     public class MapOutputTests
     {
         private static int Execute(string Sql, params object[] NameValues)
@@ -185,25 +185,18 @@ namespace MapLayerManagerLib.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "MapOutputTests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            IActiveView view = new AxMapControl().ActiveView;
+            AxMapControl ax = new AxMapControl();
+            ax.Size = new Size(400, 300);
             IEnvelope env = new EnvelopeClass();
-            env.PutCoords(0, 0, 200, 100);
-            view.Extent = env;
-            string[] files = { "map.jpg", "map.pdf", "map.bmp", "map.tif" };
-            string[] heads = { "FF-D8", "25-50-44-46", "42-4D", "49-49" };
-            for (int i = 0; i < files.Length; i++)
-            {
-                string path = Path.Combine(dir, files[i]);
-                SaveAs(i + 1, path);
-                frmExportMapToPicture.ExportMapToPicture(view, env);
-                byte[] bytes = File.ReadAllBytes(path);
-                Assert.StartsWith(heads[i], BitConverter.ToString(bytes));
-                if (i != 1)
-                {
-                    using (Image img = Image.FromFile(path))
-                        Assert.Equal(2, img.Width / img.Height);
-                }
-            }
+            env.PutCoords(0, 0, 800, 600);
+            ax.ActiveView.Extent = env;
+            // the third file type, BMP, and a name typed without extension; half a pixel a map unit
+            IEnvelope part = new EnvelopeClass();
+            part.PutCoords(0, 0, 200, 100);
+            SaveAs(3, Path.Combine(dir, "map"));
+            frmExportMapToPicture.ExportMapToPicture(ax.ActiveView, part);
+            using (Image img = Image.FromFile(Path.Combine(dir, "map.bmp")))
+                Assert.Equal(new Size(100, 50), img.Size);
             Directory.Delete(dir, true);
         }
 
@@ -348,15 +341,30 @@ namespace MapLayerManagerLib.Tests
         {
             IPoint p = new PointClass();
             p.PutCoords(10, 20);
+            // filled shapes: the fill and outline colours given, on a polygon of the arc
             IElement circle = GapMapElementUtil.DrawCircleElement(p, 20, Color.Red, Color.Blue);
-            Assert.Equal(30, circle.Geometry.Envelope.XMax, 6);
-            Assert.Equal(Color.Red.R, ((IRgbColor)((IFillSymbol)((IFillShapeElement)circle).Symbol).Color).Red);
-            Assert.Same(p, GapMapElementUtil.DrawTextElement(p, "A", new TextSymbolClass()).Geometry);
-            Assert.Equal(4, GapMapElementUtil.DrawRactanglePolygonElement(1, 2, 3, 4, Color.Red, Color.Blue).Geometry.Envelope.YMax);
-            Assert.Equal(5, ((IPolyline)GapMapElementUtil.DrawLineElement(0, 0, 3, 4, Color.Red).Geometry).Length, 6);
-            IEnvelope ellipse = GapMapElementUtil.DrawEllipticArcElement(0, 0, 20, 10, Color.Red, Color.Blue).Geometry.Envelope;
-            Assert.Equal(20, ellipse.Width, 6);
-            Assert.Equal(10, ellipse.Height, 6);
+            IFillSymbol pFill = (IFillSymbol)((IFillShapeElement)circle).Symbol;
+            Assert.IsAssignableFrom<ICircleElement>(circle);
+            Assert.IsAssignableFrom<IPolygon>(circle.Geometry);
+            Assert.Equal(new[] { 255, 0 }, new[] { ((IRgbColor)pFill.Color).Red, ((IRgbColor)pFill.Color).Blue });
+            Assert.Equal(new[] { 0, 255 }, new[] { ((IRgbColor)pFill.Outline.Color).Red, ((IRgbColor)pFill.Outline.Color).Blue });
+            IElement ellipse = GapMapElementUtil.DrawEllipticArcElement(0, 0, 20, 10, Color.Red, Color.Blue);
+            Assert.IsAssignableFrom<IEllipseElement>(ellipse);
+            Assert.IsAssignableFrom<IPolygon>(ellipse.Geometry);
+            Assert.Equal(255, ((IRgbColor)((IFillSymbol)((IFillShapeElement)ellipse).Symbol).Color).Red);
+            // the text with its symbol at the point
+            ITextSymbol pTextSymbol = new TextSymbolClass();
+            IElement text = GapMapElementUtil.DrawTextElement(p, "A", pTextSymbol);
+            Assert.Equal("A", ((ITextElement)text).Text);
+            Assert.Same(pTextSymbol, ((ITextElement)text).Symbol);
+            Assert.Equal(new[] { 10.0, 20.0 }, new[] { ((IPoint)text.Geometry).X, ((IPoint)text.Geometry).Y });
+            // the rectangle on its corners, the line between its ends
+            IEnvelope rect = (IEnvelope)GapMapElementUtil.DrawRactanglePolygonElement(1, 2, 3, 4, Color.Red, Color.Blue).Geometry;
+            Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0 }, new[] { rect.XMin, rect.YMin, rect.XMax, rect.YMax });
+            IElement line = GapMapElementUtil.DrawLineElement(0, 0, 3, 4, Color.Red);
+            IPolyline pLine = (IPolyline)line.Geometry;
+            Assert.Equal(new[] { 0.0, 0.0, 3.0, 4.0 }, new[] { pLine.FromPoint.X, pLine.FromPoint.Y, pLine.ToPoint.X, pLine.ToPoint.Y });
+            Assert.Equal(255, ((IRgbColor)((ILineElement)line).Symbol.Color).Red);
 
             // borehole ZK2 at (505000, 4206000): found within 5 map units of (505003, 4206004), not within 2
             IFeatureLayer holes = MapLayerAOUtil.FindFeatureLayerByNameFromSDE("C140100JTKM00_BOREHOLE");

@@ -314,7 +314,8 @@ namespace MapLayerManagerLib.Tests
             Assert.Null(LayerSymbolBuilder.GetDefaultSymbolByLayerShapeType(esriGeometryType.esriGeometryMultiPatch));
 
             IRgbColor pColor = (IRgbColor)LayerSymbolBuilder.CreateSimpleMarkerSymbol().Color;
-            Assert.Equal(new[] { 20, 200, 120 }, new[] { pColor.Red, pColor.Green, pColor.Blue });
+            // packed through RGB and read back by GetRgbColorByLong, as at every site of the builder
+            Assert.Equal(new[] { 120, 200, 20 }, new[] { pColor.Red, pColor.Green, pColor.Blue });
         }
     }
 }

@@ -46,8 +46,6 @@ namespace IXVOTEC.MSRP.BaseCommandAndTool
             AxMapControl pMapControl = hook as AxMapControl;
             if (pMapControl != null)
                 m_pActiveView = pMapControl.ActiveView;
-            else
-                m_pActiveView = hook as IActiveView;
             CreateMore();
         }
 

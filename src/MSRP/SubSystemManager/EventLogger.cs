@@ -98,14 +98,6 @@ namespace IXVOTEC.MSRP.SubSystemManager
         }
 
         /// <summary>
-        /// 日志文件全路径
-        /// </summary>
-        public string LogFileName
-        {
-            get { return m_LogFileName; }
-        }
-
-        /// <summary>
         /// 记录异常(时间、类型、信息及调用堆栈)
         /// </summary>
         /// <param name="ex">需要记录的异常</param>

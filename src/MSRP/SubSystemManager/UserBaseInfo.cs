@@ -8,20 +8,104 @@ namespace IXVOTEC.MSRP.SubSystemManager
     /// </summary>
     public class UserBaseInfo
     {
-        public string UserLoginID { get; set; } = "";
-        public string UserLoginName { get; set; } = "";
-        public string PowerGroupID { get; set; } = "";
-        public string EmployeeCode { get; set; } = "";
-        public string UserName { get; set; } = "";
-        public string EMail { get; set; } = "";
-        public string Telephone { get; set; } = "";
-        public bool IsUse { get; set; }
-        public string DeptCode { get; set; } = "";
-        public DateTime RegistDate { get; set; }
-        public DateTime UseToDate { get; set; }
-        public string GroupCode { get; set; } = "";
-        public string MineCode { get; set; } = "";
-        public string RegionCode { get; set; } = "";
+        private string m_UserLoginID = "";
+        private string m_UserLoginName = "";
+        private string m_PowerGroupID = "";
+        private string m_EmployeeCode = "";
+        private string m_UserName = "";
+        private string m_EMail = "";
+        private string m_Telephone = "";
+        private bool m_IsUse;
+        private string m_DeptCode = "";
+        private DateTime m_RegistDate;
+        private DateTime m_UseToDate;
+        private string m_GroupCode = "";
+        private string m_MineCode = "";
+        private string m_RegionCode = "";
+
+        public string UserLoginID
+        {
+            get { return m_UserLoginID; }
+            set { m_UserLoginID = value; }
+        }
+
+        public string UserLoginName
+        {
+            get { return m_UserLoginName; }
+            set { m_UserLoginName = value; }
+        }
+
+        public string PowerGroupID
+        {
+            get { return m_PowerGroupID; }
+            set { m_PowerGroupID = value; }
+        }
+
+        public string EmployeeCode
+        {
+            get { return m_EmployeeCode; }
+            set { m_EmployeeCode = value; }
+        }
+
+        public string UserName
+        {
+            get { return m_UserName; }
+            set { m_UserName = value; }
+        }
+
+        public string EMail
+        {
+            get { return m_EMail; }
+            set { m_EMail = value; }
+        }
+
+        public string Telephone
+        {
+            get { return m_Telephone; }
+            set { m_Telephone = value; }
+        }
+
+        public bool IsUse
+        {
+            get { return m_IsUse; }
+            set { m_IsUse = value; }
+        }
+
+        public string DeptCode
+        {
+            get { return m_DeptCode; }
+            set { m_DeptCode = value; }
+        }
+
+        public DateTime RegistDate
+        {
+            get { return m_RegistDate; }
+            set { m_RegistDate = value; }
+        }
+
+        public DateTime UseToDate
+        {
+            get { return m_UseToDate; }
+            set { m_UseToDate = value; }
+        }
+
+        public string GroupCode
+        {
+            get { return m_GroupCode; }
+            set { m_GroupCode = value; }
+        }
+
+        public string MineCode
+        {
+            get { return m_MineCode; }
+            set { m_MineCode = value; }
+        }
+
+        public string RegionCode
+        {
+            get { return m_RegionCode; }
+            set { m_RegionCode = value; }
+        }
 
         /// <summary>
         /// 获取指定LoginID的用户信息(同MapLayerDBUtil.GetUserBaseInfo)

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Xml;
 
 namespace IXVOTEC.MSRP.SystemConfig
@@ -70,7 +69,7 @@ namespace IXVOTEC.MSRP.SystemConfig
         }
 
         /// <summary>
-        /// 查找配置文件:环境变量MSRP_CONFIG,否则为程序集(或应用程序)目录下的Database\MSRPConfig.xml
+        /// 查找配置文件:环境变量MSRP_CONFIG,否则为程序集目录下的Database\MSRPConfig.xml
         /// </summary>
         private static string FindConfigFile()
         {
@@ -78,27 +77,9 @@ namespace IXVOTEC.MSRP.SystemConfig
             if (!string.IsNullOrEmpty(strEnvFile))
                 return strEnvFile;
 
-            Assembly pAssembly = typeof(MSRPBaseConfig).Assembly;
-            string[] Dirs = new string[3];
-            try
-            {
-                // The code base is the assembly's original place even when it runs from a shadow copy.
-                Dirs[0] = Path.GetDirectoryName(new Uri(pAssembly.CodeBase).LocalPath);
-            }
-            catch (Exception)
-            {
-                Dirs[0] = null;
-            }
-            Dirs[1] = Path.GetDirectoryName(pAssembly.Location);
-            Dirs[2] = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string strDir in Dirs)
-            {
-                if (string.IsNullOrEmpty(strDir))
-                    continue;
-                string strFile = Path.Combine(Path.Combine(strDir, "Database"), CConfigFileName);
-                if (File.Exists(strFile))
-                    return strFile;
-            }
+            string strFile = Path.Combine(Path.Combine(Path.GetDirectoryName(typeof(MSRPBaseConfig).Assembly.Location), "Database"), CConfigFileName);
+            if (File.Exists(strFile))
+                return strFile;
             throw new FileNotFoundException("未找到系统配置文件Database" + Path.DirectorySeparatorChar + CConfigFileName
                 + ",也可以用环境变量" + CConfigEnvName + "给定");
         }

@@ -81,7 +81,6 @@ namespace ESRI.ArcGIS.Carto
         private class ValueEntry
         {
             public string Value;
-            public string Heading;
             public string Label;
             public ISymbol Symbol;
         }
@@ -200,7 +199,6 @@ namespace ESRI.ArcGIS.Carto
                 pEntry.Label = Value;
                 m_Values.Add(pEntry);
             }
-            pEntry.Heading = Heading;
             pEntry.Symbol = Symbol;
         }
 

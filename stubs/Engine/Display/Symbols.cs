@@ -310,11 +310,10 @@ namespace ESRI.ArcGIS.Display
             stdole.IFontDisp pCopy = new stdole.StdFontClass();
             pCopy.Name = pFont.Name;
             pCopy.Size = pFont.Size;
-            pCopy.Weight = pFont.Weight;
+            pCopy.Bold = pFont.Bold;
             pCopy.Italic = pFont.Italic;
             pCopy.Underline = pFont.Underline;
             pCopy.Strikethrough = pFont.Strikethrough;
-            pCopy.Charset = pFont.Charset;
             return pCopy;
         }
 
