@@ -139,7 +139,7 @@ namespace MapLayerManagerLib.Tests
         }
 
         [Fact]
-        public void PrintPreviewHoldsTheVisibleFeatureLayers()
+        public void PrintPreviewHoldsTheVisibleFeatureLayersAndPrintReachesThePrinter()
         {
             using (Form host = new Form())
             {
@@ -165,6 +165,26 @@ namespace MapLayerManagerLib.Tests
                     Assert.NotSame(hidden, printMap.get_Layer(i));
                 Assert.Equal(ax.ActiveView.Extent.XMin, ((IActiveView)printMap).Extent.XMin);
                 preview.Close();
+
+                // printed on landscape paper, as chosen in the print settings: the PDF printer writes one landscape page
+                string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+                Directory.CreateDirectory(dir);
+                List<string> before = new List<string>(Directory.GetFiles(dir, "*.pdf"));
+                Dialogs.Field<PrintDocument>(typeof(frmPrintView), "m_pPrintDoc").DefaultPageSettings.Landscape = true;
+                frmPrintView.PrintMap(ax.Map);
+                Dialogs.Field<PrintDocument>(typeof(frmPrintView), "m_pPrintDoc").DefaultPageSettings.Landscape = false;
+                string pdf = "";
+                for (int i = 0; i < 300 && !pdf.Contains("%%EOF"); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    foreach (string file in Directory.GetFiles(dir, "*.pdf"))
+                        if (!before.Contains(file))
+                            pdf = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file));
+                }
+                System.Text.RegularExpressions.Match box = System.Text.RegularExpressions.Regex.Match(pdf, @"/MediaBox \[0 0 (\d+) (\d+)\]");
+                Assert.True(box.Success);
+                Assert.True(int.Parse(box.Groups[1].Value) > int.Parse(box.Groups[2].Value));
+                Assert.Contains("/Count 1", pdf);
             }
         }
 

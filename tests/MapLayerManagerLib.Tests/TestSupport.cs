@@ -36,7 +36,7 @@ namespace MapLayerManagerLib.Tests
 
         public static T Field<T>(object o, string Name)
         {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            for (Type t = o as Type ?? o.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo fi = t.GetField(Name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
                 if (fi != null)

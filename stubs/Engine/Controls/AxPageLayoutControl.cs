@@ -1,7 +1,8 @@
-// Stand-in for the GIS engine's page layout control (ESRI.ArcGIS.PageLayoutControl): a Windows Forms control holding a page layout with its focus map, page and printer; printing does nothing but keep the settings. It paints a plain background.
+// Stand-in for the GIS engine's page layout control (ESRI.ArcGIS.PageLayoutControl): a Windows Forms control holding a page layout with its focus map, page and printer; it prints the page's sheets blank, through System.Drawing.Printing, to the printer its paper names. It paints a plain background.
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Output;
@@ -88,15 +89,57 @@ namespace ESRI.ArcGIS.PageLayoutControl
             }
         }
 
-        /// <summary>Number of printer pages the layout takes: one.</summary>
+        /// <summary>Number of printer sheets the page takes: the page cut into sheets of the printer's
+        /// paper, in the paper's orientation, that overlap by the given inches.</summary>
         public short get_PrinterPageCount(double overlap)
         {
-            return 1;
+            double PageWidth, PageHeight;
+            ((PageClass)m_PageLayout.Page).QuerySize(out PageWidth, out PageHeight);
+            PaperSize pSize = PrinterPaperSize(NewPrintDocument());
+            double PaperWidth = pSize.Width / 100.0, PaperHeight = pSize.Height / 100.0;
+            if (m_Printer.Paper.Orientation == 2)
+            {
+                double t = PaperWidth; PaperWidth = PaperHeight; PaperHeight = t;
+            }
+            return (short)(Sheets(PageWidth, PaperWidth, overlap) * Sheets(PageHeight, PaperHeight, overlap));
         }
 
-        /// <summary>Sends the pages to the printer: the stand-in prints nothing.</summary>
+        private static int Sheets(double Page, double Paper, double overlap)
+        {
+            return Math.Max(1, (int)Math.Ceiling((Page - overlap) / (Paper - overlap) - 1e-6));
+        }
+
+        /// <summary>Sends the sheets fromPage..toPage to the printer; nothing is drawn on them.</summary>
         public void PrintPageLayout(short fromPage, short toPage, double overlap)
         {
+            PrintDocument pDocument = NewPrintDocument();
+            pDocument.DefaultPageSettings.PaperSize = PrinterPaperSize(pDocument);
+            pDocument.DefaultPageSettings.Landscape = m_Printer.Paper.Orientation == 2;
+            pDocument.PrintController = new StandardPrintController();
+            int iPage = fromPage;
+            pDocument.PrintPage += (sender, e) => e.HasMorePages = ++iPage <= toPage;
+            pDocument.Print();
+        }
+
+        private PrintDocument NewPrintDocument()
+        {
+            PrintDocument pDocument = new PrintDocument();
+            if (!string.IsNullOrEmpty(m_Printer.Paper.PrinterName))
+                pDocument.PrinterSettings.PrinterName = m_Printer.Paper.PrinterName;
+            return pDocument;
+        }
+
+        /// <summary>The printer's paper of the paper's kind, else the document's paper.</summary>
+        private PaperSize PrinterPaperSize(PrintDocument pDocument)
+        {
+            PaperClass pPaper = m_Printer.Paper as PaperClass;
+            if (pPaper != null && pPaper.FormID != 0)
+            {
+                foreach (PaperSize pSize in pDocument.PrinterSettings.PaperSizes)
+                    if (pSize.RawKind == pPaper.FormID)
+                        return pSize;
+            }
+            return pDocument.DefaultPageSettings.PaperSize;
         }
 
         public override void Refresh()

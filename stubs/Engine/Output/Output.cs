@@ -142,6 +142,7 @@ namespace ESRI.ArcGIS.Output
     {
         private string m_PrinterName = "";
         private short m_Orientation = 1;
+        private short m_FormID = 0;
 
         public string PrinterName
         {
@@ -156,14 +157,15 @@ namespace ESRI.ArcGIS.Output
             set { m_Orientation = value; }
         }
 
-        /// <summary>The Windows paper kind; the stand-in ignores it.</summary>
+        /// <summary>The Windows paper kind (PaperSize.RawKind) of the printer's paper; 0 is a custom paper.</summary>
         public short FormID
         {
-            set { }
+            get { return m_FormID; }
+            set { m_FormID = value; }
         }
     }
 
-    /// <summary>The printer of a page layout; printing through it does nothing.</summary>
+    /// <summary>The printer of a page layout: its paper names the printer, the paper kind and orientation.</summary>
     public class EmfPrinterClass : IPrinter
     {
         private IPaper m_Paper = new PaperClass();
