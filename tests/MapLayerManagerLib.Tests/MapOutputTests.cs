@@ -393,6 +393,12 @@ namespace MapLayerManagerLib.Tests
             IFeature hole = GapMapElementUtil.FindFeatureFromFeatureLayer(5, near, holes);
             Assert.Equal("ZK2", hole.get_Value(hole.Fields.FindField("Name")));
             Assert.Null(GapMapElementUtil.FindFeatureFromFeatureLayer(2, near, holes));
+            // a click 10 map units from 运煤专线, inside the box of 矿区公路 but about 445 units from that road
+            IFeatureLayer roads = MapLayerAOUtil.FindFeatureLayerByNameFromSDE("C140100JTKM00_SURFACEROAD");
+            IPoint click = new PointClass();
+            click.PutCoords(505110, 4205000);
+            IFeature road = GapMapElementUtil.FindFeatureFromFeatureLayer(15, click, roads);
+            Assert.Equal("运煤专线", road.get_Value(road.Fields.FindField("Name")));
         }
     }
 }

@@ -110,8 +110,8 @@ namespace ESRI.ArcGIS.Geodatabase
 
         /// <summary>
         /// SELECT &lt;SubFields or *&gt; FROM &lt;table&gt; WHERE &lt;clause&gt;. SubFields may start with
-        /// DISTINCT and may put the names in parentheses. A spatial filter keeps the rows whose shape's
-        /// envelope meets the filter geometry's envelope.
+        /// DISTINCT and may put the names in parentheses. A spatial filter keeps the rows whose shape meets
+        /// the filter geometry: their envelopes first, then the shapes themselves.
         /// </summary>
         internal List<SdeRow> SearchRows(IQueryFilter QueryFilter)
         {
@@ -179,7 +179,7 @@ namespace ESRI.ArcGIS.Geodatabase
                     if (pFieldIndex[c] >= 0)
                         pRow.LoadValue(pFieldIndex[c], pValues[c]);
                 }
-                if (pFilterEnvelope != null && !EnvelopesMeet(pRow.ShapeValue(), pFilterEnvelope))
+                if (pFilterEnvelope != null && !ShapeMeets(pRow.ShapeValue(), pSpatialFilter.Geometry, pFilterEnvelope))
                     continue;
                 pRows.Add(pRow);
             }
@@ -196,13 +196,17 @@ namespace ESRI.ArcGIS.Geodatabase
             return false;
         }
 
-        private static bool EnvelopesMeet(IGeometry Shape, IEnvelope FilterEnvelope)
+        /// <summary>The shape meets the filter geometry: a point, a line's segments or a polygon's inside or
+        /// edges are at no distance from it.</summary>
+        private static bool ShapeMeets(IGeometry Shape, IGeometry FilterGeometry, IEnvelope FilterEnvelope)
         {
             if (Shape == null || Shape.IsEmpty)
                 return false;
             IEnvelope pEnv = Shape.Envelope;
-            return !(pEnv.XMax < FilterEnvelope.XMin || pEnv.XMin > FilterEnvelope.XMax
-                || pEnv.YMax < FilterEnvelope.YMin || pEnv.YMin > FilterEnvelope.YMax);
+            if (pEnv.XMax < FilterEnvelope.XMin || pEnv.XMin > FilterEnvelope.XMax
+                || pEnv.YMax < FilterEnvelope.YMin || pEnv.YMin > FilterEnvelope.YMax)
+                return false;
+            return ((IProximityOperator)Shape).ReturnDistance(FilterGeometry) == 0;
         }
 
         /// <summary>A new OBJECTID: one more than the table's largest (and than any handed out before).</summary>
