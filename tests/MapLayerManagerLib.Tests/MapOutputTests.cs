@@ -173,14 +173,16 @@ namespace MapLayerManagerLib.Tests
                 Dialogs.Field<PrintDocument>(typeof(frmPrintView), "m_pPrintDoc").DefaultPageSettings.Landscape = true;
                 frmPrintView.PrintMap(ax.Map);
                 Dialogs.Field<PrintDocument>(typeof(frmPrintView), "m_pPrintDoc").DefaultPageSettings.Landscape = false;
-                string pdf = "";
+                string pdf = "", printed = null;
                 for (int i = 0; i < 300 && !pdf.Contains("%%EOF"); i++)
                 {
                     System.Threading.Thread.Sleep(100);
                     foreach (string file in Directory.GetFiles(dir, "*.pdf"))
                         if (!before.Contains(file))
-                            pdf = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(file));
+                            pdf = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(printed = file));
                 }
+                if (printed != null)
+                    File.Delete(printed);
                 System.Text.RegularExpressions.Match box = System.Text.RegularExpressions.Regex.Match(pdf, @"/MediaBox \[0 0 (\d+) (\d+)\]");
                 Assert.True(box.Success);
                 Assert.True(int.Parse(box.Groups[1].Value) > int.Parse(box.Groups[2].Value));
