@@ -106,7 +106,7 @@ namespace ESRI.ArcGIS.PageLayoutControl
 
         private static int Sheets(double Page, double Paper, double overlap)
         {
-            return Math.Max(1, (int)Math.Ceiling((Page - overlap) / (Paper - overlap) - 1e-6));
+            return (int)Math.Ceiling((Page - overlap) / (Paper - overlap) - 1e-6);
         }
 
         /// <summary>Sends the sheets fromPage..toPage to the printer; nothing is drawn on them.</summary>
@@ -124,19 +124,18 @@ namespace ESRI.ArcGIS.PageLayoutControl
         private PrintDocument NewPrintDocument()
         {
             PrintDocument pDocument = new PrintDocument();
-            if (!string.IsNullOrEmpty(m_Printer.Paper.PrinterName))
-                pDocument.PrinterSettings.PrinterName = m_Printer.Paper.PrinterName;
+            pDocument.PrinterSettings.PrinterName = m_Printer.Paper.PrinterName;
             return pDocument;
         }
 
         /// <summary>The printer's paper of the paper's kind, else the document's paper.</summary>
         private PaperSize PrinterPaperSize(PrintDocument pDocument)
         {
-            PaperClass pPaper = m_Printer.Paper as PaperClass;
-            if (pPaper != null && pPaper.FormID != 0)
+            short FormID = ((PaperClass)m_Printer.Paper).FormID;
+            if (FormID != 0)
             {
                 foreach (PaperSize pSize in pDocument.PrinterSettings.PaperSizes)
-                    if (pSize.RawKind == pPaper.FormID)
+                    if (pSize.RawKind == FormID)
                         return pSize;
             }
             return pDocument.DefaultPageSettings.PaperSize;
