@@ -134,10 +134,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                             m_pResEnvelopeFB.Display = m_pScreenDisplay;
                             //反馈开始
                             m_pResEnvelopeFB.Start(pEnvelope, pPoint);
-                            //创建一个矩形边缘
-                            IRubberBand rubEnvelope = new RubberEnvelopeClass();
-                            //按照现有元素的移动生成新位置的矩形
-                            rubEnvelope.TrackExisting(m_pScreenDisplay, null, m_pElement.Geometry);
+                            // OnMouseMove moves the feedback and OnMouseUp applies it; a modal rubber band
+                            // here would take the drag from the feedback.
 
                         }
                     }

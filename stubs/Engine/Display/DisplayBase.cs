@@ -115,12 +115,6 @@ namespace ESRI.ArcGIS.Display
     {
     }
 
-    /// <summary>Tracks a shape with the mouse; TrackExisting gives back the given geometry.</summary>
-    public interface IRubberBand
-    {
-        IGeometry TrackExisting(IScreenDisplay ScreenDisplay, ISymbol Symbol, IGeometry Geometry);
-    }
-
     /// <summary>Moves a copy of the started envelope by the mouse's offset from the start point.</summary>
     public class MoveEnvelopeFeedbackClass : IMoveEnvelopeFeedback
     {
@@ -189,14 +183,6 @@ namespace ESRI.ArcGIS.Display
             pEnv.PutCoords(m_FixedX, m_FixedY, m_MovingX, m_MovingY);
             m_Envelope = null;
             return pEnv;
-        }
-    }
-
-    public class RubberEnvelopeClass : IRubberBand
-    {
-        public IGeometry TrackExisting(IScreenDisplay ScreenDisplay, ISymbol Symbol, IGeometry Geometry)
-        {
-            return Geometry;
         }
     }
 
