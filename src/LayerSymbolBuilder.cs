@@ -1073,7 +1073,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         pSymbol = CreateMarkerFillSymbol() as ISymbol;
                         break;
                     case EnumSymbolObjectType.MultiLayerFillSymbolObj:
-                        pSymbol = CreateMultiLayerLineSymbol() as ISymbol;
+                        pSymbol = CreateSimpleFillSymbol() as ISymbol;
                         break;
                     case EnumSymbolObjectType.PictureFillSymbolObj:
                         pSymbol = CreatePictureFillSymbol() as ISymbol;
