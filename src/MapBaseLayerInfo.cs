@@ -403,12 +403,12 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     {
                         //构造SQL执行语句
 
-                        strSql = "INSERT INTO " + pStrFullName + "(LayerCustomName,DefaultLayerShowOrder,DefaultLayerMaxShowScale,DefaultLayerMinShowScale,DefaultShowNavigate,DefaultLayerRendererType,DefaultLayerRenderer,DefaultLayerLabelProp,DefaultLayerTransparency) VALUES(@LayerCustomName,@DefaultLayerShowOrder,@LayerMaxShowScale,@LayerMinShowScale,@ShowNavigate,@LayerRendererType,@LayerRenderer,@LayerLabelProp,@LayerTransparency)";
+                        strSql = "INSERT INTO " + pStrFullName + "(LayerCustomName,DefaultLayerShowOrder,DefaultLayerMaxShowScale,DefaultLayerMinShowScale,DefaultShowNavigate,DefaultLayerRendererType,DefaultLayerRenderer,DefaultLayerLabelProp,DefaultLayerTransparency,IsPublic) VALUES(@LayerCustomName,@DefaultLayerShowOrder,@LayerMaxShowScale,@LayerMinShowScale,@ShowNavigate,@LayerRendererType,@LayerRenderer,@LayerLabelProp,@LayerTransparency,@IsPublic)";
                     }
                     else//已经存在该信息，则执行修改操作
                     {
                         //构造SQL执行语句
-                        strSql = "UPDATE " + pStrFullName + " SET DefaultLayerShowOrder=@DefaultLayerShowOrder,DefaultLayerMaxShowScale=@LayerMaxShowScale,DefaultLayerMinShowScale=@LayerMinShowScale,DefaultLayerTransparency=@LayerTransparency,DefaultShowNavigate=@ShowNavigate,DefaultLayerRendererType=@LayerRendererType,DefaultLayerRenderer=@LayerRenderer,DefaultLayerLabelProp=@LayerLabelProp WHERE LayerCustomName=@LayerCustomName";
+                        strSql = "UPDATE " + pStrFullName + " SET DefaultLayerShowOrder=@DefaultLayerShowOrder,DefaultLayerMaxShowScale=@LayerMaxShowScale,DefaultLayerMinShowScale=@LayerMinShowScale,DefaultLayerTransparency=@LayerTransparency,DefaultShowNavigate=@ShowNavigate,DefaultLayerRendererType=@LayerRendererType,DefaultLayerRenderer=@LayerRenderer,DefaultLayerLabelProp=@LayerLabelProp WHERE LayerCustomName=@LayerCustomName AND IsPublic=@IsPublic";
                     }
                     System.Data.SqlClient.SqlCommand pSqlCmd = new System.Data.SqlClient.SqlCommand(strSql, pSqlConnection);
                     System.Data.SqlClient.SqlParameterCollection pSqlParamaters = pSqlCmd.Parameters;
@@ -425,6 +425,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     pSqlParamaters.Add("@LayerRenderer", System.Data.SqlDbType.Image);
                     pSqlParamaters.Add("@LayerLabelProp", System.Data.SqlDbType.Image);
                     pSqlParamaters.Add("@LayerTransparency", System.Data.SqlDbType.Int);
+                    pSqlParamaters.Add("@IsPublic", System.Data.SqlDbType.Bit);
 
                     pSqlParamaters["@DefaultLayerShowOrder"].Value = this.m_LayerShowOrder;
                     pSqlParamaters["@LayerCustomName"].Value = this.m_LayerCustomName;
@@ -434,9 +435,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     // Sent as SmallInt to match the GetInt16 read on load; the enum values must
                     // stay within short range.
                     pSqlParamaters["@LayerRendererType"].Value = Convert.ToInt16(this.m_FeatRendererType);
-                    pSqlParamaters["@LayerRenderer"].Value = bufFeatRender;
-                    pSqlParamaters["@LayerLabelProp"].Value = bufLabelProp;
+                    pSqlParamaters["@LayerRenderer"].Value = (object)bufFeatRender ?? DBNull.Value;
+                    pSqlParamaters["@LayerLabelProp"].Value = (object)bufLabelProp ?? DBNull.Value;
                     pSqlParamaters["@LayerTransparency"].Value = m_LayerTransparency;
+                    pSqlParamaters["@IsPublic"].Value = this.m_IsPublic;
                     // The affected-row count is not checked, so an UPDATE that matches no row
                     // still reports success.
                     iResult = pSqlCmd.ExecuteNonQuery();
