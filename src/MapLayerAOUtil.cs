@@ -869,7 +869,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     break;
                 default: //其它
                     pElement = null;
-                    break;
+                    return;
             }
 
             IGraphicsContainer pGraphicContainer = pActiveView.GraphicsContainer;
@@ -923,7 +923,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     break;
                 default: //其它
                     pElement = null;
-                    break;
+                    return;
             }
 
             IGraphicsContainer pGraphicContainer = pActiveView.GraphicsContainer;
