@@ -73,10 +73,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                 //获取控制范围
                 string strMapExtentEntireName =ZipName.ZipClassName.GetLayerFullName(ZipName.EnumLayerName.dxcj_regionposition, ZipName.EnumGeometryType.Polygon);
-                // If this layer is absent pMaskLayer is null and the next line throws, skipping
-                // the extent setup and the event subscription below.
+                // If this layer is absent pMaskLayer is null and pGeoSet is left null; the
+                // extent setup and the event subscription below still run.
                 IFeatureLayer pMaskLayer = MapLayerAOUtil.FindFeatureLayerByNameFromMap(m_MainMapControl.ActiveView.FocusMap, strMapExtentEntireName);
-                IGeoDataset pGeoSet = pMaskLayer.FeatureClass as IGeoDataset;              
+                IGeoDataset pGeoSet = pMaskLayer != null ? pMaskLayer.FeatureClass as IGeoDataset : null;              
                 NavigateMapCtrl.FullExtent = m_MainMapControl.ActiveView.FullExtent;
                 NavigateMapCtrl.Extent = m_MainMapControl.ActiveView.FullExtent;
                 NavigateMapCtrl.Refresh();

@@ -135,6 +135,17 @@ namespace MapLayerManagerLib.Tests
                     Assert.Equal(corner.Y, resized.YMax, 3);
                     Assert.True(resized.Width > moved.Width);
                 }
+
+                // a main map without the region layer: the rectangle still follows it
+                ax.Map.ClearLayers();
+                using (frmMapNavigation nav = new frmMapNavigation(mgr, ax, host, new ToolStripButton(), null))
+                {
+                    nav.Show();
+                    IEnvelope zoom = new EnvelopeClass();
+                    zoom.PutCoords(501000, 4201000, 503000, 4203000);
+                    ax.ActiveView.Extent = zoom;
+                    Assert.Equal(501000, ExtentRectangle(nav).Geometry.Envelope.XMin);
+                }
             }
         }
 
