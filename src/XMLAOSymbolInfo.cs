@@ -146,7 +146,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 int rr = reader.ReadContentAsBinHex(btarray, 0, btarray.Length);
                 reader.ReadString();
                 reader.ReadEndElement();
-                if (reader.HasValue)
+                if (reader.MoveToContent() == XmlNodeType.EndElement)
                     reader.ReadEndElement();
                 // The symbol type string chooses which empty symbol class receives the bytes. If
                 // that lookup returns null, the symbol is cleared.
