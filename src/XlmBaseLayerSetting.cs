@@ -279,6 +279,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             m_LayerShapeType = pLayerType;
             m_LayerFeatureType = FeatureType;
             m_LayerFieldInfo = pLayerFieldsInfo;
+            m_FeldHasUpdate = pFeldHasUpdate;
         }
         #endregion
         #region IXmlSerializable 成员
