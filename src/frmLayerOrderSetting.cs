@@ -239,6 +239,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 this.lvwLayerInfo.ListViewItemSorter = new ListViewItemComparer(0);
                 this.lvwLayerInfo.Sorting = SortOrder.Ascending;
                 this.lvwLayerInfo.Sort();
+                // Column 0 then holds the row position, from which the move buttons compute keys.
+                this.UpdateLayerOrder();
 
                 // If no row matched the preselected name, the first row after sorting is selected
                 // so the move buttons get a valid state.
@@ -249,8 +251,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                 return true;
             }
-            catch
+            catch (Exception exp)
             {
+                MessageBox.Show("在加载" + m_UserLoginID + "的图层设置过程中发生错误:" + exp.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
         }
@@ -289,7 +292,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
                     this.btnMoveUp.Enabled = false;
                     this.ctmItemMoveUp.Enabled = false;
-                    break;
+                    if (this.lvwLayerInfo.Items.Count > 1) break;
+                    goto default;
                 default:
                     if (this.lvwLayerInfo.SelectedIndices[0] == this.lvwLayerInfo.Items.Count - 1)
                     {
@@ -402,7 +406,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         private void frmLayerOrderSetting_Load(object sender, EventArgs e)
         {
-            this.LoadLayerInfoToListView();
+            if (!this.LoadLayerInfoToListView())
+                this.btnOK.Enabled = false;
         }
 
         private void btnMoveTop_Click(object sender, EventArgs e)
@@ -410,14 +415,14 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             if (this.lvwLayerInfo.SelectedItems.Count == 0) return;
             ListViewItem LvwSeletedItem = this.lvwLayerInfo.SelectedItems[0];
             // Column 0 is the sort key for the attached comparer, so the new position number is
-            // written before the item is re-inserted.
-            LvwSeletedItem.Text = Convert.ToString(0);
+            // written before the item is re-inserted; -1 sorts before the first row's 0.
+            LvwSeletedItem.Text = Convert.ToString(-1);
             this.lvwLayerInfo.Items.RemoveAt(LvwSeletedItem.Index);
             this.lvwLayerInfo.Items.Insert(0, LvwSeletedItem);
 
             this.m_LayerOrderUpdate = true;
             // Renumbers every row 0..n-1 so that column 0 again matches the row position. Moves up
-            // and down otherwise leave two rows with the same number.
+            // and down otherwise leave a number between two rows.
             this.UpdateLayerOrder();
         }
 
@@ -426,7 +431,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             if (this.lvwLayerInfo.SelectedItems.Count == 0) return;
             ListViewItem LvwSeletedItem = this.lvwLayerInfo.SelectedItems[0];
             int index = LvwSeletedItem.Index;
-            LvwSeletedItem.Text = Convert.ToString(index - 1);
+            LvwSeletedItem.Text = Convert.ToString(index - 1.5m);
             this.lvwLayerInfo.Items.RemoveAt(LvwSeletedItem.Index);
             // The target index is computed before RemoveAt; items above are not shifted, so index
             // - 1 is still correct.
@@ -441,7 +446,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             if (this.lvwLayerInfo.SelectedItems.Count == 0) return;
             ListViewItem LvwSeletedItem = this.lvwLayerInfo.SelectedItems[0];
             int index = LvwSeletedItem.Index;
-            LvwSeletedItem.Text = Convert.ToString(index + 1);
+            LvwSeletedItem.Text = Convert.ToString(index + 1.5m);
             this.lvwLayerInfo.Items.RemoveAt(LvwSeletedItem.Index);
             // After RemoveAt, the items below shift up by one, so index + 1 lands just below the
             // former neighbour. For example, moving item 2 of 5 puts it at 3.
@@ -455,8 +460,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         {
             if (this.lvwLayerInfo.SelectedItems.Count == 0) return;
             ListViewItem LvwSeletedItem = this.lvwLayerInfo.SelectedItems[0];
-            // Count - 1 is taken before removal and equals the last index after Add.
-            LvwSeletedItem.Text = Convert.ToString(this.lvwLayerInfo.Items.Count - 1);
+            // Count is taken before removal and sorts after the last row's Count - 1.
+            LvwSeletedItem.Text = Convert.ToString(this.lvwLayerInfo.Items.Count);
             this.lvwLayerInfo.Items.RemoveAt(LvwSeletedItem.Index);
             this.lvwLayerInfo.Items.Add(LvwSeletedItem);
 

@@ -127,11 +127,25 @@ namespace MapLayerManagerLib.Tests
         {
             IMap pMap;
             MapLayerManager mgr = LoadManager("user1", out pMap);
+            string[] moved = new string[3];
             Dialogs.WhenShown<frmLayerInfoSetting>(f =>
             {
                 AxPropertyGrid grid = SelectLayer(f, "user1", CLayer);
                 Dialogs.WhenShown<frmLayerOrderSetting>(o =>
                 {
+                    // the third row moved down one row, up one row again, then to the bottom
+                    ListView lvw = Dialogs.Field<ListView>(o, "lvwLayerInfo");
+                    ListViewItem picked = lvw.SelectedItems[0];
+                    string third = lvw.Items[2].Tag.ToString();
+                    lvw.Items[2].Selected = true;
+                    Dialogs.Click(o, "btnMoveDown");
+                    moved[0] = lvw.Items[3].Tag.ToString() == third ? "down" : "";
+                    lvw.Items[3].Selected = true;
+                    Dialogs.Click(o, "btnMoveUp");
+                    moved[1] = lvw.Items[2].Tag.ToString() == third ? "up" : "";
+                    Dialogs.Click(o, "btnMoveBottom");
+                    moved[2] = lvw.Items[lvw.Items.Count - 1].Tag.ToString() == third ? "bottom" : "";
+                    picked.Selected = true;
                     Dialogs.Click(o, "btnMoveTop");
                     Dialogs.Click(o, "btnOK");
                 });
@@ -142,6 +156,7 @@ namespace MapLayerManagerLib.Tests
             });
             frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
             Assert.Equal(0, Convert.ToInt32(Scalar(string.Format(CUserColumns, "LayerShowOrder"), "user1", CLayer)));
+            Assert.Equal(new[] { "down", "up", "bottom" }, moved);
         }
 
         [Fact]
