@@ -651,6 +651,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             this.cboSimpleLineStyle.Items.Add("点线");
             this.cboSimpleLineStyle.Items.Add("点划线");
             this.cboSimpleLineStyle.Items.Add("双点划线");
+            this.cboSimpleLineStyle.Items.Add("空线");
+            this.cboSimpleLineStyle.Items.Add("内部框线");
             this.cboSimpleLineStyle.SelectedIndex = 0;
             #endregion
 
@@ -790,6 +792,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             // This assumes the source produced at least one list item. Otherwise Items[0] throws.
             lvwMultiLayerLine.Items[0].Selected = true;
+            m_IndexLvSelected = 0;
             this.lvwMultiLayerLine.Items[0].SubItems[1].Text = "正在编辑";
             // The first row is selected, so it cannot move up. Move down only makes sense when
             // there is a second row.

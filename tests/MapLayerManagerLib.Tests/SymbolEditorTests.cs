@@ -54,6 +54,11 @@ namespace MapLayerManagerLib.Tests
             });
             ILineSymbol pEdited = frmLineSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleLineSymbol());
             Assert.Equal(3, pEdited.Width);
+
+            // a line of the null style, as a fill's outline may be, opens and keeps its style
+            Drive<frmLineSymbolEditor>(f => Dialogs.Click(f, "btnOK"));
+            ISimpleLineSymbol pNullLine = (ISimpleLineSymbol)frmLineSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleLineSymbol(0, 1, esriSimpleLineStyle.esriSLSNull));
+            Assert.Equal(esriSimpleLineStyle.esriSLSNull, pNullLine.Style);
         }
 
         [Fact]
