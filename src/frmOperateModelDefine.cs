@@ -636,7 +636,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             ProInfo curProList = (ProInfo)propGridModel.SelectedObject;
             // A rename changes only the in-memory model and the list text. It reaches the database
             // only when the models are saved.
-            if (propGridModel.Tag.ToString() == "EDIT")
+            if (Convert.ToString(propGridModel.Tag) == "EDIT")
             {
                 int index = GetSelectItem(lvwModelInfo);
                 if (index == -1)
@@ -669,7 +669,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     }
                 }
             }
-            else if (propGridModel.Tag.ToString() == "ADD")
+            else if (Convert.ToString(propGridModel.Tag) == "ADD")
             {
                 // An empty name keeps the grid in ADD mode, focuses it again and creates nothing.
                 if (curProList.SetModeName != "")
