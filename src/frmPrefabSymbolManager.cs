@@ -954,11 +954,12 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 if (sltResult == DialogResult.Yes)
                 {
                     XMLSymbolUtil.DeleteSymbolInfoFromDB(this.m_DBDeletedSymbolCollect);
-                    // Close is not cancelled when the save fails. The error is reported, and the
-                    // pending changes are lost once the form closes.
+                    // Close is cancelled when the save fails. The error is reported, and the
+                    // pending changes stay on the form.
                     if (!XMLSymbolUtil.SaveXMLAOSymbolInfoCollectToDB(m_DBSymbolInfoCollect))
                     {
                         MessageBox.Show("在将预制符号信息保存到数据库时发生错误:", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        e.Cancel = true;
                     }
                 }
             }
