@@ -197,7 +197,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// Holds the last symbol clicked or double-clicked; callers of SelectPrefabSymbol receive
+        /// Holds the symbol last clicked, double-clicked or selected at OK; callers of SelectPrefabSymbol receive
         /// it only when the dialog ends with OK.
         /// </summary>
         private ISymbol m_pSelectedSymbol = null;
@@ -351,6 +351,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             else
             {
+                XMLAOSymbolInfo curXMLAoSymbolInfo = this.lvwSymbolInfo.SelectedItems[0].Tag as XMLAOSymbolInfo;
+                this.m_pSelectedSymbol = curXMLAoSymbolInfo == null ? null : curXMLAoSymbolInfo.XMLSymbolObject;
                 this.DialogResult = DialogResult.OK;
             }
         }
