@@ -86,8 +86,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             {
                 // The exception is logged and swallowed, so creating the singleton never throws
                 // even when the database cannot be reached.
-                Exception LogEx = ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
             }
 
         }
@@ -278,8 +277,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
         }
@@ -315,8 +313,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
         }
@@ -423,8 +420,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 // The out parameter must be assigned on every path. On failure it is reset so
                 // callers never pair a type with null bytes.
                 CurRendererType = EnumRendererType.InvalidRenderer;
@@ -495,8 +491,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
 
@@ -575,8 +570,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 // An error returns 0, which cannot be told apart from a real elevation of zero.
                 return 0;
             }
@@ -616,8 +610,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
         }
@@ -643,8 +636,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
         }
@@ -721,8 +713,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
         }
@@ -760,7 +751,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                                 + StaticLayerNameStr + @" WHERE LayerCustomName=@LayerCustomName AND IsPublic=" + Convert.ToInt32(IsPublicLayer);
                     // A null name is sent as an empty string because SqlParameter with a null
                     // value would not be sent as a value.
-                    SqlParams.Add(new SqlParameter("@LayerCustomName", (object)LayerCustomName ?? string.Empty));
+                    SqlParams.Add(new SqlParameter("@LayerCustomName", LayerCustomName ?? string.Empty));
 
                 }
                 else////如果是一般用户
@@ -771,8 +762,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     string UserLayerNameStr = ZipClassName.GetLayerFullName(EnumLayerName.UserLayerLabelInfo, "00", EnumGeometryType.UnSupportedGeometry);
                     strSql = @"SELECT LayerLabelProp FROM "
                                  + UserLayerNameStr + @" WHERE UserID=@UserID AND LayerID IN (SELECT LayerID FROM " + UserPermissionLayerNameStr + @" WHERE LayerEnName=@LayerEnName)";
-                    SqlParams.Add(new SqlParameter("@UserID", (object)UserLoginID ?? string.Empty));
-                    SqlParams.Add(new SqlParameter("@LayerEnName", (object)LayerEnName ?? string.Empty));
+                    SqlParams.Add(new SqlParameter("@UserID", UserLoginID ?? string.Empty));
+                    SqlParams.Add(new SqlParameter("@LayerEnName", LayerEnName ?? string.Empty));
 
                 }
 
@@ -804,8 +795,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception Ex)
             {
-                Exception LogEx = Ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(LogEx);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Ex);
                 return null;
             }
         }

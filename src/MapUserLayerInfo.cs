@@ -315,11 +315,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     // Nulls are replaced by empty strings because a parameter whose value is null
                     // is not sent to the server. Both queries get all five parameters; each query
                     // uses only the ones it names.
-                    theCommand.Parameters.AddWithValue("@RegionCode", (object)ZipName.ZipClassName.CurRegionCode ?? string.Empty);
-                    theCommand.Parameters.AddWithValue("@GroupCode", (object)ZipName.ZipClassName.GroupCode ?? string.Empty);
-                    theCommand.Parameters.AddWithValue("@MineCode", (object)ZipName.ZipClassName.MineCode ?? string.Empty);
-                    theCommand.Parameters.AddWithValue("@UserID", (object)UserLoginID ?? string.Empty);
-                    theCommand.Parameters.AddWithValue("@LayerEnName", (object)LayerEnName ?? string.Empty);
+                    theCommand.Parameters.AddWithValue("@RegionCode", ZipName.ZipClassName.CurRegionCode ?? string.Empty);
+                    theCommand.Parameters.AddWithValue("@GroupCode", ZipName.ZipClassName.GroupCode ?? string.Empty);
+                    theCommand.Parameters.AddWithValue("@MineCode", ZipName.ZipClassName.MineCode ?? string.Empty);
+                    theCommand.Parameters.AddWithValue("@UserID", UserLoginID ?? string.Empty);
+                    theCommand.Parameters.AddWithValue("@LayerEnName", LayerEnName ?? string.Empty);
                     SqlDataReader theReader = theCommand.ExecuteReader();
                     // Only the first matching row is used.
                     if (theReader.Read())
@@ -431,8 +431,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 m_pLayerLabelProp = null;
                 m_LayerFieldsInfo = null;
                 m_FilterExpress = string.Empty;
-                Exception ex1 = ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex1);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -525,8 +524,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 m_LayerID = -1;
                 m_LayerFieldsInfo = null;
                 m_LayerTransparency = 0;
-                Exception ex1 = ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex1);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
         }
@@ -606,7 +604,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     // The user ID parameter is bound from the login ID held by this object. A null
                     // value becomes an empty string, because a parameter with a null value is not
                     // sent.
-                    pComm.Parameters.AddWithValue("@UserID", (object)(m_IsNewObject ? m_UserLoginID : UserLoginID) ?? string.Empty);
+                    pComm.Parameters.AddWithValue("@UserID", (m_IsNewObject ? m_UserLoginID : UserLoginID) ?? string.Empty);
                     pComm.Parameters["@LayerID"].Value = m_LayerID;
                     pComm.Parameters["@LayerShowOrder"].Value = m_LayerShowOrder;
                     pComm.Parameters["@LayerMaxShowScale"].Value = m_LayerMaxShowScale;
@@ -630,8 +628,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
-                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex1);
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(ex);
                 return false;
             }
 
