@@ -327,9 +327,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 for (int i = 0; i + 2 < resulAll.Length; i = i + 3)
                 {
                     SimpleFieldInfo fieldInfo = new SimpleFieldInfo();
-                    fieldInfo.AliasName = resulAll[i].ToString();
-                    fieldInfo.FieldEnName = resulAll[i + 1].ToString();
-                    string fieldType = resulAll[i + 2].ToString();
+                    fieldInfo.AliasName = resulAll[i];
+                    fieldInfo.FieldEnName = resulAll[i + 1];
+                    string fieldType = resulAll[i + 2];
                     // The type text is the enum name written by ToString in WriteXml, so
                     // Enum.Parse turns it back into the same value.
                     fieldInfo.FieldType = (esriFieldType)Enum.Parse(typeof(esriFieldType), fieldType);
@@ -341,7 +341,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 // enumerating Keys and Values in the same order when saving.
                 for (int i = 0; i < fieldall.Length - 1 && i < infoArr.Count; i++)
                 {
-                    string fieldname = fieldall[i].ToString();
+                    string fieldname = fieldall[i];
                     //如果名称为空就不读取
                     if (!fieldname.Equals(string.Empty))
                         tasksinfo.Add(fieldname, infoArr[i]);

@@ -157,7 +157,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 LayerShowOrder = Convert.ToInt16(reader.ReadElementString("LayerShowOrder"));
                 LayerShowUIControl = Convert.ToBoolean(reader.ReadElementString("LayerShowUIControl"));
 				LayerTransparency = Convert.ToInt32(reader.ReadElementString("LayerTransparency"));
-				UserLoginID = Convert.ToString(reader.ReadElementString("UserLoginID"));
+				UserLoginID = reader.ReadElementString("UserLoginID");
                 reader.ReadEndElement();
                 if (reader.HasValue)
                     reader.ReadEndElement();

@@ -48,7 +48,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 if (index >= m_XmlUserLayerSettingArray.Count || index < 0)
                     throw (new Exception("索引超过范围"));
                 else
-                    m_XmlUserLayerSettingArray[index] = (object)value;
+                    m_XmlUserLayerSettingArray[index] = value;
             }
 
         }
@@ -122,7 +122,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         public void Add(XlmUserLayerSetting AOSymbolInfo)
         {
-            m_XmlUserLayerSettingArray.Add((object)AOSymbolInfo);
+            m_XmlUserLayerSettingArray.Add(AOSymbolInfo);
         }
 
         public void Remove(XlmUserLayerSetting AOSymbolInfo)

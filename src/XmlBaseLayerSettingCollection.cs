@@ -66,7 +66,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         public void Add(XlmBaseLayerSetting BaseLayerSetting)
         {
-            m_XmlBaseLayerSettingArray.Add((object)BaseLayerSetting);
+            m_XmlBaseLayerSettingArray.Add(BaseLayerSetting);
         }
         #endregion
     }

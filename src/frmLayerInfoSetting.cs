@@ -1524,7 +1524,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 					{//如果更改的是自己,应用按钮可用,而且列表框中要加载
                         // For one's own settings, the edited entry is written into the live
                         // manager's list under its English name so Apply can draw it.
-                        if (m_CurMapLayerManager != null) m_CurMapLayerManager.CurUserLayerSettingList[(object)m_SelectUserCurMapLayerInfo.LayerEnName] = (object)m_SelectUserCurMapLayerInfo;
+                        if (m_CurMapLayerManager != null) m_CurMapLayerManager.CurUserLayerSettingList[m_SelectUserCurMapLayerInfo.LayerEnName] = m_SelectUserCurMapLayerInfo;
 						btnApplay.Enabled = true;
 					}
 					
@@ -1753,7 +1753,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 		{
 			if (m_SelectUserID.ToUpper() != m_UserLoginID.ToUpper()) return;
 
-            if (m_CurMapLayerManager != null) m_CurMapLayerManager.CurUserLayerSettingList[(object)m_SelectUserCurMapLayerInfo.LayerEnName] = (object)m_SelectUserCurMapLayerInfo;
+            if (m_CurMapLayerManager != null) m_CurMapLayerManager.CurUserLayerSettingList[m_SelectUserCurMapLayerInfo.LayerEnName] = m_SelectUserCurMapLayerInfo;
 			if (m_pMainMap != null && !String.IsNullOrEmpty(m_SelectUserID) && m_SelectUserID.ToUpper() == m_UserLoginID.ToUpper())  
 			{
 				MapLayerManager.RendererAllFeatureLayer(m_pMainMap,m_SelectUserLayerSetting,false);
@@ -2294,7 +2294,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 				{
 					MapUserLayerInfo aUserLayerInfo = new MapUserLayerInfo(DestLayerEnName,m_SelectUserID);
 					//将值放到哈希表
-					m_CurMapLayerManager.CurUserLayerSettingList[(object)DestLayerEnName] = (object)aUserLayerInfo;
+					m_CurMapLayerManager.CurUserLayerSettingList[DestLayerEnName] = aUserLayerInfo;
 					MapLayerManager.RendererAllFeatureLayer(m_pMainMap,m_CurMapLayerManager.CurUserLayerSettingList,false);
 					MapLayerManager.SetAllFeatLayerLabel(m_pMainMap,m_CurMapLayerManager.CurUserLayerSettingList,true,true);//全部涂层可见
 				}	
@@ -2398,7 +2398,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 						{
 							MapUserLayerInfo aUserLayerInfo = new MapUserLayerInfo(DestLayerEnName,m_SelectUserID);
 							//将值放到哈希表
-							m_CurMapLayerManager.CurUserLayerSettingList[(object)DestLayerEnName] = (object)aUserLayerInfo;
+							m_CurMapLayerManager.CurUserLayerSettingList[DestLayerEnName] = aUserLayerInfo;
 							MapLayerManager.RendererAllFeatureLayer(m_pMainMap,m_CurMapLayerManager.CurUserLayerSettingList,false);
 							MapLayerManager.SetAllFeatLayerLabel(m_pMainMap,m_CurMapLayerManager.CurUserLayerSettingList,true,true);
 						}	
