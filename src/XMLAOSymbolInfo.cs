@@ -128,7 +128,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
         /// <summary>
         /// Element order must match WriteXml: Category, Name, FullType, Code, Symbol. Any exception
-        /// is swallowed, which leaves the fields partly filled.
+        /// is passed on, so a broken entry fails the whole read.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
@@ -164,6 +164,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch
             {
+                throw;
             }
         }
 

@@ -57,9 +57,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			try
 			{
 				using (StreamReader xReader = new StreamReader(XMLFileFullName))
+				using (System.Xml.XmlReader xMLReader = System.Xml.XmlReader.Create(XMLFileFullName))
 				{
 					XmlSerializer xSerializer = new XmlSerializer(typeof(XMLAOSymbolInfoCollection));
-                    System.Xml.XmlReader xMLReader = System.Xml.XmlReader.Create(XMLFileFullName);
 					
 					// CanDeserialize reads from a second reader opened on the same file, while the
 					// actual Deserialize uses xReader; the check only looks at whether the root

@@ -124,6 +124,9 @@ namespace MapLayerManagerLib.Tests
             Assert.Equal(101, pRead[0].XMLSymbolCode);
             Assert.Equal(4, ((ILineSymbol)pRead[0].XMLSymbolObject).Width);
             Assert.Equal("标记符号", pRead[1].XMLSymbolCategory);
+            // a file with a broken code reads as no symbols
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<Code>", "<Code>x"));
+            Assert.Empty(XMLSymbolUtil.GetXMLAOSymbolInfoCollectFromXML(file));
             // The file is free again once read.
             File.Delete(file);
             Assert.False(File.Exists(file));
