@@ -163,7 +163,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         public int LayerTransparency
         {
             get { return m_LayerTransparency; }
-            set { m_LayerTransparency = value; }
+            set {
+                m_LayerTransparency = value;
+                m_FeldHasUpdate = true;
+            }
         }
 
         public bool LayerShowNavigate

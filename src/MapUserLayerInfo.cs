@@ -240,9 +240,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             set
             {
-                // Unlike the other setters, this one does not mark the object changed. A
-                // transparency change alone is not saved until some other setting changes.
                 m_LayerTransparency = value;
+                m_FeldHasUpdate = true;
             }
         }
 

@@ -422,10 +422,11 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 this.m_LayerFeatureType = (esriFeatureType)Enum.Parse(typeof(esriFeatureType), layerType);
                 #endregion
                 reader.ReadEndElement();
-               if(reader.HasValue) reader.ReadEndElement();
+               if(reader.HasValue && reader.MoveToContent() == XmlNodeType.EndElement) reader.ReadEndElement();
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

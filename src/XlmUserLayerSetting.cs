@@ -54,8 +54,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             {
                 // Elements are read in exactly the order WriteXml writes them; ReadElementString
                 // does not skip or reorder, so renaming, adding or moving an element on one side
-                // alone throws here. Any throw is swallowed by the empty catch and leaves the
-                // object partly filled.
+                // alone throws here. Any throw is passed on, so the whole read fails.
                 reader.ReadStartElement(typeof(XlmUserLayerSetting).Name);
                 string strFeatRendererType = reader.ReadElementString("FeatRendererType");
                 FeatRendererType = (EnumRendererType)Enum.Parse(typeof(EnumRendererType), strFeatRendererType);
@@ -159,11 +158,12 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 				LayerTransparency = Convert.ToInt32(reader.ReadElementString("LayerTransparency"));
 				UserLoginID = reader.ReadElementString("UserLoginID");
                 reader.ReadEndElement();
-                if (reader.HasValue)
+                if (reader.HasValue && reader.MoveToContent() == XmlNodeType.EndElement)
                     reader.ReadEndElement();
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

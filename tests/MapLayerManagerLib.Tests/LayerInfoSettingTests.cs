@@ -123,6 +123,32 @@ namespace MapLayerManagerLib.Tests
         }
 
         [Fact]
+        public void ATransparencyChangeAloneIsSaved()
+        {
+            IMap pMap;
+            LoadManager("user1", out pMap);
+            MapBaseLayerInfo baseInfo = new MapBaseLayerInfo("BOREHOLE");
+            MapUserLayerInfo userInfo = new MapUserLayerInfo(CLayer, "user1");
+            int[] old = { baseInfo.LayerTransparency, userInfo.LayerTransparency };
+            try
+            {
+                baseInfo.LayerTransparency = 35;
+                userInfo.LayerTransparency = 45;
+                Assert.True(baseInfo.UpdateLayerInfoToSDE());
+                Assert.True(userInfo.UpdateLayerInfoToSDE());
+                Assert.Equal(35, new MapBaseLayerInfo("BOREHOLE").LayerTransparency);
+                Assert.Equal(45, new MapUserLayerInfo(CLayer, "user1").LayerTransparency);
+            }
+            finally
+            {
+                baseInfo.LayerTransparency = old[0];
+                baseInfo.UpdateLayerInfoToSDE();
+                userInfo.LayerTransparency = old[1];
+                userInfo.UpdateLayerInfoToSDE();
+            }
+        }
+
+        [Fact]
         public void OrderDialogsNewOrderIsSaved()
         {
             IMap pMap;
@@ -250,6 +276,9 @@ namespace MapLayerManagerLib.Tests
                 f.Close();
             });
             frmLayerInfoSetting.ManLayerInfoSetting("user1", pMap, mgr);
+            // a file with a broken value imports nothing
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(file).Replace("<LayerID>", "<LayerID>x"));
+            Assert.Equal(0, XmlUserLayerSettingUtil.GetXlmUserLayerSettingCollectionFromXML(file).Count);
             System.IO.File.Delete(file);
             Assert.Equal(fieldsBefore, fieldsAfter);
             Assert.Equal(1234567.8m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CBorehole)));
@@ -288,6 +317,8 @@ namespace MapLayerManagerLib.Tests
                 f.Close();
             });
             frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(file).Replace("<LayerShowOrder>", "<LayerShowOrder>x"));
+            Assert.Equal(0, XmlBaseLayerSettingUtil.GetXmlBaseLayerSettingCollectionFromXML(file).Count);
             System.IO.File.Delete(file);
             Assert.Equal(5555m, Convert.ToDecimal(saved[0]));
             Assert.True(Convert.ToBoolean(saved[1]));
