@@ -132,6 +132,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             lvwModelInfo.Columns[0].Tag = "ModelID";
             lvwModelInfo.Columns[1].Tag = "ModelName";
             //从单个用户中获取用户模式信息
+            if (m_SrcOperUserInfo == null) return;
             UserModelInfoCol = m_SrcOperUserInfo.ModelInfoArray;
             // m_UserModelInfoCol points at the same ArrayList as m_SrcOperUserInfo.ModelInfoArray.
             // Edits through either one are visible in both.
@@ -204,7 +205,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
             m_DepartCol = OperDepartmentInfo.GetAllDepartment(WorkUserInfo);
             // If the selected user is in no department, the method stops here. m_SrcOperUserInfo
-            // stays null and the tree is not rebuilt.
+            // stays null, the tree is not rebuilt and the model list stays empty.
             if (!GetUserIndex(m_SelectUserID, out m_SrcOperUserInfo)) return;
             int IsHave = IsColHaveUser(m_SelectUserID);
             m_SrcOperUserInfo.ModelInfoArray = m_SrcOperUserInfo.GetUserModel(m_SelectUserID);

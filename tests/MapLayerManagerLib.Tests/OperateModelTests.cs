@@ -215,6 +215,32 @@ namespace MapLayerManagerLib.Tests
         }
 
         [Fact]
+        public void AnAdminInNoListedDepartmentGetsAnEmptyDialog()
+        {
+            MapLayerManager mgr;
+            LoadMap("admin", out mgr);
+            // the admin is listed the departments whose codes have 4 or 6 characters
+            Execute("INSERT INTO DepartmentInfo (DeptCode, DeptName, DeptAdminID, Leader) VALUES (N'JTKM001', N'测量队', N'admin', N'赵工')");
+            Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM001' WHERE LoginID='admin'");
+            try
+            {
+                int shownModes = -1;
+                Dialogs.WhenShown<frmLayerVisibleSetting>(frm =>
+                {
+                    shownModes = Dialogs.Field<ListView>(frm, "lvwModelInfo").Items.Count;
+                    frm.Close();
+                });
+                Assert.False(frmLayerVisibleSetting.ManLayerVisibleSetting("admin", mgr));
+                Assert.Equal(0, shownModes);
+            }
+            finally
+            {
+                Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM01' WHERE LoginID='admin'");
+                Execute("DELETE FROM DepartmentInfo WHERE DeptCode='JTKM001'");
+            }
+        }
+
+        [Fact]
         public void SettingsCopiedToAnotherUserArrive()
         {
             MapLayerManager mgr;
