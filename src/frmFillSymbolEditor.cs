@@ -141,8 +141,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             //设置markfillsym属性UI界面
             IFillProperties pFillProperties = (IFillProperties)m_pMarkerFillSym;
             // NumericUpDown.Value throws ArgumentOutOfRangeException outside Minimum..Maximum. The
-            // designer leaves the defaults, which are 0 to 100 with no decimals. A symbol value
-            // outside that range fails here.
+            // offsets take -100 to 100; the separations keep the defaults, 0 to 100 with no
+            // decimals. A symbol value outside that range fails here.
             nudMarkerfillXOffSet.Value = (decimal)(pFillProperties.XOffset);
             numMarkerFillYOffSet.Value = (decimal)(pFillProperties.YOffset);
             nudMarkerFillXSeparation.Value = (decimal)(pFillProperties.XSeparation);
@@ -934,6 +934,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // numMarkerFillYOffSet
             // 
             this.numMarkerFillYOffSet.Location = new System.Drawing.Point(229, 119);
+            this.numMarkerFillYOffSet.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
             this.numMarkerFillYOffSet.Name = "numMarkerFillYOffSet";
             this.numMarkerFillYOffSet.Size = new System.Drawing.Size(58, 21);
             this.numMarkerFillYOffSet.TabIndex = 4;
@@ -942,6 +943,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // nudMarkerfillXOffSet
             // 
             this.nudMarkerfillXOffSet.Location = new System.Drawing.Point(67, 119);
+            this.nudMarkerfillXOffSet.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
             this.nudMarkerfillXOffSet.Name = "nudMarkerfillXOffSet";
             this.nudMarkerfillXOffSet.Size = new System.Drawing.Size(58, 21);
             this.nudMarkerfillXOffSet.TabIndex = 4;
@@ -1050,6 +1052,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // nudLineFillAngle
             // 
             this.nudLineFillAngle.Location = new System.Drawing.Point(228, 66);
+            this.nudLineFillAngle.Maximum = new decimal(new int[] { 360, 0, 0, 0 });
+            this.nudLineFillAngle.Minimum = new decimal(new int[] { 360, 0, 0, -2147483648 });
             this.nudLineFillAngle.Name = "nudLineFillAngle";
             this.nudLineFillAngle.Size = new System.Drawing.Size(58, 21);
             this.nudLineFillAngle.TabIndex = 4;
@@ -1066,6 +1070,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             // nudLineFillOffSet
             // 
             this.nudLineFillOffSet.Location = new System.Drawing.Point(66, 66);
+            this.nudLineFillOffSet.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
             this.nudLineFillOffSet.Name = "nudLineFillOffSet";
             this.nudLineFillOffSet.Size = new System.Drawing.Size(58, 21);
             this.nudLineFillOffSet.TabIndex = 4;

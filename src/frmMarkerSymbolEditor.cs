@@ -283,6 +283,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nudArrowMarkerAngle
 			// 
 			this.nudArrowMarkerAngle.Location = new System.Drawing.Point(219, 66);
+			this.nudArrowMarkerAngle.Maximum = new decimal(new int[] { 360, 0, 0, 0 });
+			this.nudArrowMarkerAngle.Minimum = new decimal(new int[] { 360, 0, 0, -2147483648 });
 			this.nudArrowMarkerAngle.Name = "nudArrowMarkerAngle";
 			this.nudArrowMarkerAngle.Size = new System.Drawing.Size(58, 21);
 			this.nudArrowMarkerAngle.TabIndex = 4;
@@ -291,6 +293,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nudArrowMarkerY
 			// 
 			this.nudArrowMarkerY.Location = new System.Drawing.Point(219, 112);
+			this.nudArrowMarkerY.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
 			this.nudArrowMarkerY.Name = "nudArrowMarkerY";
 			this.nudArrowMarkerY.Size = new System.Drawing.Size(58, 21);
 			this.nudArrowMarkerY.TabIndex = 4;
@@ -299,6 +302,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nudArrowMarkerX
 			// 
 			this.nudArrowMarkerX.Location = new System.Drawing.Point(57, 112);
+			this.nudArrowMarkerX.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
 			this.nudArrowMarkerX.Name = "nudArrowMarkerX";
 			this.nudArrowMarkerX.Size = new System.Drawing.Size(58, 21);
 			this.nudArrowMarkerX.TabIndex = 4;
@@ -416,6 +420,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nuPicMarkerAngle
 			// 
 			this.nuPicMarkerAngle.Location = new System.Drawing.Point(219, 82);
+			this.nuPicMarkerAngle.Maximum = new decimal(new int[] { 360, 0, 0, 0 });
+			this.nuPicMarkerAngle.Minimum = new decimal(new int[] { 360, 0, 0, -2147483648 });
 			this.nuPicMarkerAngle.Name = "nuPicMarkerAngle";
 			this.nuPicMarkerAngle.Size = new System.Drawing.Size(58, 21);
 			this.nuPicMarkerAngle.TabIndex = 4;
@@ -424,6 +430,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nuPicMarkerSymbolY
 			// 
 			this.nuPicMarkerSymbolY.Location = new System.Drawing.Point(219, 112);
+			this.nuPicMarkerSymbolY.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
 			this.nuPicMarkerSymbolY.Name = "nuPicMarkerSymbolY";
 			this.nuPicMarkerSymbolY.Size = new System.Drawing.Size(58, 21);
 			this.nuPicMarkerSymbolY.TabIndex = 4;
@@ -432,6 +439,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nuPicMarkerSymbolX
 			// 
 			this.nuPicMarkerSymbolX.Location = new System.Drawing.Point(57, 112);
+			this.nuPicMarkerSymbolX.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
 			this.nuPicMarkerSymbolX.Name = "nuPicMarkerSymbolX";
 			this.nuPicMarkerSymbolX.Size = new System.Drawing.Size(58, 21);
 			this.nuPicMarkerSymbolX.TabIndex = 4;
@@ -533,6 +541,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nudSimpleMarkerAngle
 			// 
 			this.nudSimpleMarkerAngle.Location = new System.Drawing.Point(219, 66);
+			this.nudSimpleMarkerAngle.Maximum = new decimal(new int[] { 360, 0, 0, 0 });
+			this.nudSimpleMarkerAngle.Minimum = new decimal(new int[] { 360, 0, 0, -2147483648 });
 			this.nudSimpleMarkerAngle.Name = "nudSimpleMarkerAngle";
 			this.nudSimpleMarkerAngle.Size = new System.Drawing.Size(58, 21);
 			this.nudSimpleMarkerAngle.TabIndex = 4;
@@ -541,6 +551,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nudSimpleMarkerY
 			// 
 			this.nudSimpleMarkerY.Location = new System.Drawing.Point(219, 112);
+			this.nudSimpleMarkerY.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
 			this.nudSimpleMarkerY.Name = "nudSimpleMarkerY";
 			this.nudSimpleMarkerY.Size = new System.Drawing.Size(58, 21);
 			this.nudSimpleMarkerY.TabIndex = 4;
@@ -549,6 +560,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 			// nudSimpleMarkerX
 			// 
 			this.nudSimpleMarkerX.Location = new System.Drawing.Point(57, 112);
+			this.nudSimpleMarkerX.Minimum = new decimal(new int[] { 100, 0, 0, -2147483648 });
 			this.nudSimpleMarkerX.Name = "nudSimpleMarkerX";
 			this.nudSimpleMarkerX.Size = new System.Drawing.Size(58, 21);
 			this.nudSimpleMarkerX.TabIndex = 4;

@@ -42,6 +42,19 @@ namespace MapLayerManagerLib.Tests
             });
             ISimpleFillSymbol pKept = (ISimpleFillSymbol)frmFillSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateSimpleFillSymbol());
             Assert.Equal(esriSimpleFillStyle.esriSFSNull, pKept.Style);
+
+            // a hatch at 135 degrees, offset below zero, opens with its values
+            ILineFillSymbol pHatch = new LineFillSymbolClass();
+            pHatch.Angle = 135;
+            pHatch.Offset = -2;
+            decimal shownAngle = 0;
+            Drive<frmFillSymbolEditor>(f =>
+            {
+                shownAngle = Dialogs.Field<NumericUpDown>(f, "nudLineFillAngle").Value;
+                Dialogs.Click(f, "btnOK");
+            });
+            Assert.Equal(-2, ((ILineFillSymbol)frmFillSymbolEditor.EditSymbol(pHatch)).Offset);
+            Assert.Equal(135m, shownAngle);
         }
 
         [Fact]
@@ -101,6 +114,19 @@ namespace MapLayerManagerLib.Tests
             });
             frmMarkerSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateArrowMarkerSymbol());
             Assert.True(bArrowPanelShown);
+
+            // a marker turned past 100 degrees and offset below zero shows its values
+            IMarkerSymbol pTurned = LayerSymbolBuilder.CreateSimpleMarkerSymbol();
+            pTurned.Angle = 270;
+            pTurned.XOffset = -3;
+            decimal[] shown = null;
+            Drive<frmMarkerSymbolEditor>(f =>
+            {
+                shown = new[] { Dialogs.Field<NumericUpDown>(f, "nudSimpleMarkerAngle").Value, Dialogs.Field<NumericUpDown>(f, "nudSimpleMarkerX").Value };
+                Dialogs.Click(f, "btnOK");
+            });
+            frmMarkerSymbolEditor.EditSymbol(pTurned);
+            Assert.Equal(new[] { 270m, -3m }, shown);
         }
 
         [Fact]
