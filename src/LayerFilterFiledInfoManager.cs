@@ -328,9 +328,10 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     //不能更新OID-唯一/系统类型-
                     if (pFieldInfo != null && !pFieldInfo.IsReadOnly)
                     {
-                        // Every editable field must have a grid item here, or curItem is null and
-                        // the operation is aborted.
+                        // Fields left out of the grid by the category filter have no item and
+                        // keep their stored values.
                         XtremePropertyGrid.IPropertyGridItem curItem = pAxPropertyGrid.FindItem(pFieldInfo.FieldChName);
+                        if (curItem == null) continue;
                         
                         object objValue = curItem.Value;
                         if (objValue != null && objValue.ToString() != "")
@@ -393,7 +394,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         //更新组合码字段
                         string strCombineSelectName = pCombineCodeFieldInfo.GetSelectNameFromCode(iClassCode);
                         XtremePropertyGrid.IPropertyGridItem curItem = pAxPropertyGrid.FindItem(pCombineCodeFieldInfo.FieldChName);
-                        curItem.Value = strCombineSelectName;
+                        if (curItem != null) curItem.Value = strCombineSelectName;
                     }
                 }                
 
@@ -430,6 +431,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     if (pFieldInfo != null && !pFieldInfo.IsReadOnly)
                     {
                         XtremePropertyGrid.IPropertyGridItem curItem = pAxPropertyGrid.FindItem(pFieldInfo.FieldChName);
+                        if (curItem == null) continue;
                         object objValue = curItem.Value;
                         if (objValue != null && objValue.ToString() != "")
                         {
@@ -480,7 +482,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         //更新组合码字段
                         string strCombineSelectName = pCombineCodeFieldInfo.GetSelectNameFromCode(iClassCode);
                         XtremePropertyGrid.IPropertyGridItem curItem = pAxPropertyGrid.FindItem(pCombineCodeFieldInfo.FieldChName);
-                        curItem.Value = strCombineSelectName;
+                        if (curItem != null) curItem.Value = strCombineSelectName;
                     }
                 }
 

@@ -179,22 +179,36 @@ namespace MapLayerManagerLib.Tests
         }
 
         [Fact]
-        public void AnAbortedEditLeavesTheFeatureAsItWas()
+        public void AGridOfSomeFieldsSavesTheFieldsItShows()
         {
             IFeatureLayer pLayer = Borehole(LoadUserMap());
+            IWorkspaceEdit pWorkspaceEdit = (IWorkspaceEdit)MapLayerAOUtil.Instance.CurSdeWorkspace;
             LayerFilterFiledInfoManager pManager = BoreholeManager(pLayer);
-            // the grid lacks the editable ClassCode field, so the edit operation is aborted
+            // the grid lacks the editable ClassCode field
             AxPropertyGrid pGrid = new AxPropertyGrid();
             pManager.LoadFieldInfoToFeaturePropGrid(pGrid, "钻孔", new List<string> { "NAME", "HOLETYPE", "ELEVATION", "HOLESTATE" }, true);
             IFeature pFeat = Feature(pLayer, 1);
             pManager.LoadManageFieldValue(pFeat, pGrid, new List<string>());
             pGrid.FindItem("Name").Value = "ZK1-1";
             pGrid.FindItem("HoleType").Value = "水文钻孔";
-            Assert.False(pManager.UpdateManageFieldValue((IWorkspaceEdit)MapLayerAOUtil.Instance.CurSdeWorkspace, pFeat, pGrid, pFeat.Shape));
+            IFeature pNew = null;
+            try
+            {
+                Assert.True(pManager.UpdateManageFieldValue(pWorkspaceEdit, pFeat, pGrid, pFeat.Shape));
+                IFeature pStored = Feature(pLayer, 1);
+                Assert.Equal("ZK1-1", Value(pStored, "Name"));
+                Assert.Equal((short)2, Value(pStored, "HoleType"));
+                Assert.Equal((short)12, Value(pStored, "ClassCode"));
 
-            IFeature pStored = Feature(pLayer, 1);
-            Assert.Equal("ZK1", Value(pStored, "Name"));
-            Assert.Equal((short)1, Value(pStored, "HoleType"));
+                pNew = pManager.InsertNewFeatureFieldValue(pWorkspaceEdit, pGrid, pLayer, pFeat.Shape);
+                Assert.NotNull(pNew);
+                Assert.Equal((short)12, Value(Feature(pLayer, pNew.OID), "ClassCode"));
+            }
+            finally
+            {
+                Restore(pLayer, 1, "ZK1", 1, 11);
+                if (pNew != null) Feature(pLayer, pNew.OID).Delete();
+            }
         }
 
         [Fact]
