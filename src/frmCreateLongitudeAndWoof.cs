@@ -338,6 +338,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         /// </summary>
         private void CreateGridFeature()
         {
+            IWorkspaceEdit pWorkspaceEdit = null;
             try
             {
                 //1.得到矿界范围
@@ -358,7 +359,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 dYMin = dYMin - Convert.ToDouble(txtWoofSpace.Text.Trim());
                 dYMax = dYMax + Convert.ToDouble(txtWoofSpace.Text.Trim());
                 //2.开始编辑操作
-                IWorkspaceEdit pWorkspaceEdit = (IWorkspaceEdit)MapLayerAOUtil.Instance.CurSdeWorkspace;
+                pWorkspaceEdit = (IWorkspaceEdit)MapLayerAOUtil.Instance.CurSdeWorkspace;
                 // All lines and label stubs below belong to one edit operation, ended after both
                 // loops.
                 pWorkspaceEdit.StartEditOperation();
@@ -531,6 +532,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             catch (Exception ex)
             {
+                // Lines already stored by the failed operation are taken back.
+                if (pWorkspaceEdit != null) pWorkspaceEdit.AbortEditOperation();
                 MessageBox.Show("生成经纬线出错！错误：" + ex.Message);
             }
         }
