@@ -219,7 +219,7 @@ namespace MapLayerManagerLib.Tests
         {
             MapLayerManager mgr;
             LoadMap("admin", out mgr);
-            // the admin is listed the departments whose codes have 4 or 6 characters
+            // an admin is shown only departments coded as two letters and two digits, or four letters and two digits
             Execute("INSERT INTO DepartmentInfo (DeptCode, DeptName, DeptAdminID, Leader) VALUES (N'JTKM001', N'测量队', N'admin', N'赵工')");
             Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM001' WHERE LoginID='admin'");
             try
