@@ -128,9 +128,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
         /// <returns>如果是默认用户则返回true</returns>
         public static bool CurUserIsDefaultUser(string UserLoginID)
         {
-            // Only a null or empty ID counts as the default user; the literal login "default" does
-            // not, because no value is compared here.
-            if (string.IsNullOrEmpty(UserLoginID))
+            // A null or empty ID also counts as the default user.
+            if (string.IsNullOrEmpty(UserLoginID) || UserLoginID.ToUpper() == GetDefaultUserLoginID().ToUpper())
                 return true;
             else
                 return false;

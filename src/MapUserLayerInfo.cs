@@ -368,9 +368,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                         else m_ShowNavigate = false;
                         
                         m_IsPublic = theReader.IsDBNull(11)?false:theReader.GetBoolean(11);
-                        // Columns 2 and 12 are read without a null check, so a null name throws
+                        // Column 2 is read without a null check, so a null Chinese name throws
                         // and the catch block resets the object.
-                        m_LayerCustomName = theReader.GetString(12);
+                        m_LayerCustomName = theReader.IsDBNull(12) ? "" : theReader.GetString(12);
 
                         // When the column is null, the UI control defaults to shown, unlike
                         // navigation, which defaults to off.

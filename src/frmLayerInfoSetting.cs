@@ -339,11 +339,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                             DialogResult dlgRect = MessageBox.Show("此用户还没有生成自己的图层设置,是否要生成?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (dlgRect == DialogResult.Yes)
                             {
-                                // This branch generates and loads settings for the login user, not
-                                // for the selected user.
-                                if (MapLayerDBUtil.SaveUserLayerSettingFromDefault(m_UserLoginID, true))
+                                if (MapLayerDBUtil.SaveUserLayerSettingFromDefault(m_SelectUserID, true))
                                 {
-                                    m_SelectUserLayerSetting = MapLayerManager.LoadMapLayerInfoToCollect(m_UserLoginID);
+                                    m_SelectUserLayerSetting = MapLayerManager.LoadMapLayerInfoToCollect(m_SelectUserID);
                                 }
                             }
                         }
@@ -1856,7 +1854,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 
 				if(SelectUserID.ToUpper() == "default".ToUpper())
 				{//把从缺省设置复制给当前用户
-					MapLayerDBUtil.SaveUserLayerSettingFromDefault(DestUserID,false);
+					if (!MapLayerDBUtil.SaveUserLayerSettingFromDefault(DestUserID,false))
+						throw new Exception("将默认图层设置复制到用户\""+DestUserID+"\"失败");
 					if (m_LastOperateUserLayerInfoTable.Contains(DestUserID)) m_LastOperateUserLayerInfoTable[DestUserID] = MapLayerManager.LoadMapLayerInfoToCollect(DestUserID);
 				}
 				else

@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AxXtremePropertyGrid;
@@ -82,6 +83,19 @@ namespace MapLayerManagerLib.Tests
             typeof(Dialogs).GetMethod("WhenShown").MakeGenericMethod(tDialogForm).Invoke(null, new object[] { drive });
         }
 
+        /// <summary>Answers the next message boxes in turn, as clicking their buttons does.</summary>
+        private static void AnswerMessageBoxes(params DialogResult[] Answers)
+        {
+            if (Answers.Length == 0) return;
+            Action<Form> answer = b =>
+            {
+                AnswerMessageBoxes(Answers.Skip(1).ToArray());
+                b.DialogResult = Answers[0];
+            };
+            Type tBox = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+            typeof(Dialogs).GetMethod("WhenShown").MakeGenericMethod(tBox).Invoke(null, new object[] { answer });
+        }
+
         private const string CUserColumns = "SELECT B.{0} FROM UserLayerShowSetting B, UserLayerInfo A WHERE A.LayerID=B.LayerID AND B.UserID=@UserID AND A.LayerEnName=@LayerEnName";
 
         [Fact]
@@ -138,6 +152,8 @@ namespace MapLayerManagerLib.Tests
                 Assert.True(userInfo.UpdateLayerInfoToSDE());
                 Assert.Equal(35, new MapBaseLayerInfo("BOREHOLE").LayerTransparency);
                 Assert.Equal(45, new MapUserLayerInfo(CLayer, "user1").LayerTransparency);
+                // the default user's own login reads the default settings
+                Assert.Equal(35, new MapUserLayerInfo("C140100JTKM00_BOREHOLE", MapLayerDBUtil.GetDefaultUserLoginID()).LayerTransparency);
             }
             finally
             {
@@ -212,6 +228,38 @@ namespace MapLayerManagerLib.Tests
             frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
             Assert.Equal(7777m, Convert.ToDecimal(Scalar(string.Format(CUserColumns, "LayerMaxShowScale"), "user1", CLayer)));
             Assert.Equal(7777.0, shownMax);
+        }
+
+        [Fact]
+        public void SettingsGeneratedForTheSelectedUserAfterAFailedLoad()
+        {
+            IMap pMap;
+            MapLayerManager mgr = LoadManager("admin", out pMap);
+            using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPSdeDBConnString))
+            {
+                con.Open();
+                new SqlCommand("INSERT INTO DepartmentLoginInfo (LoginID, LoginName, GroupID, EmployeeCode, Name, IsUse, DeptCode, RegistDate, UseToDate) VALUES (N'user2', N'user2', N'G03', N'E0002', N'新用户', 1, N'JTKM01', '2020-01-01 00:00:00', '2099-12-31 00:00:00')", con).ExecuteNonQuery();
+            }
+            try
+            {
+                Dialogs.WhenShown<frmLayerInfoSetting>(f =>
+                {
+                    // not now; then the layer fails to load, and now yes
+                    AnswerMessageBoxes(DialogResult.No, DialogResult.OK, DialogResult.Yes);
+                    SelectLayer(f, "user2", CLayer);
+                    f.Close();
+                });
+                frmLayerInfoSetting.ManLayerInfoSetting("admin", pMap, mgr);
+                Assert.NotNull(Scalar(string.Format(CUserColumns, "LayerID"), "user2", CLayer));
+            }
+            finally
+            {
+                using (SqlConnection con = new SqlConnection(MSRPBaseConfig.Instance.MSRPSdeDBConnString))
+                {
+                    con.Open();
+                    new SqlCommand("DELETE FROM UserLayerShowSetting WHERE UserID='user2'; DELETE FROM DepartmentLoginInfo WHERE LoginID='user2'", con).ExecuteNonQuery();
+                }
+            }
         }
 
         [Fact]
