@@ -622,12 +622,13 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     }
                 }
                 // Yes tells the static entry point that the modes were saved; the exception path
-                // below sets OK, which it reports as false.
+                // below shows the error and sets OK, which it reports as false.
                 this.DialogResult = DialogResult.Yes;
                 Close();
             }
             catch (Exception ex)
             {
+                MessageBox.Show("保存操作模式失败:" + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.DialogResult = DialogResult.OK;
                 Close();
             }
@@ -652,9 +653,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             {
                 return;//未选中任何模式项
             }
-            // Apply is enabled only while the node selected in tvwUserInfo is the logged-in user.
-            // This line assumes a node is selected.
-            if (tvwUserInfo.SelectedNode.Name == m_UserID) btnApplay.Enabled = true;
+            // Apply is enabled only while the selected user is the logged-in user.
+            if (m_SelectUserID == m_UserID) btnApplay.Enabled = true;
             else btnApplay.Enabled = false;
             // A group node was toggled. Every child takes the group's state, and each child's
             // visibility is written into the selected model.

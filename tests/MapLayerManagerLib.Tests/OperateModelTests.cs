@@ -241,6 +241,35 @@ namespace MapLayerManagerLib.Tests
         }
 
         [Fact]
+        public void AUserLeftOutOfTheTreeStillTicksLayers()
+        {
+            MapLayerManager mgr;
+            LoadMap("user1", out mgr);
+            // a department whose parent code is no node of the tree
+            Execute("INSERT INTO DepartmentInfo (DeptCode, DeptName, DeptAdminID, Leader) VALUES (N'QQQQ01', N'外协队', N'admin', N'孙工')");
+            Execute("UPDATE DepartmentLoginInfo SET DeptCode='QQQQ01' WHERE LoginID='user1'");
+            try
+            {
+                Exception thrown = null;
+                bool applyOn = false;
+                Dialogs.WhenShown<frmLayerVisibleSetting>(frm =>
+                {
+                    try { Tick(frm, "ROADWAYSERVICE0", false); } catch (Exception ex) { thrown = ex; }
+                    applyOn = Dialogs.Field<Button>(frm, "btnApplay").Enabled;
+                    frm.Close();
+                });
+                Assert.False(frmLayerVisibleSetting.ManLayerVisibleSetting("user1", mgr));
+                Assert.Null(thrown);
+                Assert.True(applyOn);
+            }
+            finally
+            {
+                Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM01' WHERE LoginID='user1'");
+                Execute("DELETE FROM DepartmentInfo WHERE DeptCode='QQQQ01'");
+            }
+        }
+
+        [Fact]
         public void SettingsCopiedToAnotherUserArrive()
         {
             MapLayerManager mgr;
