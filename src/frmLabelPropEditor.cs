@@ -370,10 +370,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     while (FLEnum.MoveNext())
                     {
                         pGoeFeatLayer = (IGeoFeatureLayer)FLEnum.Value;
-                        // Clear then Add leaves the stored copy as the layer's only annotation
-                        // class. Any other classes the layer had are dropped.
-                        pGoeFeatLayer.AnnotationProperties.Clear();
-                        pGoeFeatLayer.AnnotationProperties.Add((IAnnotateLayerProperties)m_pCloneArray.get_Element(Index));
+                        RestoreFirstLabelProp(pGoeFeatLayer, (IAnnotateLayerProperties)m_pCloneArray.get_Element(Index));
 
                         Index++;
                     }
@@ -382,11 +379,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 {
                     if (m_pGeoFeatLayer != null)
                     {
-                        m_pGeoFeatLayer.AnnotationProperties.Clear();
-                    
                         // The clone object itself goes back onto the layer, so m_pClone and the
                         // layer share it from here on.
-                        m_pGeoFeatLayer.AnnotationProperties.Add(m_pClone as IAnnotateLayerProperties);
+                        RestoreFirstLabelProp(m_pGeoFeatLayer, m_pClone as IAnnotateLayerProperties);
                     }
                 }
 
@@ -407,6 +402,24 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
         }
         #endregion
+
+        /// <summary>
+        /// Puts the stored copy back as the layer's first annotation class, the one edited here,
+        /// and keeps the layer's other classes after it.
+        /// </summary>
+        private static void RestoreFirstLabelProp(IGeoFeatureLayer pGeoFeatLayer, IAnnotateLayerProperties pStoredLabelProp)
+        {
+            IAnnotateLayerPropertiesCollection pAnnoProps = pGeoFeatLayer.AnnotationProperties;
+            IAnnotateLayerProperties[] pOtherLabelProps = new IAnnotateLayerProperties[Math.Max(pAnnoProps.Count - 1, 0)];
+            IElementCollection dElements, tElements;
+            for (int i = 0; i < pOtherLabelProps.Length; i++)
+                pAnnoProps.QueryItem(i + 1, out pOtherLabelProps[i], out dElements, out tElements);
+
+            pAnnoProps.Clear();
+            pAnnoProps.Add(pStoredLabelProp);
+            foreach (IAnnotateLayerProperties pLabelProp in pOtherLabelProps)
+                pAnnoProps.Add(pLabelProp);
+        }
 
         private void chkIsLabel_CheckedChanged(object sender, EventArgs e)
         {

@@ -875,9 +875,12 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 					m_pSimpleMarkerSymbol				= (ISimpleMarkerSymbol)m_pSourceMarkerSym;
 					m_MarkerSymType						= (int)EmuMarkerSymbolType.SimpleMarker;
 
-					// Only the matching panel is shown; the constructor hid all three, so at first
-					// load no other panel needs hiding here.
+					// Only the matching panel is shown. A library symbol may replace one of another
+					// type, so the type list follows and the other panels are hidden.
+					cboMarkerSymType.SelectedIndex		= (int)EmuMarkerSymbolType.SimpleMarker;
 					grbSimpleMarker.Visible				= true;							
+					grbArrowMarker.Visible				= false;
+					grbPicMarkerSymbol.Visible			= false;
 					cboSimpleMarkerStyle.SelectedIndex	= (int)m_pSimpleMarkerSymbol.Style;
 					btnSimpleMarkerColor.BackColor		= MapLayerAOUtil.ConvertEsriColorToDotNetColor(m_pSimpleMarkerSymbol.Color);
 					dlgColor.Color						= MapLayerAOUtil.ConvertEsriColorToDotNetColor(m_pSimpleMarkerSymbol.Color);
@@ -892,6 +895,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 					cboMarkerSymType.SelectedIndex		= (int)EmuMarkerSymbolType.ArrowMarker;
 					m_MarkerSymType						= (int)EmuMarkerSymbolType.ArrowMarker;
 					grbArrowMarker.Visible				= true;
+					grbSimpleMarker.Visible				= false;
+					grbPicMarkerSymbol.Visible			= false;
 					btnArrowMarkerColor.BackColor		= MapLayerAOUtil.ConvertEsriColorToDotNetColor(m_pArrowMarkerSymbol.Color);
 					nudArrowMarkerAngle.Value			= (decimal)m_pArrowMarkerSymbol.Angle;
 					nudArrowMarkerLength.Value			= (decimal)m_pArrowMarkerSymbol.Length;
@@ -905,6 +910,8 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
 					cboMarkerSymType.SelectedIndex		= (int)EmuMarkerSymbolType.PictureMarker;
 					m_MarkerSymType						= (int)EmuMarkerSymbolType.PictureMarker;
 					grbPicMarkerSymbol.Visible			= true;
+					grbSimpleMarker.Visible				= false;
+					grbArrowMarker.Visible				= false;
 
 					btnPicMarkerColor.BackColor			= MapLayerAOUtil.ConvertEsriColorToDotNetColor(m_pPictureMarkerSymbol.BackgroundColor);
 					btnPicMarkerColor.BackColor			= MapLayerAOUtil.ConvertEsriColorToDotNetColor(m_pPictureMarkerSymbol.BackgroundColor);

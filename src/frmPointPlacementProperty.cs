@@ -322,7 +322,7 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                     //设置属性
                     pPointPlacementPriorities.BelowCenter = 6;
                     pPointPlacementPriorities.AboveCenter = 6;
-                    pPointPlacementPriorities.AboveLeft = 9;
+                    pPointPlacementPriorities.AboveLeft = 0;
                     pPointPlacementPriorities.AboveRight = 3;
                     pPointPlacementPriorities.BelowLeft = 0;
                     pPointPlacementPriorities.BelowRight = 3;

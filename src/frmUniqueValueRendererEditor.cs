@@ -271,9 +271,16 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 }
 
                 ////加载后如果当前是最后一个符号
+                // As after Add All, the first value row is selected, so moving up is off and
+                // Remove and moving down act on it.
+                if (lvRender.Items.Count > 2)
+                {
+                    lvRender.Items[2].Selected = true;
+                    UpdateLvBeingEdit(2);
+                }
                 btnMoveUp.Enabled = false;
                 // Moving down needs at least two value rows, which means at least 4 rows in total
-                // with the two fixed rows. No row is selected yet, so moving up is off.
+                // with the two fixed rows.
                 if (lvRender.Items.Count < 4)
                 {
                     btnMoveDown.Enabled = false;
@@ -328,6 +335,9 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
                 
                 m_pCurRenderer.FieldCount = 1;
                 m_pCurRenderer.set_Field(0, m_pCurGeoFeatLayer.FeatureClass.Fields.get_Field(m_pCurGeoFeatLayer.FeatureClass.Fields.FindFieldByAliasName(this.cboFieldName.Text.Trim())).Name);
+                // The field-change handler is not active yet, so Add All takes the field shown
+                // unless the caller named one.
+                if (String.IsNullOrEmpty(m_RendererFieldName)) m_RendererFieldName = m_pCurRenderer.get_Field(0);
                 // Only row 0 is added here. The heading row appears once values are added.
                 ListViewItem lvItem = this.lvRender.Items.Add("", "default");
                 lvItem.SubItems.Add("<全部其他值>");
@@ -627,11 +637,15 @@ namespace IXVOTEC.MSRP.MapLayerManagerLib
             }
             else
             {
-                // Selects the row above the one removed. If row 2 was removed, the selection lands
-                // on the heading row.
-                lvRender.Items[IselectIndex - 1].Selected = true;
-                UpdateLvBeingEdit(IselectIndex-1 );
+                // Selects the row above the one removed, or the new row 2 when row 2 was removed,
+                // so the heading row is never selected.
+                lvRender.Items[Math.Max(IselectIndex - 1, 2)].Selected = true;
+                UpdateLvBeingEdit(Math.Max(IselectIndex - 1, 2));
             }
+            // The move buttons follow the row now selected, as a click on it sets them.
+            int iSelected = lvRender.SelectedIndices.Count > 0 ? lvRender.SelectedIndices[0] : 0;
+            btnMoveUp.Enabled = iSelected > 2;
+            btnMoveDown.Enabled = iSelected >= 2 && iSelected < lvRender.Items.Count - 1;
 
         }
 

@@ -127,6 +127,30 @@ namespace MapLayerManagerLib.Tests
             });
             frmMarkerSymbolEditor.EditSymbol(pTurned);
             Assert.Equal(new[] { 270m, -3m }, shown);
+
+            // a simple marker picked from the library while the arrow panel shows takes its place
+            XMLAOSymbolInfoCollection pLib = new XMLAOSymbolInfoCollection();
+            pLib.Add(new XMLAOSymbolInfo("标记符号", "库中圆点", "SimpleMarkerSymbol", 104, (ISymbol)LayerSymbolBuilder.CreateSimpleMarkerSymbol()));
+            Assert.True(XMLSymbolUtil.SaveXMLAOSymbolInfoCollectToDB(pLib));
+            bool[] panels = null;
+            int shownType = -1;
+            Drive<frmMarkerSymbolEditor>(f =>
+            {
+                Drive<frmPrefabSymbolSelector>(s =>
+                {
+                    ListView lvw = Dialogs.Field<ListView>(s, "lvwSymbolInfo");
+                    foreach (ListViewItem item in lvw.Items) item.Selected = item.Text == "库中圆点";
+                    Dialogs.Call(s, "lvwSymbolInfo_Click", lvw, System.EventArgs.Empty);
+                    Dialogs.Click(s, "btnOK");
+                });
+                Dialogs.Click(f, "btnDefaultSymbol");
+                panels = new[] { Dialogs.Field<GroupBox>(f, "grbSimpleMarker").Visible, Dialogs.Field<GroupBox>(f, "grbArrowMarker").Visible };
+                shownType = Dialogs.Field<ComboBox>(f, "cboMarkerSymType").SelectedIndex;
+                Dialogs.Click(f, "btnOK");
+            });
+            Assert.IsAssignableFrom<ISimpleMarkerSymbol>(frmMarkerSymbolEditor.EditSymbol(LayerSymbolBuilder.CreateArrowMarkerSymbol()));
+            Assert.Equal(new[] { true, false }, panels);
+            Assert.Equal(0, shownType);
         }
 
         [Fact]
@@ -159,6 +183,47 @@ namespace MapLayerManagerLib.Tests
             Assert.Equal(new[] { "1", "2" }, new[] { pResult.get_Value(0), pResult.get_Value(1) });
             Assert.Equal("地质钻孔", pResult.get_Label("1"));
             Assert.Equal("水文钻孔", pResult.get_Label("2"));
+
+            // Add All at once adds the codes of the field shown first
+            pLayer.Renderer = (IFeatureRenderer)pSimple;
+            int rows = -1;
+            Drive<frmUniqueValueRendererEditor>(f =>
+            {
+                Dialogs.Click(f, "btnAddAll");
+                rows = Dialogs.Field<ListView>(f, "lvRender").Items.Count;
+                Dialogs.Click(f, "btnCancel");
+            });
+            frmUniqueValueRendererEditor.EditUniqueValueRenderer(pLayer);
+            Assert.Equal(2, rows);
+
+            // four values: Remove at once takes the first, Remove again the next, the heading row
+            // stays, and once the last is removed the one left can't move up
+            IUniqueValueRenderer pFour = new UniqueValueRendererClass();
+            pFour.FieldCount = 1;
+            pFour.set_Field(0, "HoleType");
+            foreach (string v in new[] { "1", "2", "3", "4" })
+                pFour.AddValue(v, "", (ISymbol)LayerSymbolBuilder.CreateSimpleMarkerSymbol());
+            pLayer.Renderer = (IFeatureRenderer)pFour;
+            string heading = null;
+            bool moveUp = true;
+            Drive<frmUniqueValueRendererEditor>(f =>
+            {
+                Dialogs.Click(f, "btnRemove");
+                Dialogs.Click(f, "btnRemove");
+                ListView lvw = Dialogs.Field<ListView>(f, "lvRender");
+                heading = lvw.Items[1].SubItems[1].Text;
+                lvw.Items[3].Selected = true;
+                Rectangle rc = lvw.Items[3].Bounds;
+                Dialogs.Call(f, "lvRender_MouseClick", lvw, new MouseEventArgs(MouseButtons.Left, 1, rc.X + 5, rc.Y + rc.Height / 2, 0));
+                Dialogs.Click(f, "btnRemove");
+                moveUp = Dialogs.Field<Button>(f, "btnMoveUp").Enabled;
+                Dialogs.Click(f, "btnOK");
+            });
+            IUniqueValueRenderer pLeft = (IUniqueValueRenderer)frmUniqueValueRendererEditor.EditUniqueValueRenderer(pLayer);
+            Assert.Equal("<头>", heading);
+            Assert.False(moveUp);
+            Assert.Equal(1, pLeft.ValueCount);
+            Assert.Equal("3", pLeft.get_Value(0));
         }
 
         [Fact]
@@ -209,6 +274,10 @@ namespace MapLayerManagerLib.Tests
             Assert.False(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_SURFACEROAD"]).DisplayAnnotation);
             Assert.True(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_BOREHOLE"]).DisplayAnnotation);
 
+            // Cancel puts the first class back and keeps a second one
+            IGeoFeatureLayer pRoad = (IGeoFeatureLayer)pLayers["C140100JTKM00_SURFACEROAD"];
+            IAnnotateLayerProperties pSecond = LayerLabelPropBuilder.GetLabelPropByShapeType(pRoad.FeatureClass.ShapeType);
+            pRoad.AnnotationProperties.Add(pSecond);
             Drive<frmLabelPropEditor>(f =>
             {
                 Dialogs.Field<ComboBox>(f, "cboLayerName").SelectedIndex = 1;
@@ -216,7 +285,11 @@ namespace MapLayerManagerLib.Tests
                 Dialogs.Click(f, "btnCancel");
             });
             Assert.False(frmLabelPropEditor.EditLabelProp(pLayers, new MapClass()));
-            Assert.False(FirstLabelProp((IGeoFeatureLayer)pLayers["C140100JTKM00_SURFACEROAD"]).DisplayAnnotation);
+            Assert.False(FirstLabelProp(pRoad).DisplayAnnotation);
+            IAnnotateLayerProperties pKept;
+            IElementCollection d, t;
+            pRoad.AnnotationProperties.QueryItem(1, out pKept, out d, out t);
+            Assert.Same(pSecond, pKept);
         }
 
         private static IBasicOverposterLayerProperties4 Placement(IAnnotateLayerProperties pProp)
@@ -334,6 +407,25 @@ namespace MapLayerManagerLib.Tests
                 Dialogs.Click(f, "btnOK");
             });
             Assert.Equal(esriOverposterPointPlacementMethod.esriSpecifiedAngles, frmPointPlacementProperty.EditPlacemnetProperty(pProp).PointPlacementMethod);
+
+            // the right-centre cell puts the label right and is lit again on reopening
+            Drive<frmPointPlacementProperty>(f =>
+            {
+                Dialogs.Field<RadioButton>(f, "rbRound").Checked = true;
+                Dialogs.Call(f, "picLT_Click", Dialogs.Field<PictureBox>(f, "picR"), System.EventArgs.Empty);
+                Dialogs.Click(f, "btnOK");
+            });
+            frmPointPlacementProperty.EditPlacemnetProperty(pProp);
+            Color lit = Color.Empty;
+            Drive<frmPointPlacementProperty>(f =>
+            {
+                lit = Dialogs.Field<PictureBox>(f, "picR").BackColor;
+                Dialogs.Click(f, "btnCancel");
+            });
+            frmPointPlacementProperty.EditPlacemnetProperty(pProp);
+            Assert.Equal(9, pProp.PointPlacementPriorities.CenterRight);
+            Assert.NotEqual(9, pProp.PointPlacementPriorities.AboveLeft);
+            Assert.Equal(Color.Lime, lit);
         }
 
         [Fact]

@@ -68,6 +68,7 @@ namespace ESRI.ArcGIS.Carto
     {
         void Add(IAnnotateLayerProperties Item);
         void Clear();
+        int Count { get; }
         void QueryItem(int Index, out IAnnotateLayerProperties Item, out IElementCollection placedElements, out IElementCollection unplacedElements);
     }
 
@@ -288,6 +289,11 @@ namespace ESRI.ArcGIS.Carto
         public void Clear()
         {
             m_Items.Clear();
+        }
+
+        public int Count
+        {
+            get { return m_Items.Count; }
         }
 
         public void QueryItem(int Index, out IAnnotateLayerProperties Item, out IElementCollection placedElements, out IElementCollection unplacedElements)
