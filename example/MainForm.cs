@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
@@ -50,6 +51,7 @@ namespace MapLayerManagerExample
             mnuLayer.DropDownItems.Add("操作模式定义", null, (s, e) => frmOperateModelDefine.ManOperateModel(m_UserLoginID));
             mnuLayer.DropDownItems.Add("预制符号管理", null, (s, e) => frmPrefabSymbolManager.DoPrefabSymbolManage(this, m_UserLoginID));
             mnuLayer.DropDownItems.Add("定义查询", null, (s, e) => FrmDefineLayer.ExcuteDefineLayer(axMapControl.Map, this, ""));
+            mnuLayer.DropDownItems.Add("图层标注", null, (s, e) => frmLabelPropEditor.EditLabelProp(MapFeatureLayers(), axMapControl.Map));
             ToolStripMenuItem mnuMap = new ToolStripMenuItem("地图");
             mnuMap.DropDownItems.Add("打印预览", null, (s, e) => frmPrintView.PrintView(axMapControl.Map));
             mnuMap.DropDownItems.Add("打印", null, (s, e) => frmPrintView.PrintMap(axMapControl.Map));
@@ -83,6 +85,16 @@ namespace MapLayerManagerExample
 
         public MapLayerManager CurMapLayerManager { get { return m_MapLayerManager; } }
         public AxMapControl MapControl { get { return axMapControl; } }
+
+        /// <summary>The map's feature layers by name, as the host hands them to the label editor.</summary>
+        private ListDictionary MapFeatureLayers()
+        {
+            ListDictionary FeatureLayers = new ListDictionary();
+            for (int i = 0; i < axMapControl.Map.LayerCount; i++)
+                if (axMapControl.Map.get_Layer(i) is IGeoFeatureLayer)
+                    FeatureLayers[axMapControl.Map.get_Layer(i).Name] = axMapControl.Map.get_Layer(i);
+            return FeatureLayers;
+        }
 
         private void tvwLayerInfo_AfterCheck(object sender, TreeViewEventArgs e)
         {
