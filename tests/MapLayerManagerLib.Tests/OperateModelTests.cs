@@ -214,15 +214,29 @@ namespace MapLayerManagerLib.Tests
             }
         }
 
+        // Moves the login into a new department for the body, then back to JTKM01.
+        private static void InNewDepartment(string LoginID, string DeptCode, Action Body)
+        {
+            Execute("INSERT INTO DepartmentInfo (DeptCode, DeptName, DeptAdminID, Leader) VALUES (N'" + DeptCode + "', N'测量队', N'admin', N'赵工')");
+            Execute("UPDATE DepartmentLoginInfo SET DeptCode='" + DeptCode + "' WHERE LoginID='" + LoginID + "'");
+            try
+            {
+                Body();
+            }
+            finally
+            {
+                Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM01' WHERE LoginID='" + LoginID + "'");
+                Execute("DELETE FROM DepartmentInfo WHERE DeptCode='" + DeptCode + "'");
+            }
+        }
+
         [Fact]
         public void AnAdminInNoListedDepartmentGetsAnEmptyDialog()
         {
             MapLayerManager mgr;
             LoadMap("admin", out mgr);
             // an admin is shown only departments coded as two letters and two digits, or four letters and two digits
-            Execute("INSERT INTO DepartmentInfo (DeptCode, DeptName, DeptAdminID, Leader) VALUES (N'JTKM001', N'测量队', N'admin', N'赵工')");
-            Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM001' WHERE LoginID='admin'");
-            try
+            InNewDepartment("admin", "JTKM001", () =>
             {
                 int shownModes = -1;
                 Dialogs.WhenShown<frmLayerVisibleSetting>(frm =>
@@ -232,12 +246,7 @@ namespace MapLayerManagerLib.Tests
                 });
                 Assert.False(frmLayerVisibleSetting.ManLayerVisibleSetting("admin", mgr));
                 Assert.Equal(0, shownModes);
-            }
-            finally
-            {
-                Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM01' WHERE LoginID='admin'");
-                Execute("DELETE FROM DepartmentInfo WHERE DeptCode='JTKM001'");
-            }
+            });
         }
 
         [Fact]
@@ -246,9 +255,7 @@ namespace MapLayerManagerLib.Tests
             MapLayerManager mgr;
             LoadMap("user1", out mgr);
             // a department whose parent code is no node of the tree
-            Execute("INSERT INTO DepartmentInfo (DeptCode, DeptName, DeptAdminID, Leader) VALUES (N'QQQQ01', N'外协队', N'admin', N'孙工')");
-            Execute("UPDATE DepartmentLoginInfo SET DeptCode='QQQQ01' WHERE LoginID='user1'");
-            try
+            InNewDepartment("user1", "QQQQ01", () =>
             {
                 Exception thrown = null;
                 bool applyOn = false;
@@ -261,12 +268,7 @@ namespace MapLayerManagerLib.Tests
                 Assert.False(frmLayerVisibleSetting.ManLayerVisibleSetting("user1", mgr));
                 Assert.Null(thrown);
                 Assert.True(applyOn);
-            }
-            finally
-            {
-                Execute("UPDATE DepartmentLoginInfo SET DeptCode='JTKM01' WHERE LoginID='user1'");
-                Execute("DELETE FROM DepartmentInfo WHERE DeptCode='QQQQ01'");
-            }
+            });
         }
 
         [Fact]
